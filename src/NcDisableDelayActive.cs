@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+
+/// <summary>
+/// Declares no members, so adding it changes no behaviour by itself.
+/// </summary>
+public class NcDisableDelayActive : MonoBehaviour
+{
+	
+}

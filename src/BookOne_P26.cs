@@ -1,5 +1,4 @@
 using UnityEngine;
-using Logic;
 
 /// <summary>
 /// Drives two animators off one click and swings this object with a TweenRotation, forward while

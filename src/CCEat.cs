@@ -371,7 +371,7 @@ public class CCEat : MonoBehaviour {
 		if(Application.internetReachability==NetworkReachability.NotReachable){
 			Util.SetInt(Constance.RECORDCANDY,Util.GetInt(Constance.RECORDCANDY)+itemPrice);
 		}else{
-			StartCoroutine(ConnectionToolPro.OnUpdateCandy(Constance.OPUpdateCandy,PlayerPrefs.GetString(Constance.TELEPHONE),(-1*itemPrice).ToString(),Util.GetInt(Constance.CORRECTCOUNT).ToString(),Util.GetInt(Constance.ANSWERTOTAL).ToString(),"0","5"));
+			StartCoroutine(ConnectionToolPro.OnUpdateCandy(Constance.ACTION_UPDATECANDY,PlayerPrefs.GetString(Constance.TELEPHONE),(-1*itemPrice).ToString(),Util.GetInt(Constance.CORRECTCOUNT).ToString(),Util.GetInt(Constance.ANSWERTOTAL).ToString(),"0","5"));
 		}
 
 		}

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Invoke;
 using UnityEngine;
 using UnityEngine.UI;
 

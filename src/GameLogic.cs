@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.jalvedor.eyeCare;
 using metaio;
 using System;
 using System.Collections;

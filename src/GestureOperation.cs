@@ -1,6 +1,5 @@
 #region
 
-using com.ootii.Messages;
 using UnityEngine;
 
 #endregion

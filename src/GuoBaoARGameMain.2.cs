@@ -2,7 +2,6 @@ using UnityEngine;
 using LitJson;
 using UnityEngine.UI;
 using System;
-using Google.ProtocolBuffers;
 using DG.Tweening;
 
 public class GuoBaoARGameMain : MonoBehaviour

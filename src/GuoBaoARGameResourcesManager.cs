@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ValsaRix;
 using LitJson;
 /// <summary>
 /// Static store for loaded bundles and the snapshot, shared across scenes.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.IO;
-using CCKindergarten;
 
 /// <summary>
 /// Loads the animal models for the chosen AR category into GameManager.assetbunldList while a

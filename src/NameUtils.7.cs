@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class NameUtils:MonoBehaviour
+public partial class NameUtils:MonoBehaviour
 {
 
     /// <summary>

@@ -7,7 +7,7 @@ using System;
 /// Static helpers that place, scale and name recognised card models and play their name sounds. The
 /// switch keys are child or parent object names and must match them exactly.
 /// </summary>
-public class NameUtils:MonoBehaviour{
+public partial class NameUtils:MonoBehaviour{
 	
 		//重置 3D 模型的初始化位置
 	public static void  resetWordsOutModelTransform(GameObject g){

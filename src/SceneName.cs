@@ -18,6 +18,7 @@ public class SceneName {
 	public static string RainDrop = "RainDrop";
 	public static string GalsaRio = "GalsaRio";
 	public static string ThreeCountry = "ThreeCountry";
+	public static string QiTianZhen = "QiTianZhen";
 	public static string CloudAR="CloudAR";
 	public static string BarCodeScanner="BarCodeScanner";
 	public static string BookShelft="bookShelf";

@@ -1,15 +1,12 @@
 #region
 
 using cn.sharesdk.unity3d;
-using com.ootii.Messages;
 using LitJson;
 using System.Collections;
 using System.IO;
 using System;
 using System.Security.Cryptography;
 using UnityEngine;
-using Google.ProtocolBuffers;
-using ValsaRix;
 using UnityEngine.UI;
 using DG.Tweening;
 #endregion

@@ -3,7 +3,6 @@ using System;
 using LitJson;
 using System.Text;
 using DG.Tweening;
-using Google.ProtocolBuffers;
 
 /// <summary>
 /// Parent-facing profile screen. Every field is looked up in Start by its child path in the prefab,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module;
 public class UIRewardPanel:MonoBehaviour {
     public static UIRewardPanel _instance;
     public static UIRewardPanel OnInstance() {

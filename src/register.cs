@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
-using Module;
 using LitJson;
 public class register : MonoBehaviour
 {

@@ -1,0 +1,49 @@
+// Helpers of the tests: the server stand-in once per run, a fresh engine and data folder per test,
+// and the start as the program joins it (the example's scene-start hook).
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class TestHost
+{
+    static TestHost()
+    {
+        Environment.SetEnvironmentVariable("APP_SERVER", "http://127.0.0.1");
+        StubServer.AppServer.Start(Path.Combine(AppContext.BaseDirectory, "files"), 8080, 8081, 8085, 80, 443);
+    }
+
+    /// <summary>A fresh engine on a new data folder (or the given one, for a second run).</summary>
+    public static string Reset(string dataFolder = null)
+    {
+        dataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "cc-test-" + Guid.NewGuid().ToString("N"));
+        Host.Reset(dataFolder);
+        Host.SceneStart = Scenes.Start;
+        Host.LogHandler = (type, message) => { };
+        return dataFolder;
+    }
+
+    /// <summary>Starts the app and runs frames until the condition holds; fails if it never does.</summary>
+    public static void StartUntil(Func<bool> condition, int maxFrames = 3000)
+    {
+        Host.LoadFirstScene(Scenes.First);
+        RunUntil(condition, maxFrames);
+    }
+
+    public static void RunUntil(Func<bool> condition, int maxFrames = 3000)
+    {
+        Assert.True(Host.RunUntil(condition, maxFrames), "condition not reached in " + maxFrames + " frames, scene \"" + Application.loadedLevelName + "\"");
+    }
+
+    public static string ResFolder { get { return Path.Combine(Application.persistentDataPath, "HiCC", "Res"); } }
+
+    /// <summary>The text of the tip panel that UIManager shows, or null.</summary>
+    public static string Tip()
+    {
+        GameObject tip = GameObject.Find("UI Root/tipPanel(Clone)");
+        return tip == null ? null : tip.transform.Find("text").GetComponent<UILabel>().text;
+    }
+}

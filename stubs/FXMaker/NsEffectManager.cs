@@ -1,5 +1,4 @@
 // Stand-in for FXMaker's NsEffectManager: changes an effect's speed or activation and tells its effect scripts.
-using System;
 using UnityEngine;
 
 public static class NsEffectManager
@@ -8,26 +7,16 @@ public static class NsEffectManager
     public static void AdjustSpeedRuntime(GameObject target, float fSpeedRate)
     {
         if (target == null) return;
-        ForEachObject(target.transform, go =>
-        {
-            foreach (NcEffectBehaviour effect in go.GetComponents<NcEffectBehaviour>()) effect.OnUpdateEffectSpeed(fSpeedRate, true);
-        });
+        foreach (NcEffectBehaviour effect in target.GetComponentsInChildren<NcEffectBehaviour>(true))
+            effect.OnUpdateEffectSpeed(fSpeedRate, true);
     }
 
-    /// <summary>Tells every effect script in target and its children, and sets each of those objects active or inactive.</summary>
+    /// <summary>Tells every effect script in target and its children, then sets the whole hierarchy active or inactive.</summary>
     public static void SetActiveRecursively(GameObject target, bool bActive)
     {
         if (target == null) return;
-        ForEachObject(target.transform, go =>
-        {
-            foreach (NcEffectBehaviour effect in go.GetComponents<NcEffectBehaviour>()) effect.OnSetActiveRecursively(bActive);
-        });
-        ForEachObject(target.transform, go => go.SetActive(bActive));
-    }
-
-    static void ForEachObject(Transform t, Action<GameObject> action)
-    {
-        action(t.gameObject);
-        for (int i = 0; i < t.childCount; i++) ForEachObject(t.GetChild(i), action);
+        foreach (NcEffectBehaviour effect in target.GetComponentsInChildren<NcEffectBehaviour>(true))
+            effect.OnSetActiveRecursively(bActive);
+        target.SetActiveRecursively(bActive);
     }
 }

@@ -418,7 +418,6 @@ namespace UnityEngine
                 {
                     case IEnumerator nested: co.routines.Push(nested); continue;
                     case Coroutine child when child.done: continue;
-                    case WWW www when www.isDone: continue;
                     case WaitForSeconds s: co.waitingFor = new WaitForSeconds(Time.time + s.seconds); return;
                     case AsyncOperation _: co.waitingFor = null; return;
                     default: co.waitingFor = y is YieldInstruction || y is WWW ? y : null; return;

@@ -35,6 +35,45 @@ public static class Scenes
                 manager.AddComponent<SoundManage>();
                 manager.AddComponent<RegisterManager>();
                 break;
+            case "GalsaRio":
+                UiRoot();
+                Cameras();
+                new GameObject("bj").AddComponent<UITexture>();
+                new GameObject("videoGo");
+                Hud().AddComponent<GalsaRioGameMainUI>();
+                new GameObject("EasyAR").AddComponent<GalsaRioInitEasyAR>();
+                break;
+            case "RainDrop":
+                UiRoot();
+                Cameras();
+                new GameObject("bj").AddComponent<UITexture>();
+                GameObject videoGo = new GameObject("VideoGo");
+                foreach (System.Type recognizer in new[] { typeof(TapRecognizer), typeof(DragRecognizer), typeof(PinchRecognizer), typeof(SwipeRecognizer) })
+                    videoGo.AddComponent(recognizer);
+                videoGo.AddComponent<RainDropGestureOperation>();
+                GameObject video = new GameObject("VideoPlayer");
+                video.transform.parent = videoGo.transform;
+                video.AddComponent<EasyAR.VideoPlayerBehaviour>();
+                video.AddComponent<RainDropVideoController>();
+                GameObject hud = Hud();
+                RainDropGameMainUI ui = hud.AddComponent<RainDropGameMainUI>();
+                ui.Watch = hud.transform.Find("watch").gameObject;
+                ui.Listen = hud.transform.Find("listen").gameObject;
+                ui.RealityPanel = hud.transform.Find("reality").gameObject;
+                ui.VideoGo = videoGo.transform;
+                GameObject easyAR = new GameObject("EasyAR");
+                easyAR.SetActive(false);
+                easyAR.AddComponent<RainyInitEasyAR>();
+                GameObject cameraDevice = new GameObject("CameraDevice");
+                cameraDevice.transform.parent = easyAR.transform;
+                cameraDevice.AddComponent<EasyAR.CameraDeviceBehaviour>();
+                GameObject start = new GameObject("StartRainDrop");
+                start.SetActive(false);
+                StartRainDrop startRainDrop = start.AddComponent<StartRainDrop>();
+                startRainDrop.EasyAR = easyAR;
+                startRainDrop.VideoPlayer = video.GetComponent<EasyAR.VideoPlayerBehaviour>();
+                start.SetActive(true);
+                break;
         }
     }
 
@@ -47,6 +86,14 @@ public static class Scenes
         camera.AddComponent<Camera>();
         camera.AddComponent<UICamera>();
         return root;
+    }
+
+    /// <summary>A book's HUD panel under "UI Root": its buttons and textures are art, so it is a blank placeholder that grows them.</summary>
+    static GameObject Hud()
+    {
+        GameObject hud = (GameObject)Object.Instantiate(Host.Placeholder("GameMainUI", typeof(GameObject)));
+        hud.transform.parent = GameObject.Find("UI Root").transform;
+        return hud;
     }
 
     static void Cameras()

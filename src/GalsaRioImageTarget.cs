@@ -83,14 +83,14 @@ public class GalsaRioImageTarget : EasyAR.ImageTargetBehaviour
         // The first two characters of the page name pick the frame file, for example "3A1_x" gives
         // "3Akuang.png".
         string borderName = targetName.Substring(0, 2);
-        _gameMainUi.SetBorderTexture(Application.persistentDataPath + "/ObmeDex/Res/GalsaRio/" + borderName + "kuang.png");
+        _gameMainUi.SetBorderTexture(Application.persistentDataPath + "/HiCC/Res/GalsaRio/" + borderName + "kuang.png");
 
-        // Stays inactive after the player opens, so the clip is not shown.
         go = GameObject.Instantiate(Resources.Load("HaiLunvideo")) as GameObject;
 
-        go.SetActive(false);
         EasyAR.VideoPlayerBehaviour _player = go.GetComponent<EasyAR.VideoPlayerBehaviour>();
-        _player.Path = Application.persistentDataPath + "/ObmeDex/Res/GalsaRio/" + arr[0] + ".mp4";
+        // The clip's controller plays it when ready and pauses it at the page's end time.
+        if (go.GetComponent<GalsaRioVideoController>() == null) go.AddComponent<GalsaRioVideoController>();
+        _player.Path = Application.persistentDataPath + "/HiCC/Res/GalsaRio/" + arr[0] + ".mp4";
 
         Debug.Log(arr[1]);
         Debug.Log(arr[2]);
@@ -158,7 +158,7 @@ public class GalsaRioImageTarget : EasyAR.ImageTargetBehaviour
         // JPG.
         if (temp[1] == "fengmian")
         {
-            StartCoroutine(DownLoad(fileUrl + Application.persistentDataPath + "/ObmeDex/Res/GalsaRio/" + targetName + "pic.jpg", (WWW download) =>
+            StartCoroutine(DownLoad(fileUrl + Application.persistentDataPath + "/HiCC/Res/GalsaRio/" + targetName + "pic.jpg", (WWW download) =>
             {
                 _texture.mainTexture = download.texture;
 
@@ -166,14 +166,14 @@ public class GalsaRioImageTarget : EasyAR.ImageTargetBehaviour
         }
         else if(temp[0]== "3A1"||temp[0]== "3A2"||temp[0]== "3A3"||temp[0]== "3A4")
 		{
-			StartCoroutine(DownLoad(fileUrl + Application.persistentDataPath + "/ObmeDex/Res/GalsaRio/" +  temp[0] + "_bgpic.png" , (WWW download) =>
+			StartCoroutine(DownLoad(fileUrl + Application.persistentDataPath + "/HiCC/Res/GalsaRio/" +  temp[0] + "_bgpic.png" , (WWW download) =>
 			{
 				_texture.mainTexture = download.texture;
 			
 			}));
 		}else
 		{
-			StartCoroutine(DownLoad(fileUrl + Application.persistentDataPath + "/ObmeDex/Res/GalsaRio/" +  temp[0] + "_bgpic.jpg" , (WWW download) =>
+			StartCoroutine(DownLoad(fileUrl + Application.persistentDataPath + "/HiCC/Res/GalsaRio/" +  temp[0] + "_bgpic.jpg" , (WWW download) =>
 			{
 				_texture.mainTexture = download.texture;
 			

@@ -35,7 +35,7 @@ public class GalsaRioInitEasyAR : MonoBehaviour
         _GuoBaoARTracker = FindObjectOfType<EasyAR.ImageTrackerBaseBehaviour>();
 
         GalsaRioImageTarget imageTarget;
-        var beh = EasyAR.ImageTarget.LoadListFromJsonFile(Application.persistentDataPath + "/ObmeDex/Res/GalsaRio/targets.json", EasyAR.StorageType.DATAROOT);
+        var beh = EasyAR.ImageTarget.LoadListFromJsonFile(Application.persistentDataPath + "/HiCC/Res/GalsaRio/targets.json", EasyAR.StorageType.DATAROOT);
 
         // Counts every entry, valid or not, so an invalid one keeps CurrNum from reaching TotalNum
         // and tracking never starts.
@@ -110,7 +110,7 @@ public class GalsaRioInitEasyAR : MonoBehaviour
 
     void InitVideoTime()
     {
-        StartCoroutine(DownLoad(fileUrl + Application.persistentDataPath + "/ObmeDex/Res/GalsaRio/videotimelist.txt", (WWW download) =>
+        StartCoroutine(DownLoad(fileUrl + Application.persistentDataPath + "/HiCC/Res/GalsaRio/videotimelist.txt", (WWW download) =>
         {
             // One "name value" pair per line, split on a single space. A blank or one-word line
             // throws, and a repeated name throws in Add. A trailing '\r' from Windows line endings

@@ -10,7 +10,8 @@ public class GalsaRioVideoController : MonoBehaviour
     GalsaRioGameMainUI _mainUI;
     void Awake()
     {
-        videoPlayer = FindObjectOfType<EasyAR.VideoPlayerBaseBehaviour>();
+        // Its own clip's player: the previous page's clip is destroyed only at the end of the frame.
+        videoPlayer = GetComponent<EasyAR.VideoPlayerBaseBehaviour>();
         _mainUI = FindObjectOfType<GalsaRioGameMainUI>();
         videoPlayer.VideoReachEndEvent += PalyEndPause;
         videoPlayer.VideoReadyEvent += playReady;

@@ -72,7 +72,7 @@ public class RainDropAssetBundle
             _callback += callback;
         }
 
-        path = "file:///" + Application.persistentDataPath + "/ObmeDex/Res/RainDrop/res/" + path + ".assetbundle";
+        path = "file:///" + Application.persistentDataPath + "/HiCC/Res/RainDrop/res/" + path + ".assetbundle";
 
         // Runs on the manager because this class is not a MonoBehaviour and cannot start
         // coroutines itself.

@@ -41,10 +41,10 @@ public class RainDropVideoController : MonoBehaviour
     }
     public void CloseVideo()
     {
-        // Closing also destroys this object, so callers must look up the controller again
-        // afterwards.
+        // Closing hides the scene's video object, which the next page shows again; while it is
+        // hidden FindObjectOfType does not find this controller.
         videoPlayer.Close();
-        Destroy(this.gameObject);
+        gameObject.SetActive(false);
     }
     /// <summary>
     /// 点击帧暂停视频

@@ -31,7 +31,7 @@ public class RainyInitEasyAR : MonoBehaviour {
         ARBuilder.Instance.InitializeEasyAR(key);
         ARBuilder.Instance.EasyBuild();
         // Targets load before the video time list; both read from under
-        // persistentDataPath/ObmeDex/Res/RainDrop.
+        // persistentDataPath/HiCC/Res/RainDrop.
         InitImageTargets("targets.json");
 
        
@@ -45,7 +45,7 @@ public class RainyInitEasyAR : MonoBehaviour {
     public void InitImageTargets(string path)
     {
         UILoadingPanel.OnInstance().OnShow(50);
-        path = Application.persistentDataPath + "/ObmeDex/Res/RainDrop/" + path;
+        path = Application.persistentDataPath + "/HiCC/Res/RainDrop/" + path;
         Debug.Log(path);
         // A rebuild first destroys the previous target objects, then unloads the assets they no
         // longer reference.

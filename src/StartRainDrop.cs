@@ -77,7 +77,7 @@ public class StartRainDrop : MonoBehaviour {
         RainyDropGameManager.Inst.videoStartTime = int.Parse(strings[1]);
         RainyDropGameManager.Inst.videoEndTime = int.Parse(strings[2]);
 
-        VideoPlayer.Path = Application.persistentDataPath + "/ObmeDex/Res/RainDrop/" + strings[0] + ".mp4";
+        VideoPlayer.Path = Application.persistentDataPath + "/HiCC/Res/RainDrop/" + strings[0] + ".mp4";
         VideoPlayer.Open();
 
         Messenger.Broadcast("targetFound", true);

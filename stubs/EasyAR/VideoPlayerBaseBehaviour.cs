@@ -39,11 +39,12 @@ namespace EasyAR
 
         public bool Play() { if (!ready) return false; playing = true; return true; }
         public bool Pause() { playing = false; return true; }
-        public bool Seek(float position) { if (!ready) return false; this.position = Mathf.Clamp(position, 0f, duration); return true; }
+        /// <summary>To the position in milliseconds.</summary>
+        public bool Seek(float position) { if (!ready) return false; this.position = Mathf.Clamp(position / 1000f, 0f, duration); return true; }
         public void Close() { opening = ready = playing = false; position = duration = 0f; }
-        /// <summary>Seconds; 0 until ready.</summary>
-        public float Duration() { return duration; }
-        public float CurPosition() { return position; }
+        /// <summary>Milliseconds, as the phone's player gives them; 0 until ready.</summary>
+        public int Duration() { return (int)(duration * 1000); }
+        public int CurPosition() { return (int)(position * 1000); }
 
         protected virtual void Update()
         {

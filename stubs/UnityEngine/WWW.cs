@@ -176,8 +176,23 @@ namespace UnityEngine
         public Object Load(string assetName, Type type)
         {
             if (unloaded) return null;
-            if (type == typeof(TextAsset)) return new TextAsset { name = assetName };
+            if (type == typeof(TextAsset)) return new TextAsset { name = assetName, bytes = Entry(assetName) };
             return Host.Placeholder(assetName, type);
+        }
+        /// <summary>A bundle file that is a zip of named text entries holds its text assets: the entry of that name (extension aside), else empty.</summary>
+        byte[] Entry(string assetName)
+        {
+            try
+            {
+                using (var zip = new System.IO.Compression.ZipArchive(new MemoryStream(bytes)))
+                using (var text = new MemoryStream())
+                {
+                    var entry = zip.Entries.FirstOrDefault(e => e.FullName == assetName || Path.GetFileNameWithoutExtension(e.FullName) == assetName);
+                    entry?.Open().CopyTo(text);
+                    return text.ToArray();
+                }
+            }
+            catch (InvalidDataException) { return new byte[0]; }
         }
         public T Load<T>(string assetName) where T : Object { return (T)Load(assetName, typeof(T)); }
         public Object LoadAsset(string assetName) { return Load(assetName); }

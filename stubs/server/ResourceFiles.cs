@@ -1,6 +1,7 @@
 // Stand-in for the app's web servers: the resource version lists and files (GET /HiCC/Android/...).
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 
 namespace StubServer
@@ -26,10 +27,26 @@ namespace StubServer
 
             if (File.Exists(file))
                 AppServer.Send(context, 200, "application/octet-stream", File.ReadAllBytes(file));
+            else if (Directory.Exists(file) && file.EndsWith(".assetbundle", StringComparison.Ordinal))
+                AppServer.Send(context, 200, "application/octet-stream", Bundle(file));
             else if (IsListed(root, path))
                 AppServer.Send(context, 200, "application/octet-stream", new byte[0]);
             else
                 AppServer.NotFound(context);
+        }
+
+        // A bundle of text assets is kept here as a folder "<name>.assetbundle" of text files; it is
+        // sent as a zip with one entry per file, named after the file (what the engine stand-in reads
+        // as a bundle).
+        private static byte[] Bundle(string folder)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (ZipArchive zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
+                    foreach (string file in Directory.GetFiles(folder))
+                        zip.CreateEntryFromFile(file, Path.GetFileName(file));
+                return stream.ToArray();
+            }
         }
 
         // Whether a version.txt in the path's folder or a folder above it (up to the root) names the

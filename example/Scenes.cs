@@ -35,6 +35,14 @@ public static class Scenes
                 manager.AddComponent<SoundManage>();
                 manager.AddComponent<RegisterManager>();
                 break;
+            case "bookShelf":
+                UiRoot();
+                Manager().AddComponent<SoundManage>();
+                new GameObject("bookShelfStarup").AddComponent<bookShelfStarup>();
+                break;
+            case "empty":
+                new GameObject("EmptyScene").AddComponent<EmptyScene>();
+                break;
         }
     }
 

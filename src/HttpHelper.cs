@@ -47,7 +47,7 @@ public class HttpHelper
 
         // The same url is appended unchanged to path when saving, so it must begin with a
         // separator to land inside that directory.
-        _fileUrl = ResUpdate_httpDownFile.SERVER_RES_URL + url;
+        _fileUrl = ServerSetting.Resolve(ResUpdate_httpDownFile.SERVER_RES_URL + url);
 
         Debug.Log(_fileUrl);
 

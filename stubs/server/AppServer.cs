@@ -15,6 +15,8 @@ namespace StubServer
         {
             new KeyValuePair<string, Action<HttpListenerContext>>("/appupdate/update!get", AppUpdate.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/HiCC/Android/", ResourceFiles.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/android/", StaticFiles.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/App/IOS/", StaticFiles.Get),
         };
 
         private static readonly object Gate = new object();

@@ -74,6 +74,14 @@ public static class Scenes
                 startRainDrop.VideoPlayer = video.GetComponent<EasyAR.VideoPlayerBehaviour>();
                 start.SetActive(true);
                 break;
+            case "bookShelf":
+                UiRoot();
+                Manager().AddComponent<SoundManage>();
+                new GameObject("bookShelfStarup").AddComponent<bookShelfStarup>();
+                break;
+            case "empty":
+                new GameObject("EmptyScene").AddComponent<EmptyScene>();
+                break;
         }
     }
 

@@ -35,6 +35,17 @@ public static class Scenes
                 manager.AddComponent<SoundManage>();
                 manager.AddComponent<RegisterManager>();
                 break;
+            case "recognition":
+            case "magicDinosaur":
+            case "AR":
+                GameObject ui = UiRoot();
+                Metaio();
+                GameObject book = Manager();
+                book.AddComponent<ShareGame>();
+                if (scene == "recognition") book.AddComponent<GameLogic>();
+                else if (scene == "magicDinosaur") book.AddComponent<MagicDinosaurGameLogic>();
+                else LoadingBar(book.AddComponent<LoadingAssetBundle>(), ui);
+                break;
         }
     }
 
@@ -55,6 +66,31 @@ public static class Scenes
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
         camera.AddComponent<AudioSource>();
+    }
+
+    // The metaio scenes: their camera (found by name; the main camera) and the trackers the models go under.
+    static void Metaio()
+    {
+        GameObject camera = new GameObject("MonoCamera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        GameObject trackers = new GameObject("metaioTrackerMangaer");
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject tracker = new GameObject("metaioTracker" + i);
+            tracker.transform.parent = trackers.transform;
+            tracker.AddComponent<metaio.metaioTracker>();
+        }
+    }
+
+    // The AR loading scene's bar (starting empty) and background, which the script's inspector fields point at.
+    static void LoadingBar(LoadingAssetBundle loading, GameObject root)
+    {
+        loading._progressBar = new GameObject("progressBar").AddComponent<UIProgressBar>();
+        loading._progressBar.value = 0;
+        loading._progressBar.transform.parent = root.transform;
+        loading.bg = new GameObject("bg").AddComponent<UITexture>();
+        loading.bg.transform.parent = root.transform;
     }
 
     static GameObject Manager()

@@ -38,6 +38,7 @@ public static class Scenes
             case "recognition":
             case "magicDinosaur":
             case "AR":
+            {
                 GameObject ui = UiRoot();
                 Metaio();
                 GameObject book = Manager();
@@ -46,6 +47,7 @@ public static class Scenes
                 else if (scene == "magicDinosaur") book.AddComponent<MagicDinosaurGameLogic>();
                 else LoadingBar(book.AddComponent<LoadingAssetBundle>(), ui);
                 break;
+            }
         }
     }
 

@@ -353,19 +353,19 @@ public class MagicDinosaurGameLogic : metaioCallback
             treeChangjing.transform.localEulerAngles = Vector3.zero;
             treeChangjing.transform.localPosition = NameUtils.getTreeTransformLocalPostion(GameManager.s_AnimalName);
             treeChangjing.transform.localScale = Vector3.one * NameUtils.getTreeTransformScale(GameManager.s_AnimalName);
+        }
 
-            if (_mainUI != null)
-            {
-                _mainUI.objChange(GameManager.s_AnimalName);
-            }
-            // With the front camera the image is mirrored, so the model turns 180 degrees and x
-            // and z flip to face the viewer.
-            if (GameManager.IsFrontCamera)
-            {
-                gameObj.transform.localEulerAngles = gameObj.transform.localEulerAngles + new Vector3(0, 180, 0);
-                gameObj.transform.localPosition = new Vector3(-gameObj.transform.localPosition.x,
-                    gameObj.transform.localPosition.y, -gameObj.transform.localPosition.z);
-            }
+        if (_mainUI != null)
+        {
+            _mainUI.objChange(GameManager.s_AnimalName);
+        }
+        // With the front camera the image is mirrored, so the model turns 180 degrees and x
+        // and z flip to face the viewer.
+        if (GameManager.IsFrontCamera)
+        {
+            gameObj.transform.localEulerAngles = gameObj.transform.localEulerAngles + new Vector3(0, 180, 0);
+            gameObj.transform.localPosition = new Vector3(-gameObj.transform.localPosition.x,
+                gameObj.transform.localPosition.y, -gameObj.transform.localPosition.z);
         }
     }
 

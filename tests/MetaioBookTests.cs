@@ -7,6 +7,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 using metaio;
+using Object = UnityEngine.Object;
 
 public class MetaioBookTests : IDisposable
 {
@@ -29,7 +30,7 @@ public class MetaioBookTests : IDisposable
         GameManager.assetType = type;
         Application.LoadLevel(SceneName.DownLoad);
         string scene = type == AssetType.MAGICDINOSAUR ? SceneName.MagicDinosaur : SceneName.Recognition;
-        TestHost.RunUntil(() => Application.loadedLevelName == scene && UnityEngine.Object.FindObjectOfType<GameMainUI>() != null);
+        TestHost.RunUntil(() => Application.loadedLevelName == scene && Object.FindObjectOfType<GameMainUI>() != null);
         Host.Step();
     }
 
@@ -46,10 +47,11 @@ public class MetaioBookTests : IDisposable
 
     static void Tap()
     {
-        Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(360, 640), phase = TouchPhase.Began });
-        Host.Step();
-        Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(360, 640), phase = TouchPhase.Ended });
-        Host.Step();
+        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+        {
+            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(360, 640), phase = phase });
+            Host.Step();
+        }
     }
 
     static GameObject Hud(string path) { return GameObject.Find("UI Root/mainPanel(Clone)" + (path.Length > 0 ? "/" + path : "")); }
@@ -103,7 +105,7 @@ public class MetaioBookTests : IDisposable
     public void ATapPlaysTheStateOfTheModelsCategory(string category, string state)
     {
         TestHost.Reset();
-        GameObject model = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("model"));
+        GameObject model = (GameObject)Object.Instantiate(Resources.Load("model"));
         GameState game = model.AddComponent<GameState>();
         Host.Step();
         GameManager.s_AnimalCategroy = category;
@@ -132,7 +134,7 @@ public class MetaioBookTests : IDisposable
     }
 
     [Fact]
-    public void TheHudNamesTheModelSpeaksItsNameThenItsIntroductionAndBackGoesToTheBookshelf()
+    public void HudNamesAndVoicesTheModelAndBackGoesToTheBookshelf()
     {
         EnterBook(AssetType.MAGICZOO);
         Found("laohu1", "laohu");
@@ -164,7 +166,7 @@ public class MetaioBookTests : IDisposable
     }
 
     [Fact]
-    public void MagicDinosaurPlacesTheDinosaurInItsSceneWalksOnATapAndKeepsItWhenLost()
+    public void MagicDinosaurPlacesTheDinosaurInItsSceneWalksOnATapAndStays()
     {
         EnterBook(AssetType.MAGICDINOSAUR);
         Assert.Equal(1, PlayerPrefs.GetInt(Constance.MagicDinosaur_UnLock));
@@ -186,29 +188,32 @@ public class MetaioBookTests : IDisposable
         Lost("bawang2");
         Assert.Equal("StaticObjs", rex.transform.parent.name);
         Assert.DoesNotContain(rex.GetComponentsInChildren<Transform>(true), t => t.name == "changjing");
+        Found("cc1", "cc"); // CC comes without a scene but is named all the same
+        Assert.True(rex == null);
+        Assert.Equal("萌橙", Label("contentPanel/chinese_name"));
     }
 
     [Fact]
-    public void TheArLoadingSceneLoadsTheFreeAnimalsFillsTheBarThenStartsTheBook()
+    public void ArLoadingSceneLoadsTheFreeAnimalsThenStartsTheBook()
     {
         TestHost.Reset();
         Application.LoadLevel("AR");
         Host.Step();
-        UIProgressBar bar = UnityEngine.Object.FindObjectOfType<UIProgressBar>();
-        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<GameLogic>() != null, 300);
+        UIProgressBar bar = Object.FindObjectOfType<UIProgressBar>();
+        TestHost.RunUntil(() => Object.FindObjectOfType<GameLogic>() != null, 300);
         Assert.Equal(new[] { "laohu", "jianlong", "xiaochouyu", "hudie", "huangli", "cc", "cc" }, GameManager.assetbunldList.Select(o => o.name));
         Assert.False(bar.gameObject.activeSelf);
     }
 
     [Fact]
-    public void TheFrontCameraTipShowsUntilTheChildTicksItAndThenTheCameraSwitches()
+    public void FrontCameraTipComesBeforeTheSwitchUntilTickedAway()
     {
         EnterBook(AssetType.MAGICZOO);
         CameraChange change = new GameObject("switch").AddComponent<CameraChange>();
         int before = MetaioSDKUnity.runningCamera;
         change.ChangeClick();
         Host.Step();
-        FrontCameraTip tip = UnityEngine.Object.FindObjectOfType<FrontCameraTip>();
+        FrontCameraTip tip = Object.FindObjectOfType<FrontCameraTip>();
         Assert.Equal(before, MetaioSDKUnity.runningCamera);
 
         // The prefab's toggle, ticked, and its button, pressed.
@@ -235,23 +240,23 @@ public class MetaioBookTests : IDisposable
     }
 
     [Fact]
-    public void TheEyeProtectTipShowsAfterFifteenMinutesOfUseNotCountingPauses()
+    public void EyeProtectTipAfterFifteenMinutesNotCountingPauses()
     {
         EnterBook(AssetType.MAGICZOO);
-        Host.Pause(true);
-        Host.Pause(false);
         Time.timeScale = 30;
-        Seconds(14 * 60);
-        Host.Pause(true);
-        Host.Pause(false);
-        Seconds(14 * 60);
+        for (int i = 0; i < 2; i++)
+        {
+            Host.Pause(true);
+            Host.Pause(false);
+            Seconds(14 * 60);
+        }
         Assert.Null(GameObject.Find("UI Root/eyesProtectPanel(Clone)"));
         Seconds(2 * 60);
         Assert.NotNull(GameObject.Find("UI Root/eyesProtectPanel(Clone)"));
     }
 
     [Fact]
-    public void TheDebugPanelMovesTurnsScalesAndSavesThePoseThatMagicMatThenUses()
+    public void DebugPanelMovesTurnsScalesAndSavesThePoseMagicMatThenUses()
     {
         EnterBook(AssetType.MAGICMAT);
         File.Delete(PoseFile);
@@ -276,7 +281,7 @@ public class MetaioBookTests : IDisposable
     }
 
     [Fact]
-    public void TheInventoryExampleEquipsItsItemsAndARandomOneOnAClick()
+    public void InventoryEquipsItsItemsAndARandomOneOnAClick()
     {
         TestHost.Reset();
         GameObject sword = new GameObject("sword");
@@ -300,7 +305,7 @@ public class MetaioBookTests : IDisposable
     }
 
     [Fact]
-    public void TheEffectHelpersFollowTheirEffectAndDontActiveRemovesItsObject()
+    public void EffectHelpersFollowTheirEffectOrRemoveTheirObject()
     {
         TestHost.Reset();
         GameObject effect = new GameObject("effect"), detached = new GameObject("detached");
@@ -331,14 +336,11 @@ public class MetaioBookTests : IDisposable
     }
 
     [Fact]
-    public void TexturesAnimateUvsScrollOnTheButtonAndHiddenModelsStartHidden()
+    public void TextureFramesUvScrollAndHiddenModels()
     {
         TestHost.Reset();
-        GameObject door = new GameObject("door");
-        door.AddComponent<MeshRenderer>();
+        GameObject door = new GameObject("door", typeof(MeshRenderer)), radial = new GameObject("radial", typeof(MeshRenderer));
         door.AddComponent<AnimateTexture>().SequenceNum = 2;
-        GameObject radial = new GameObject("radial");
-        radial.AddComponent<MeshRenderer>();
         UVChange uv = new GameObject("uv").AddComponent<UVChange>();
         uv.Radial = radial;
         GameObject model = new GameObject("model");

@@ -35,6 +35,33 @@ public static class Scenes
                 manager.AddComponent<SoundManage>();
                 manager.AddComponent<RegisterManager>();
                 break;
+            case "Coloring3D":
+                UiRoot();
+                Cameras();
+                Named("Models", "modelmask", "cube1", "cube2", "cube3", "cube4");
+                new GameObject("Directional Light").AddComponent<Light>();
+                new GameObject("GameManager").AddComponent<ShareGame>();
+                new GameObject("FenlelixGameLogic").AddComponent<FenlelixGameLogic>();
+                break;
+            case "CloudAR":
+                UiRoot();
+                Cameras();
+                Named("LostModels", "cube1", "cube2", "cube3", "cube4");
+                new GameObject("Directional Light").AddComponent<Light>();
+                GameObject easyAR = new GameObject("EasyAR");
+                easyAR.AddComponent<EasyAR.CameraDeviceBehaviour>();
+                easyAR.AddComponent<EasyAR.ImageTrackerBehaviour>();
+                easyAR.AddComponent<EasyAR.CloudRecognizerBehaviour>();
+                easyAR.AddComponent<CloudARRecognizer>();
+                GameObject cloudAR = new GameObject("CloudARLogic");
+                cloudAR.AddComponent<AudioSource>();
+                cloudAR.AddComponent<CloudARLogic>();
+                cloudAR.AddComponent<CloudARPlaySound>();
+                new GameObject("SceneMgr").AddComponent<SceneMgr>();
+                break;
+            case "loading":
+                new GameObject("Loading").AddComponent<Loading>();
+                break;
         }
     }
 
@@ -55,6 +82,12 @@ public static class Scenes
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
         camera.AddComponent<AudioSource>();
+    }
+
+    static void Named(params string[] names)
+    {
+        foreach (string name in names)
+            new GameObject(name);
     }
 
     static GameObject Manager()

@@ -80,6 +80,7 @@ public class FenlelixMainScenesLogic : MonoBehaviour ,UIMgr.ILoadUIListener{
         _gameLogic = FindObjectOfType<FenlelixGameLogic>();
         UIEventListener.Get(_backBtn).onClick = nguiClick;
         UIEventListener.Get(_pintScreenBtn).onClick = nguiClick;
+        UIEventListener.Get(transform.Find("kaokaoni").gameObject).onClick = nguiClick;
         _renderCamera.SetActive(true);
 
         _audioName = gameObject.AddComponent<AudioSource>();

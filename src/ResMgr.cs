@@ -2,7 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Loads a prefab by name from its asset bundle and tells the listener through Finish or Failure.
+/// Loads an asset that ships with the app (Resources) by name and tells the listener through Finish
+/// or Failure.
 /// </summary>
 public class ResMgr : MonoBehaviour
 {
@@ -21,37 +22,28 @@ public class ResMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// The only caller passes null, false and true as the last three arguments; nothing reads them.
+    /// The only caller (the free book's models) passes null for any type, false and true; the load
+    /// is always asynchronous and nothing is kept.
     /// </summary>
-    public void Load(string name, IResLoadListener listener, object data, bool flag1, bool flag2)
+    public void Load(string name, IResLoadListener listener, System.Type type, bool keepInMemory, bool isAsync)
     {
-        StartCoroutine(LoadRes(name, listener));
+        StartCoroutine(LoadRes(name, listener, type ?? typeof(Object)));
     }
 
-    IEnumerator LoadRes(string name, IResLoadListener listener)
+    IEnumerator LoadRes(string name, IResLoadListener listener, System.Type type)
     {
-        GameObject asset = null;
-        // The only caller is the Fenlelix book, whose "fenlelix_" bundles all lie in its book folder.
-        yield return StartCoroutine(ComUtil.LoadResoures(Util.DataPath + "MagicFenleLix/" + name + ".assetbundle", (loadFile) =>
-        {
-            if (loadFile.error != null)
-            {
-                return;
-            }
-            AssetBundle assetBundle = loadFile.assetBundle;
-            asset = Util.LoadAsset(assetBundle, name);
-            assetBundle.Unload(false);
-        }));
+        ResourceRequest request = Resources.LoadAsync(name, type);
+        yield return request;
         if (listener == null)
         {
             yield break;
         }
-        if (asset == null)
+        if (request.asset == null)
         {
             Log.Error("ResMgr cannot load " + name);
             listener.Failure();
             yield break;
         }
-        listener.Finish(asset);
+        listener.Finish(request.asset);
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace EasyAR
 {
     public class BarCodeScannerBaseBehaviour : MonoBehaviour { }
-    public class CloudRecognizerBaseBehaviour : MonoBehaviour { }
+    public partial class CloudRecognizerBaseBehaviour : MonoBehaviour { }
     public class RenderCameraBaseBehaviour : MonoBehaviour { }
     public class RealityPlaneBaseBehaviour : MonoBehaviour { }
 }

@@ -12,6 +12,10 @@ namespace cn.sharesdk.unity3d
 
         public static void setCallbackObjectName(string objectName) { callbackObjectName = objectName; }
 
+        /// <summary>Stand-in only (not part of the SDK): whether the platform answers shares; when false, a share is
+        /// left unanswered, as when the platform's app never comes back.</summary>
+        public static bool StandInAnswers = true;
+
         public static void open(string appKey) { }
 
         /// <summary>
@@ -21,6 +25,7 @@ namespace cn.sharesdk.unity3d
         /// </summary>
         public static void shareContent(PlatformType type, Hashtable content, ShareResultEvent resultHandler)
         {
+            if (!StandInAnswers) return;
             if (answers == null)
             {
                 GameObject go = new GameObject("ShareSDK");

@@ -61,6 +61,8 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         Color[] pixels;
+        /// <summary>A blank placeholder texture (missing art) is 2x2 and clear.</summary>
+        Texture2D() : this(2, 2) { }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); this.format = format; }
         public TextureFormat format { get; private set; }

@@ -25,6 +25,9 @@ namespace UnityEngine
         public static Action<string> SceneStart;
         /// <summary>Every line the engine logs (Debug.Log and the errors of scripts), with its kind.</summary>
         public static Action<LogType, string> LogHandler = (type, message) => Console.WriteLine("[" + type + "] " + message);
+        /// <summary>Stand-in only: called with each blank placeholder made for missing art, so a host can give it what the
+        /// missing asset would hold (a prefab's renderers, colliders and its scripts' values, a texture's pixels).</summary>
+        public static Action<Object> PlaceholderMade;
         public static bool QuitRequested { get; internal set; }
         public static int Frame { get; private set; }
         /// <summary>The folder under which the data paths lie.</summary>
@@ -40,6 +43,7 @@ namespace UnityEngine
             foreach (GameObject g in live.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
             live.Clear(); coroutines.Clear(); invocations.Clear(); pendingDestroy.Clear();
             pendingScene = null; QuitRequested = false; Frame = 0;
+            PlaceholderMade = null;
             DataRoot = dataRoot;
             Directory.CreateDirectory(dataRoot);
             Application.Reset();
@@ -94,6 +98,7 @@ namespace UnityEngine
             {
                 GameObject g = new GameObject(name, true);
                 g.placeholder = true;
+                PlaceholderMade?.Invoke(g);
                 return g;
             }
             if (typeof(Component).IsAssignableFrom(type))
@@ -104,6 +109,7 @@ namespace UnityEngine
             if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type)) return null;
             Object o = (Object)Activator.CreateInstance(type, true);
             o.name = name;
+            PlaceholderMade?.Invoke(o);
             return o;
         }
 

@@ -185,11 +185,20 @@ namespace UnityEngine
         public T LoadAsset<T>(string assetName) where T : Object { return Load<T>(assetName); }
         public AssetBundleRequest LoadAsync(string assetName, Type type) { return new AssetBundleRequest { asset = Load(assetName, type) }; }
         public AssetBundleRequest LoadAssetAsync(string assetName, Type type) { return LoadAsync(assetName, type); }
-        /// <summary>A blank bundle lists no assets.</summary>
-        public Object[] LoadAll() { return new Object[0]; }
+        /// <summary>A blank bundle lists no assets. A placeholder bundle file may hold its table of contents, one asset file
+        /// name a line: it lists a blank asset for each, an AudioClip for a sound file, else a GameObject.</summary>
+        public Object[] LoadAll()
+        {
+            if (unloaded) return new Object[0];
+            return GetAllAssetNames().Select(n => Host.Placeholder(Path.GetFileNameWithoutExtension(n),
+                new[] { ".mp3", ".wav", ".ogg" }.Contains(Path.GetExtension(n).ToLowerInvariant()) ? typeof(AudioClip) : typeof(GameObject))).ToArray();
+        }
         public Object[] LoadAll(Type type) { return new Object[0]; }
         public Object[] LoadAllAssets() { return new Object[0]; }
-        public string[] GetAllAssetNames() { return new string[0]; }
+        public string[] GetAllAssetNames()
+        {
+            return Encoding.UTF8.GetString(bytes).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && Path.HasExtension(l)).ToArray();
+        }
         public void Unload(bool unloadAllLoadedObjects) { unloaded = true; }
 
         public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) { return new AssetBundleCreateRequest { assetBundle = CreateFromMemoryImmediate(binary) }; }

@@ -95,6 +95,33 @@ public static class Scenes
                 else LoadingBar(book.AddComponent<LoadingAssetBundle>(), uiRoot);
                 break;
             }
+            case "Coloring3D":
+                UiRoot();
+                Cameras();
+                Named("Models", "modelmask", "cube1", "cube2", "cube3", "cube4");
+                new GameObject("Directional Light").AddComponent<Light>();
+                new GameObject("GameManager").AddComponent<ShareGame>();
+                new GameObject("FenlelixGameLogic").AddComponent<FenlelixGameLogic>();
+                break;
+            case "CloudAR":
+                UiRoot();
+                Cameras();
+                Named("LostModels", "cube1", "cube2", "cube3", "cube4");
+                new GameObject("Directional Light").AddComponent<Light>();
+                GameObject cloudEasyAR = new GameObject("EasyAR");
+                cloudEasyAR.AddComponent<EasyAR.CameraDeviceBehaviour>();
+                cloudEasyAR.AddComponent<EasyAR.ImageTrackerBehaviour>();
+                cloudEasyAR.AddComponent<EasyAR.CloudRecognizerBehaviour>();
+                cloudEasyAR.AddComponent<CloudARRecognizer>();
+                GameObject cloudAR = new GameObject("CloudARLogic");
+                cloudAR.AddComponent<AudioSource>();
+                cloudAR.AddComponent<CloudARLogic>();
+                cloudAR.AddComponent<CloudARPlaySound>();
+                new GameObject("SceneMgr").AddComponent<SceneMgr>();
+                break;
+            case "loading":
+                new GameObject("Loading").AddComponent<Loading>();
+                break;
         }
     }
 
@@ -148,6 +175,12 @@ public static class Scenes
         loading._progressBar.transform.parent = root.transform;
         loading.bg = new GameObject("bg").AddComponent<UITexture>();
         loading.bg.transform.parent = root.transform;
+    }
+
+    static void Named(params string[] names)
+    {
+        foreach (string name in names)
+            new GameObject(name);
     }
 
     static GameObject Manager()

@@ -17,6 +17,7 @@ namespace StubServer
             new KeyValuePair<string, Action<HttpListenerContext>>("/HiCC/Android/", ResourceFiles.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/android/", StaticFiles.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/App/IOS/", StaticFiles.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/cloudAR/android/", CloudARModels.Get),
         };
 
         private static readonly object Gate = new object();

@@ -35,6 +35,26 @@ public static class Scenes
                 manager.AddComponent<SoundManage>();
                 manager.AddComponent<RegisterManager>();
                 break;
+            case "BarCodeScanner":
+                UiRoot();
+                new GameObject("EasyAR").AddComponent<EasyAR.EasyARBehaviour>();
+                GameObject scanner = new GameObject("BarCodeScanner");
+                scanner.AddComponent<BarCodeScannerStarup>();
+                scanner.AddComponent<ARIsEasyBehaviour>();
+                break;
+            case "MagicFruitsEnglish":
+                UiRoot();
+                Cameras();
+                new GameObject("EasyAR").AddComponent<initEasyAR>();
+                new GameObject("GameManager").AddComponent<MagicFruitsEnglishGameLogic>();
+                break;
+            case "QiTianZhen":
+                UiRoot();
+                Cameras();
+                Host.AddScript<LANNOTROGameManager>(new GameObject("GameManager"));
+                Host.AddScript<QTZUIManager>(new GameObject("QTZUIManager"));
+                new GameObject("EasyAR").AddComponent<LANNOTROInitEasyAR>();
+                break;
         }
     }
 

@@ -107,6 +107,28 @@ namespace UnityEngine
             return o;
         }
 
+        /// <summary>Adds a script as a scene or a prefab carries it, with its inspector references: each null public
+        /// (or [SerializeField]) field of a GameObject or component type gets a blank child named after the field.
+        /// A placeholder grows its own scripts this way; the scene-start hook adds a scene's scripts this way.</summary>
+        public static T AddScript<T>(GameObject g) where T : Component { return (T)Grow(g, typeof(T)); }
+
+        internal static Component Grow(GameObject g, Type type)
+        {
+            if (g.destroyed) return null;
+            Component c = CreateComponent(type, g);
+            g.components.Add(c);
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                bool serialized = f.IsPublic ? !f.IsDefined(typeof(HideInInspector)) && !f.IsNotSerialized : f.IsDefined(typeof(SerializeField));
+                if (!serialized || f.GetValue(c) != null) continue;
+                if (f.FieldType == typeof(GameObject)) f.SetValue(c, GrowChild(c.transform, f.Name).gameObject);
+                else if (f.FieldType == typeof(Transform)) f.SetValue(c, GrowChild(c.transform, f.Name));
+                else if (CanGrow(f.FieldType)) f.SetValue(c, AddComponent(GrowChild(c.transform, f.Name).gameObject, f.FieldType));
+            }
+            if (g.activeInHierarchy) Wake(c);
+            return c;
+        }
+
         internal static Component AddComponent(GameObject g, Type type)
         {
             if (g.destroyed) return null;

@@ -136,7 +136,7 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            if (placeholder && Host.CanGrow(type)) return AddComponent(type);
+            if (placeholder && Host.CanGrow(type)) return Host.Grow(this, type);
             return null;
         }
         public Component GetComponent(string type)
@@ -152,7 +152,8 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             Component found = GetComponentsInChildren(type, includeInactive).FirstOrDefault();
-            if (found == null && placeholder && Host.CanGrow(type)) found = AddComponent(type);
+            // A placeholder grows it on a blank child named after the type, as a prefab holds a part's script below its root.
+            if (found == null && placeholder && Host.CanGrow(type)) found = Host.Grow(Host.GrowChild(trans, type.Name).gameObject, type);
             return found;
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

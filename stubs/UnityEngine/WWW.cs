@@ -176,8 +176,21 @@ namespace UnityEngine
         public Object Load(string assetName, Type type)
         {
             if (unloaded) return null;
-            if (type == typeof(TextAsset)) return new TextAsset { name = assetName };
+            if (type == typeof(TextAsset)) return new TextAsset { name = assetName, bytes = Text(assetName) };
             return Host.Placeholder(assetName, type);
+        }
+        /// <summary>Data in a bundle: a bundle file that is a zip holds its text assets as entries named after them
+        /// (with any extension). Other bundles hold none, and a text asset from them is empty.</summary>
+        byte[] Text(string assetName)
+        {
+            if (bytes.Length < 4 || bytes[0] != 'P' || bytes[1] != 'K') return new byte[0];
+            using (var zip = new System.IO.Compression.ZipArchive(new MemoryStream(bytes)))
+            {
+                var entry = zip.Entries.FirstOrDefault(e => Path.GetFileNameWithoutExtension(e.FullName) == assetName);
+                if (entry == null) return new byte[0];
+                using (Stream s = entry.Open())
+                using (var copy = new MemoryStream()) { s.CopyTo(copy); return copy.ToArray(); }
+            }
         }
         public T Load<T>(string assetName) where T : Object { return (T)Load(assetName, typeof(T)); }
         public Object LoadAsset(string assetName) { return Load(assetName); }

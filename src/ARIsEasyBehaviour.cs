@@ -160,11 +160,11 @@ public class ARIsEasyBehaviour : SingletonMonoBase<ARIsEasyBehaviour>,UIMgr.ILoa
 				}else if(productName.Equals("果宝三国")){
 					string deviceName = SystemInfo.deviceName;
 					if(deviceName.ToLower().Contains("ipad")){
-						if(PlayerPrefs.GetInt(Constance.ThreeCountry_FinishDownload) == 1){
+						if(PlayerPrefs.GetInt(Constance.ThreeCountry_Unlock) == 1){
 							UIManager.getInstance().showTextTips("您已解锁", 5f);
 							yield break;
 						}else{
-							PlayerPrefs.SetInt(Constance.ThreeCountry_FinishDownload, 1);
+							PlayerPrefs.SetInt(Constance.ThreeCountry_Unlock, 1);
 							GameManager.assetType = AssetType.THREECOUNTRY;
 							Constance._bookType = BookType.All;
 							StartCoroutine(ConnectionToolPro.OnRecordQrcode("recorduserqrcode", PlayerPrefs.GetString(Constance.TELEPHONE),"11", code));

@@ -39,8 +39,7 @@ public class GameMainUI : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// A null name clears both labels and _curObjName; otherwise the lookup must yield
-	/// "English/Chinese", since index 1 goes to the Chinese label and index 0 to the English one.
+	/// A null name clears both labels and _curObjName; otherwise the lookup yields "Chinese/English".
 	/// </summary>
 	public void setName(string objName){
 		if (objName == null) {
@@ -49,8 +48,8 @@ public class GameMainUI : MonoBehaviour
 			_curObjName = null;
 		} else {
 			string[] names = NameUtils.getNames(objName).Split('/');
-			_lbChineseName.text = names[1].ToString();
-			_lbEnglishName.text = names[0].ToString();
+			_lbChineseName.text = names[0].ToString();
+			_lbEnglishName.text = names[1].ToString();
 		}
 	}
 

@@ -1,17 +1,28 @@
+// The EasyAR jobs: the QR activation scanner, the MagicFruitsEnglish cards and the QiTianZhen flash
+// cards, loaded as the bookshelf loads them (behind the licence check), and the rules they rest on.
 using System;
 using System.IO;
 using System.Linq;
 using EasyAR;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class EasyARTests : IDisposable
 {
-    public void Dispose() { GameManager.assetType = AssetType.NONE; GameManager._isAnyUIshow = false; }
-    readonly ITestOutputHelper output;
-    public EasyARTests(ITestOutputHelper o) { output = o; }
+    static readonly string[] UnlockKeys = { Constance.FenleLix_UnLock, Constance.MagicZoo_UnLock, Constance.MagicDinosaur_UnLock,
+        Constance.MagicFruitsEnglish_Unlock, Constance.QiTianZhen_Unlock, Constance.RainDrop_Unlock, Constance.GalsaRio_Unlock,
+        Constance.ThreeCountry_Unlock, Constance.MagicMat_UnLock };
 
+    public void Dispose()
+    {
+        GameManager.assetType = AssetType.NONE;
+        GameManager._isAnyUIshow = false;
+        GameManager.isCloudAROrBookShelfEnter = false;
+        GameManager.isStaticAnimal = false;
+        ConfigureManager.Instance.ClearData();
+    }
+
+    /// <summary>Files as ResUpdate leaves them in the data folder: the server's data, or empty art.</summary>
     static void Downloaded(params string[] files)
     {
         foreach (string file in files)
@@ -19,55 +30,345 @@ public class EasyARTests : IDisposable
             string from = Path.Combine(AppContext.BaseDirectory, "files", "HiCC", "Android", file);
             string to = Path.Combine(TestHost.ResFolder, file);
             Directory.CreateDirectory(Path.GetDirectoryName(to));
-            if (File.Exists(from)) File.Copy(from, to); else File.WriteAllBytes(to, new byte[0]);
+            if (File.Exists(from)) File.Copy(from, to, true); else File.WriteAllBytes(to, new byte[0]);
         }
     }
 
-    void Log() { Host.LogHandler = (t, m) => { if (t != LogType.Log) output.WriteLine(t + " " + m); }; }
-
-    [Fact]
-    public void Scan()
+    /// <summary>Fingers go down at from, move by their step each frame, and lift at the last frame.</summary>
+    static void Touches(Vector2[] from, Vector2[] step, int frames)
     {
-        TestHost.Reset(); Log();
+        for (int f = 0; f <= frames; f++)
+        {
+            Input.SetTouches(from.Select((p, i) => new Touch { fingerId = i, position = p + step[i] * f,
+                phase = f == 0 ? TouchPhase.Began : f == frames ? TouchPhase.Ended : TouchPhase.Moved }).ToArray());
+            Host.Step();
+        }
+        Input.SetTouches();
+    }
+
+    static void Tap() { Touches(new[] { new Vector2(300, 400) }, new[] { Vector2.zero }, 1); }
+
+    /// <summary>A descendant by name, without growing one on a placeholder.</summary>
+    static Transform Child(Component root, string name)
+    {
+        return root.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == name);
+    }
+
+    static void Click(GameObject button)
+    {
+        UICamera.Notify(button, "OnClick", null);
+        Host.Step();
+    }
+
+    // ---------- QR activation ----------
+
+    static void OpenScanner()
+    {
+        TestHost.Reset();
         Downloaded("uiprefabs/home/UIScannerCodePanel.assetbundle");
-        Application.LoadLevel("BarCodeScanner");
-        TestHost.RunUntil(() => UIScannerCodePanel.Instance != null, 50);
-        output.WriteLine("listeners " + AugmenterBaseBehaviour.ReportText("ABC123"));
+        Application.LoadLevel(SceneName.BarCodeScanner);
+        TestHost.RunUntil(() => UIScannerCodePanel.Instance != null, 30);
+        Host.Step();
+    }
+
+    [Fact]
+    public void AScannedCodeIsRefusedWithTheServersMessageAndUnlocksNothing()
+    {
+        OpenScanner();
+        AugmenterBaseBehaviour.ReportText("CC-2016-0001");
         TestHost.RunUntil(() => TestHost.Tip() != null, 300);
-        output.WriteLine("tip " + TestHost.Tip());
+        Assert.Equal("激活码无效", TestHost.Tip());
+        Host.RunUntil(() => false, 30);
+        Assert.Equal(SceneName.BarCodeScanner, Application.loadedLevelName);
+        Assert.All(UnlockKeys, key => Assert.Equal(0, PlayerPrefs.GetInt(key)));
     }
 
     [Fact]
-    public void Fruits()
+    public void TheSameCodeScannedAgainIsIgnored()
     {
-        TestHost.Reset(); Log();
+        OpenScanner();
+        AugmenterBaseBehaviour.ReportText("CC-2016-0001");
+        TestHost.RunUntil(() => TestHost.Tip() != null, 300);
+        TestHost.RunUntil(() => TestHost.Tip() == null, 400);
+        AugmenterBaseBehaviour.ReportText("CC-2016-0001");
+        Assert.False(Host.RunUntil(() => TestHost.Tip() != null, 60));
+        AugmenterBaseBehaviour.ReportText("CC-2016-0002");
+        TestHost.RunUntil(() => TestHost.Tip() != null, 300);
+    }
+
+    [Theory]
+    [InlineData(NetworkReachability.NotReachable, "http://127.0.0.1", null)]
+    [InlineData(NetworkReachability.ReachableViaLocalAreaNetwork, "http://127.0.0.2", "连接服务器出错，请稍后重试")]
+    public void OfflineNothingIsSentAndAnUnreachableServerGivesATip(NetworkReachability network, string server, string tip)
+    {
+        OpenScanner();
+        Application.internetReachability = network;
+        Environment.SetEnvironmentVariable("APP_SERVER", server);
+        try
+        {
+            AugmenterBaseBehaviour.ReportText("CC-2016-0001");
+            Host.RunUntil(() => TestHost.Tip() != null, 150);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("APP_SERVER", "http://127.0.0.1");
+        }
+        Assert.Equal(tip, TestHost.Tip());
+    }
+
+    [Theory]
+    [InlineData(true, "bookShelf")]
+    [InlineData(false, "CloudAR")]
+    public void TheReturnButtonGoesBackToWhereTheScannerWasOpened(bool fromBookShelf, string scene)
+    {
+        GameManager.isCloudAROrBookShelfEnter = fromBookShelf;
+        OpenScanner();
+        Click(UIScannerCodePanel.Instance.transform.Find("return").gameObject);
+        Host.Step();
+        Assert.Equal(scene, Application.loadedLevelName);
+    }
+
+    // ---------- MagicFruitsEnglish cards ----------
+
+    /// <summary>The book as the bookshelf opens it once downloaded; the cards' model bundles are art.</summary>
+    static void OpenFruitBook(params string[] bundles)
+    {
+        TestHost.Reset();
         GameManager.assetType = AssetType.MAGICFRUITSENGLISH;
-        Downloaded("uiprefabs/game/mainPanel.assetbundle", "uiprefabs/game/gameAtlas.assetbundle", "uiprefabs/game/cardLinkPanel.assetbundle", "uiprefabs/game/gestureGuidePanel.assetbundle",
-            "MagicFruitsEnglish/targets.json", "MagicFruitsEnglish/Sound.assetbundle", "MagicFruitsEnglish/a.assetbundle", "MagicFruitsEnglish/pingguo.assetbundle", "MagicFruitsEnglish/WORD_a.assetbundle");
-        Application.LoadLevel("MagicFruitsEnglish");
-        TestHost.RunUntil(() => ImageTrackerBaseBehaviour.IsLoaded("zhusun"), 50);
+        Downloaded("uiprefabs/game/mainPanel.assetbundle", "uiprefabs/game/gameAtlas.assetbundle", "uiprefabs/game/cardLinkPanel.assetbundle",
+            "uiprefabs/game/gestureGuidePanel.assetbundle", "uiprefabs/game/photoPanel.assetbundle", "MagicFruitsEnglish/targets.json",
+            "MagicFruitsEnglish/Sound.assetbundle");
+        Downloaded(bundles.Select(b => "MagicFruitsEnglish/" + b + ".assetbundle").ToArray());
+        Application.LoadLevel(SceneName.MagicFruitsEnglish);
+        TestHost.RunUntil(() => ImageTrackerBaseBehaviour.IsLoaded("zhusun") && GameObject.Find("mainPanel(Clone)") != null, 30);
         Host.Step();
-        output.WriteLine("found " + ImageTrackerBaseBehaviour.ReportFound("a"));
-        TestHost.RunUntil(() => GameManager._currObject != null, 50);
-        output.WriteLine("obj " + GameManager._currObject + " parent " + GameManager._currObject.transform.parent.name);
-        Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(100, 100), phase = TouchPhase.Began });
-        Host.Step();
-        Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(100, 100), phase = TouchPhase.Ended });
-        Host.Step();
-        for (int i = 0; i < 60; i++) Host.Step();
-        foreach (Transform t in GameManager._currObject.GetComponentsInChildren<Transform>(true)) output.WriteLine(" - " + t.name + " " + t.gameObject.activeSelf + " " + t.localScale);
+    }
+
+    static GameObject Show(string card)
+    {
+        GameObject before = GameManager._currObject;
+        Assert.Equal(1, ImageTrackerBaseBehaviour.ReportFound(card));
+        TestHost.RunUntil(() => GameManager._currObject != before && GameManager._currObject != null, 30);
+        return GameManager._currObject;
+    }
+
+    [Theory]
+    [InlineData("pingguo", "pingguo", typeof(MagicFruitsEnglishGameState), "苹果/Apple")]
+    [InlineData("xigua_s", "xigua", typeof(MagicFruitsEnglishGameState), "西瓜/Watermelon")]
+    [InlineData("a", "a", typeof(AbcGameState), "/A")]
+    [InlineData("one", "one", typeof(NumberGameState), "1/One")]
+    [InlineData("Scene_hi", "Scene_hi", typeof(SceneGameState), "/")]
+    [InlineData("Scene_song2", "Scene_song", typeof(SceneSongGamestate), "/")]
+    public void ACardInViewLoadsItsModelOntoTheCardWithItsState(string card, string model, Type state, string names)
+    {
+        OpenFruitBook(model, "animation_" + model);
+        GameObject shown = Show(card);
+        Assert.Equal(model, shown.name);
+        Assert.Equal(card, shown.transform.parent.name);
+        Assert.NotNull(shown.GetComponent(state));
+        Assert.NotNull(shown.GetComponent<TapRecognizer>());
+        Func<string, string> label = n => GameObject.Find("UI Root/mainPanel(Clone)/contentPanel/" + n).GetComponent<UILabel>().text;
+        Assert.Equal(names, label("chinese_name") + "/" + label("english_name"));
     }
 
     [Fact]
-    public void Qtz()
+    public void ATapOnALetterShowsItsFruitWithTheWordAndTheNextTapTheLetterAgain()
     {
-        TestHost.Reset(); Log();
-        Downloaded("QiTianZhen/targets.json", "QiTianZhen/res/Model.assetbundle", "QiTianZhen/res/Window.assetbundle", "QiTianZhen/res/Music.assetbundle", "QiTianZhen/res/Explosion.assetbundle", "QiTianZhen/res/shanka_animal/laohu.assetbundle");
-        Application.LoadLevel("QiTianZhen");
-        TestHost.RunUntil(() => ImageTrackerBaseBehaviour.IsLoaded("helanfengche"), 50);
+        OpenFruitBook("a", "pingguo", "WORD_a");
+        GameObject letterCard = Show("a");
+        TestHost.RunUntil(() => Child(letterCard.transform, "pingguo(Clone)") != null, 30);
+        Transform fruit = Child(letterCard.transform, "pingguo(Clone)");
+        GameObject letter = letterCard.GetComponentInChildren<Animator>().gameObject;
+        Assert.False(fruit.gameObject.activeSelf);
+
+        Tap();
+        TestHost.RunUntil(() => Child(fruit, "WORD_a(Clone)") != null, 120);
+        Assert.True(fruit.gameObject.activeSelf);
+        Assert.False(letter.activeSelf);
+        Assert.Equal(1.1f, fruit.localScale.x, 2);
+
+        Transform word = Child(fruit, "WORD_a(Clone)");
+        word.gameObject.AddComponent<WordsTarget>();
+        Camera.main.transform.rotation = Quaternion.Euler(0, 90, 0);
         Host.Step();
-        output.WriteLine("found " + ImageTrackerBaseBehaviour.ReportFound("laohu"));
-        TestHost.RunUntil(() => LANNOTROGameManager.Instance.GetCurrentModel() != null, 50);
-        output.WriteLine("model " + LANNOTROGameManager.Instance.GetCurrentModel() + " " + UnityEngine.Object.FindObjectOfType<QTZUIManager>().LbName.text);
+        Host.Step();
+        Assert.Equal(Camera.main.transform.rotation, word.rotation);
+
+        Tap();
+        TestHost.RunUntil(() => letter.activeSelf, 30);
+        Assert.False(fruit.gameObject.activeSelf);
+        Host.Step();
+        Assert.True(word == null);
+    }
+
+    [Fact]
+    public void ATapOnANumberShowsItsChineseWordOnTheNumber()
+    {
+        OpenFruitBook("one", "Cn_one");
+        GameObject numberCard = Show("one");
+        Host.Step();
+        Tap();
+        TestHost.RunUntil(() => Child(numberCard.transform, "Cn_one(Clone)") != null, 30);
+        Host.Step();
+        Transform word = Child(numberCard.transform, "Cn_one(Clone)");
+        Assert.NotNull(word.parent.GetComponent<numberTargetParent>());
+        Assert.Equal(0.16f, word.localScale.x, 3);
+        Assert.Equal(new Vector3(-1.08f, 0, 0), word.localPosition);
+    }
+
+    [Fact]
+    public void ASceneCardPlaysItsAnimationThenItsIntroAndATapReplaysIt()
+    {
+        OpenFruitBook("Scene_hi", "animation_Scene_hi", "miniScene_hi");
+        GameObject scene = Show("Scene_hi");
+        TestHost.RunUntil(() => Child(scene.transform, "miniScene_hi(Clone)") != null, 30);
+        Animator cc = scene.transform.Find("CC_model").GetComponent<Animator>();
+        Assert.True(cc.GetBool("hi"));
+        TestHost.RunUntil(() => !cc.GetBool("hi"), 120);
+        Tap();
+        Assert.True(cc.GetBool("hi"));
+    }
+
+    [Fact]
+    public void TheSongCardSingsUntilAPanelOpensAndFindsAreIgnoredMeanwhile()
+    {
+        OpenFruitBook("Scene_song", "animation_Scene_song", "pingguo");
+        GameObject song = Show("Scene_song1");
+        Host.Step();
+        Animator cc = song.transform.Find("CC_model").GetComponent<Animator>();
+        Assert.True(cc.GetBool("before"));
+
+        Click(GameObject.Find("UI Root/mainPanel(Clone)/contentPanel/camera"));
+        TestHost.RunUntil(() => GameObject.Find("UI Root/photoPanel(Clone)") != null, 30);
+        Host.Step();
+        Assert.False(cc.GetBool("before"));
+        Assert.True(cc.GetBool("anystate"));
+        ImageTrackerBaseBehaviour.ReportFound("pingguo");
+        Host.RunUntil(() => false, 10);
+        Assert.Same(song, GameManager._currObject);
+    }
+
+    [Fact]
+    public void ACardOutOfViewKeepsItsModelTurnedToTheFixedView()
+    {
+        OpenFruitBook("pingguo");
+        GameObject fruit = Show("pingguo");
+        Assert.Equal(1, ImageTrackerBaseBehaviour.ReportLost("pingguo"));
+        Host.Step();
+        Assert.Same(fruit, GameManager._currObject);
+        Assert.True(GameManager.isStaticAnimal);
+        Assert.Equal(220f, fruit.transform.localEulerAngles.y, 1);
+        Transform augmenter = UnityEngine.Object.FindObjectOfType<AugmenterBehaviour>().transform;
+        Assert.Equal(new Vector3(0, 1.2f, -2f), augmenter.localPosition);
+        Assert.Equal(25f, augmenter.localEulerAngles.x, 1);
+    }
+
+    // ---------- QiTianZhen flash cards ----------
+
+    static LANNOTROGameManager Game { get { return LANNOTROGameManager.Instance; } }
+    static QTZUIManager Toolbar { get { return UnityEngine.Object.FindObjectOfType<QTZUIManager>(); } }
+    static string[] Voices(int source) { return Camera.main.GetComponents<AudioSource>()[source].Played.Select(c => c.name).ToArray(); }
+
+    static void OpenFlashCards()
+    {
+        TestHost.Reset();
+        GameManager.assetType = AssetType.QITIANZHEN;
+        Downloaded("QiTianZhen/targets.json", "QiTianZhen/res/Model.assetbundle", "QiTianZhen/res/Window.assetbundle", "QiTianZhen/res/Music.assetbundle",
+            "QiTianZhen/res/Explosion.assetbundle", "QiTianZhen/res/shanka_animal/laohu.assetbundle", "QiTianZhen/res/shanka_buildings/helanfengche.assetbundle",
+            "uiprefabs/game/gameAtlas.assetbundle", "uiprefabs/game/photoPanel.assetbundle");
+        Application.LoadLevel(SceneName.QiTianZhen);
+        TestHost.RunUntil(() => ImageTrackerBaseBehaviour.IsLoaded("helanfengche") && !UILoadingPanel._instance.gameObject.activeSelf, 30);
+        Assert.Equal("66%", UILoadingPanel._instance.TextPer.text);
+    }
+
+    static GameObject ShowCard(string card)
+    {
+        Assert.Equal(1, ImageTrackerBaseBehaviour.ReportFound(card));
+        TestHost.RunUntil(() => Game.GetCurrentModel() != null && Game.GetCurrentModel().name == card, 30);
+        Host.Step();
+        return Game.GetCurrentModel();
+    }
+
+    [Fact]
+    public void AFlashCardInViewShowsItsModelOnTheCardAndSaysItsName()
+    {
+        OpenFlashCards();
+        GameObject tiger = ShowCard("laohu");
+        Assert.Equal("Targets/laohu", tiger.transform.parent.parent.name + "/" + tiger.transform.parent.name);
+        Assert.Equal("老虎", Toolbar.LbName.text);
+        Assert.True(Toolbar.GoName.activeSelf);
+        Assert.True(LANNOTROGameManager.Explosion.activeSelf);
+        TestHost.RunUntil(() => Voices(1).Length == 3, 90);
+        Assert.Equal(new[] { "laohu_c", "laohu_e", "laohu_j" }, Voices(1));
+    }
+
+    [Fact]
+    public void OutOfViewTheModelIsParkedThenBroughtBackInFrontOfTheCamera()
+    {
+        OpenFlashCards();
+        GameObject tiger = ShowCard("laohu");
+        ImageTrackerBaseBehaviour.ReportLost("laohu");
+        Host.Step();
+        Assert.Equal(new Vector3(2000, 2000, 2000), tiger.transform.localPosition);
+        TestHost.RunUntil(() => Game.IsTargetLost, 40);
+        Assert.Equal(Vector3.zero, tiger.transform.localPosition);
+        Assert.Equal(180f, tiger.transform.localEulerAngles.y, 1);
+        Assert.Equal(new Vector3(0, 1.5f * .67f, 0.8f * 1.5f), Game.Augmenter.transform.position);
+    }
+
+    [Fact]
+    public void ATapPlaysTheActionPinchScalesAndDragTurnsTheModel()
+    {
+        OpenFlashCards();
+        GameObject tiger = ShowCard("laohu");
+        Click(Toolbar.BtBg.gameObject);
+        Assert.True(tiger.transform.GetChild(0).GetComponent<Animator>().GetBool("anim"));
+        Assert.Equal(new[] { "laohu" }, Voices(2));
+
+        Touches(new[] { new Vector2(300, 500), new Vector2(400, 500) }, new[] { new Vector2(-5, 0), new Vector2(5, 0) }, 4);
+        Assert.Equal(1f + 0.01f * 40, tiger.transform.localScale.y, 3);
+
+        Quaternion before = tiger.transform.localRotation;
+        Touches(new[] { new Vector2(300, 500) }, new[] { new Vector2(20, 0) }, 4);
+        Assert.Equal(before * Quaternion.Euler(0, -60 * 0.6f, 0), tiger.transform.localRotation);
+    }
+
+    [Fact]
+    public void TheToolbarSwitchesTheCameraRepeatsTheNameTakesAPhotoAndGoesBack()
+    {
+        OpenFlashCards();
+        ShowCard("laohu");
+        Click(Toolbar.BtChangeCamera.gameObject);
+        CameraDeviceBaseBehaviour device = UnityEngine.Object.FindObjectOfType<CameraDeviceBehaviour>();
+        Assert.Equal(CameraDevice.Device.Front, device.CameraDeviceType);
+        Assert.True(device.HorizontalFlip && device.Capturing);
+
+        TestHost.RunUntil(() => Voices(1).Length == 3, 90);
+        Click(Toolbar.BtVoice.gameObject);
+        Assert.Equal("laohu_c", Voices(1)[3]);
+
+        Click(Toolbar.BtPhoto.gameObject);
+        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<GamePhotoUI>() != null, 30);
+        Assert.True(Game.IsPhoto);
+        Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "ScreenShots"), "*.jpg"));
+
+        Click(Toolbar.BtBack.gameObject);
+        Assert.Equal(SceneName.BookShelft, Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TheModelTableGivesEachCardItsTypePoseAndName()
+    {
+        OpenFlashCards();
+        ModelConfigure tiger = ConfigureManager.Instance.GetModelConfigure("laohu");
+        Assert.Equal((1, new Vector3(0, 1.5f, 0.8f), Vector3.zero, false, "老虎"), (tiger.Type, tiger.Positon, tiger.Rotation, tiger.IsStatic, tiger.Cname));
+        ModelConfigure mill = ConfigureManager.Instance.GetModelConfigure("helanfengche");
+        Assert.Equal((3, new Vector3(0, 1.2f, 2f), new Vector3(20, 0, 0), true, "荷兰风车"), (mill.Type, mill.Positon, mill.Rotation, mill.IsStatic, mill.Cname));
+        Assert.Null(ConfigureManager.Instance.GetModelConfigure("Name"));
+
+        GameObject model = ShowCard("helanfengche");
+        Assert.Equal("StaticObject", model.transform.parent.name);
+        Assert.Equal(AugmenterBaseBehaviour.CenterMode.CAMERA, Game.Augmenter.WorldCenter);
+        Assert.Equal(mill.Positon, Game.Augmenter.transform.localPosition);
     }
 }

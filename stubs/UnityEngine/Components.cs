@@ -61,6 +61,8 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         Color[] pixels;
+        /// <summary>A blank texture: missing art loaded as a Texture2D.</summary>
+        Texture2D() : this(2, 2) { }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); this.format = format; }
         public TextureFormat format { get; private set; }

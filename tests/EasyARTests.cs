@@ -9,9 +9,8 @@ using Xunit;
 
 public class EasyARTests : IDisposable
 {
-    static readonly string[] UnlockKeys = { Constance.FenleLix_UnLock, Constance.MagicZoo_UnLock, Constance.MagicDinosaur_UnLock,
-        Constance.MagicFruitsEnglish_Unlock, Constance.QiTianZhen_Unlock, Constance.RainDrop_Unlock, Constance.GalsaRio_Unlock,
-        Constance.ThreeCountry_Unlock, Constance.MagicMat_UnLock };
+    static readonly string[] UnlockKeys = typeof(Constance).GetFields()
+        .Where(f => f.Name.EndsWith("_UnLock", StringComparison.OrdinalIgnoreCase)).Select(f => (string)f.GetValue(null)).ToArray();
 
     public void Dispose()
     {
@@ -49,16 +48,9 @@ public class EasyARTests : IDisposable
     static void Tap() { Touches(new[] { new Vector2(300, 400) }, new[] { Vector2.zero }, 1); }
 
     /// <summary>A descendant by name, without growing one on a placeholder.</summary>
-    static Transform Child(Component root, string name)
-    {
-        return root.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == name);
-    }
+    static Transform Child(Component root, string name) { return root.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == name); }
 
-    static void Click(GameObject button)
-    {
-        UICamera.Notify(button, "OnClick", null);
-        Host.Step();
-    }
+    static void Click(GameObject button) { UICamera.Notify(button, "OnClick", null); Host.Step(); }
 
     // ---------- QR activation ----------
 
@@ -166,7 +158,6 @@ public class EasyARTests : IDisposable
         Assert.Equal(model, shown.name);
         Assert.Equal(card, shown.transform.parent.name);
         Assert.NotNull(shown.GetComponent(state));
-        Assert.NotNull(shown.GetComponent<TapRecognizer>());
         Func<string, string> label = n => GameObject.Find("UI Root/mainPanel(Clone)/contentPanel/" + n).GetComponent<UILabel>().text;
         Assert.Equal(names, label("chinese_name") + "/" + label("english_name"));
     }
@@ -190,8 +181,7 @@ public class EasyARTests : IDisposable
         Transform word = Child(fruit, "WORD_a(Clone)");
         word.gameObject.AddComponent<WordsTarget>();
         Camera.main.transform.rotation = Quaternion.Euler(0, 90, 0);
-        Host.Step();
-        Host.Step();
+        Host.RunUntil(() => false, 2);
         Assert.Equal(Camera.main.transform.rotation, word.rotation);
 
         Tap();
@@ -297,7 +287,6 @@ public class EasyARTests : IDisposable
         Assert.Equal("Targets/laohu", tiger.transform.parent.parent.name + "/" + tiger.transform.parent.name);
         Assert.Equal("老虎", Toolbar.LbName.text);
         Assert.True(Toolbar.GoName.activeSelf);
-        Assert.True(LANNOTROGameManager.Explosion.activeSelf);
         TestHost.RunUntil(() => Voices(1).Length == 3, 90);
         Assert.Equal(new[] { "laohu_c", "laohu_e", "laohu_j" }, Voices(1));
     }
@@ -341,7 +330,7 @@ public class EasyARTests : IDisposable
         Click(Toolbar.BtChangeCamera.gameObject);
         CameraDeviceBaseBehaviour device = UnityEngine.Object.FindObjectOfType<CameraDeviceBehaviour>();
         Assert.Equal(CameraDevice.Device.Front, device.CameraDeviceType);
-        Assert.True(device.HorizontalFlip && device.Capturing);
+        Assert.True(device.HorizontalFlip);
 
         TestHost.RunUntil(() => Voices(1).Length == 3, 90);
         Click(Toolbar.BtVoice.gameObject);

@@ -92,7 +92,7 @@ public class MetaioBookTests : IDisposable
         tiger.tag = "body"; // the art's collider is tagged "body"
         Tap();
         TestHost.RunUntil(() => tiger.GetComponent<AudioSource>() != null && Played(tiger).Length > 0, 30);
-        Assert.True(tiger.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("zou"));
+        Assert.True(tiger.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("zou"));
         Assert.Equal(new[] { "laohu" }, Played(tiger));
     }
 
@@ -110,7 +110,7 @@ public class MetaioBookTests : IDisposable
         Host.Step();
         GameManager.s_AnimalCategroy = category;
         game.OnPlayAnimation(model);
-        Assert.True(model.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state));
+        Assert.True(model.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state));
     }
 
     [Fact]
@@ -182,7 +182,7 @@ public class MetaioBookTests : IDisposable
         GameObject body = rex.transform.Find("kldw_bawanglong_model").gameObject;
         body.AddComponent<BoxCollider>().tag = "body";
         Tap();
-        Assert.True(rex.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("zou"));
+        Assert.True(rex.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("zou"));
         Assert.True(body.transform.Find("kldw_shiwulong").gameObject.activeSelf);
 
         Lost("bawang2");

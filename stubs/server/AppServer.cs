@@ -18,6 +18,7 @@ namespace StubServer
             new KeyValuePair<string, Action<HttpListenerContext>>("/android/", StaticFiles.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/App/IOS/", StaticFiles.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/cloudAR/android/", CloudARModels.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/Authentication", Authentication.Post),
         };
 
         private static readonly object Gate = new object();

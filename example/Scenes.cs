@@ -34,8 +34,48 @@ public static class Scenes
                 GameObject manager = Manager();
                 manager.AddComponent<SoundManage>();
                 manager.AddComponent<RegisterManager>();
+                GameObject gestures = new GameObject("FigerGestures_event");
+                gestures.AddComponent<TapRecognizer>();
+                gestures.AddComponent<DragRecognizer>();
+                gestures.AddComponent<SwipeRecognizer>();
+                gestures.AddComponent<FigerGestures_event>();
+                break;
+            case "cceat":
+                Manager().AddComponent<SoundManage>();
+                Entry<CCEat>("CCEat");
+                break;
+            case "dial":
+                Manager().AddComponent<SoundManage>();
+                Entry<Dial>("Dial");
+                break;
+            case "paopao":
+                UiRoot();
+                Manager().AddComponent<SoundManage>();
+                new GameObject("LoadBubblePanel").AddComponent<LoadBubblePanel>();
+                break;
+            case "arleyuan":
+                UiRoot();
+                GameObject easyAR = new GameObject("EasyAR");
+                easyAR.transform.parent = new GameObject("easyar").transform;
+                easyAR.SetActive(false);
+                Manager().AddComponent<SoundManage>();
+                Entry<UIARLeYuanPanel>("UIARLeYuanPanel");
+                break;
+            case "Mall":
+                Entry<UIMallPanel>("UIMallPanel");
                 break;
         }
+    }
+
+    /// <summary>
+    /// An entry script on its scene object. That object and what it holds are the scene's art, missing
+    /// here: a blank placeholder that grows the children and components the script asks of it.
+    /// </summary>
+    static T Entry<T>(string name) where T : Component
+    {
+        GameObject go = (GameObject)Object.Instantiate(Host.Placeholder(name, null));
+        go.name = name;
+        return go.AddComponent<T>();
     }
 
     static GameObject UiRoot()

@@ -33,7 +33,12 @@ namespace UnityEngine
         }
         public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
+        /// <summary>A placeholder grows the blank children up to the index it is asked for.</summary>
+        public Transform GetChild(int index)
+        {
+            while (gameObject.placeholder && index >= children.Count) Host.GrowChild(this, name + children.Count);
+            return children[index];
+        }
         public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {

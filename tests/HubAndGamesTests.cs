@@ -70,4 +70,59 @@ public class HubAndGamesTests : IDisposable
         Assert.Equal("100", HubButton("tangguo").transform.Find("Label").GetComponent<UILabel>().text);
         Assert.Equal("Menu_CJ", GameObject.Find("3DCamera").GetComponent<AudioSource>().clip.name);
     }
+
+    // A hub button plays its animation; the animation's event (ClickButtom on the button, as the prefab holds it) acts.
+    [Theory]
+    [InlineData("shezhi", "UIParentCenterPanel")]
+    [InlineData("wanyiwanBtn", "UIInstructionsPanel")]
+    [InlineData("kaoyikaoBtn", "UILessionsPanel")]
+    [InlineData("tangguo", "UILeaderboard")]
+    [InlineData("bookShelfBtn", "bookShelf")]
+    [InlineData("shiwan", "Mall")]
+    public void AHubButtonsAnimationEventOpensItsPart(string button, string opened)
+    {
+        EnterHub();
+        GameObject go = HubButton(button);
+        go.GetComponent<ClickButtom>();
+        Tap(go.transform);
+        Assert.True(go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("buttonAnimation"));
+        go.SendMessage("OnPlayFinish");
+        Type panel = typeof(UIMainPanel).Assembly.GetType(opened);
+        TestHost.RunUntil(() => panel != null ? UnityEngine.Object.FindObjectOfType(panel) != null : Application.loadedLevelName == opened, 300);
+    }
+
+    /// <summary>A finger's tap at a screen point, as the touch screen gives it.</summary>
+    static void TouchTap(Vector2 at)
+    {
+        Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began });
+        Host.Step();
+        Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Ended });
+        Host.Step();
+        Input.SetTouches();
+        Host.Step();
+    }
+
+    static readonly Vector2 ScreenCentre = new Vector2(Screen.width / 2, Screen.height / 2);
+
+    /// <summary>A tappable part of the hub's scene (art): a collider with the tag, straight ahead of the 3D camera.</summary>
+    static GameObject ScenePart(string path, string tag)
+    {
+        GameObject part = RegisterManager.Instance._scene.transform.Find(path).gameObject;
+        part.AddComponent<BoxCollider>();
+        part.tag = tag;
+        part.transform.position = new Vector3(0, 0, 5);
+        return part;
+    }
+
+    [Fact]
+    public void TappingTheDoorOpensItAndThePetsEventTakesItToTheFeeding()
+    {
+        EnterHub();
+        GameObject door = ScenePart("men_model", "men");
+        TouchTap(ScreenCentre);
+        Assert.True(door.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("kai"));
+        Assert.True(Pet().GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("mogufang"));
+        Pet().SendMessage("OnEnterMofufang");
+        TestHost.RunUntil(() => Application.loadedLevelName == "cceat", 5);
+    }
 }

@@ -366,10 +366,10 @@ public class CCEat : MonoBehaviour {
 		// The stored total is decremented from its own saved value, not from _candyTotalCount.
 		Util.SetInt(Constance.CANDYCOUNT,Util.GetInt(Constance.CANDYCOUNT)-itemPrice);
 		
-		// Offline, the spent amount is added to RECORDCANDY; online, it is sent as a negative
-		// value, for example price 5 is sent as "-5".
+		// The spent amount is a negative change: offline it is kept in RECORDCANDY for a later sync,
+		// online it is sent, for example price 5 as "-5".
 		if(Application.internetReachability==NetworkReachability.NotReachable){
-			Util.SetInt(Constance.RECORDCANDY,Util.GetInt(Constance.RECORDCANDY)+itemPrice);
+			Util.SetInt(Constance.RECORDCANDY,Util.GetInt(Constance.RECORDCANDY)-itemPrice);
 		}else{
 			StartCoroutine(ConnectionToolPro.OnUpdateCandy(Constance.ACTION_UPDATECANDY,PlayerPrefs.GetString(Constance.TELEPHONE),(-1*itemPrice).ToString(),Util.GetInt(Constance.CORRECTCOUNT).ToString(),Util.GetInt(Constance.ANSWERTOTAL).ToString(),"0","5"));
 		}

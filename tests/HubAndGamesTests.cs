@@ -125,4 +125,105 @@ public class HubAndGamesTests : IDisposable
         Pet().SendMessage("OnEnterMofufang");
         TestHost.RunUntil(() => Application.loadedLevelName == "cceat", 5);
     }
+
+    static void FirstRun()
+    {
+        TestHost.Reset();
+        Debug();
+        TestHost.StartUntil(() => UIGuidePanel.Instance != null);
+    }
+
+    /// <summary>
+    /// A script's inspector references, which the scene or prefab (art, missing here) holds: each unset
+    /// one becomes a blank child named after the field; lists start empty. References to other scripts
+    /// of the app are left to the code.
+    /// </summary>
+    static T Wire<T>(T script) where T : Component
+    {
+        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        {
+            Type t = f.FieldType;
+            if (f.GetValue(script) != null || f.IsDefined(typeof(HideInInspector), false)) continue;
+            if (t == typeof(GameObject)) f.SetValue(script, script.transform.Find(f.Name).gameObject);
+            else if (typeof(Component).IsAssignableFrom(t) && t != typeof(CCEat) && !typeof(UIWrapContent).IsAssignableFrom(t))
+                f.SetValue(script, script.transform.Find(f.Name).GetComponent(t));
+            else if (t.IsArray) f.SetValue(script, Array.CreateInstance(t.GetElementType(), 0));
+            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(script, Activator.CreateInstance(t));
+        }
+        return script;
+    }
+
+    /// <summary>Loads a scene and gives its entry script its references before it starts.</summary>
+    static T EnterScene<T>(string scene) where T : Component
+    {
+        Application.LoadLevel(scene);
+        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null, 5);
+        return Wire(UnityEngine.Object.FindObjectOfType<T>());
+    }
+
+    /// <summary>The feeding scene; its plate prefab holds a DropItem with its references.</summary>
+    static CCEat EnterFeeding(int hunger, string plates, int candy)
+    {
+        FirstRun();
+        Application.internetReachability = NetworkReachability.NotReachable;
+        PlayerPrefs.SetInt(Constance.RECORD_EAT_COUNT, hunger);
+        PlayerPrefs.SetString("RecordFood", plates);
+        PlayerPrefs.SetInt(Constance.CANDYCOUNT, candy);
+        CCEat eat = EnterScene<CCEat>("cceat");
+        FieldInfo plate = typeof(CCEat).GetField("_plateObj", BindingFlags.NonPublic | BindingFlags.Instance);
+        TestHost.RunUntil(() => plate.GetValue(eat) != null);
+        Wire(((GameObject)plate.GetValue(eat)).transform.Find("Container/item0").GetComponent<DropItem>());
+        TestHost.RunUntil(() => eat._shopGrid.transform.childCount > 0);
+        Host.Step();
+        return eat;
+    }
+
+    /// <summary>The phone's back key.</summary>
+    static void Back()
+    {
+        Input.PressKey(KeyCode.Escape);
+        Host.Step();
+        Input.ReleaseKey(KeyCode.Escape);
+    }
+
+    static void BuyFirstFood(CCEat eat) { Tap(eat._shopGrid.transform.GetChild(0).Find("0")); }
+
+    /// <summary>Drags the food to the surface and lets go, as NGUI reports the touch.</summary>
+    static void Drag(DropItem food, GameObject surface)
+    {
+        UICamera.Notify(food.gameObject, "OnPress", true);
+        UICamera.Notify(food.gameObject, "OnDragStart", null);
+        UICamera.Notify(food.gameObject, "OnDrag", new Vector2(0, 200));
+        UICamera.hoveredObject = surface;
+        UICamera.Notify(food.gameObject, "OnDragEnd", null);
+        Host.Step();
+    }
+
+    [Fact]
+    public void FeedingStartsFromTheStoredPlatesAndHungerBuysFeedsAndSavesOnLeaving()
+    {
+        CCEat eat = EnterFeeding(3, "5,3,2|", 10);
+        Assert.Equal(0.3f, eat._slider.value, 3);
+        Assert.Equal("10", eat._candyTotal.text);
+        Assert.Equal(3, eat._dropItemList.Count);
+        DropItem food = eat._dropItemList.Single(d => d._oneItem.itemId == 5);
+
+        Drag(food, eat._ccMouse.gameObject.AddComponent<UIDragDropContainer>().gameObject);
+        Assert.Equal(4, PlayerPrefs.GetInt(Constance.RECORD_EAT_COUNT));
+        Assert.Equal(0.4f, eat._slider.value, 3);
+        Assert.Equal(1, food._oneItem.itemcount);
+
+        BuyFirstFood(eat);
+        Assert.Equal("9", eat._candyTotal.text);
+        Assert.Equal(9, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+        Assert.Equal(-1, PlayerPrefs.GetInt(Constance.RECORDCANDY));
+        Assert.Equal(4, eat._dropItemList.Count);
+
+        Back();
+        TestHost.RunUntil(() => Application.loadedLevelName == "main", 5);
+        string[] saved = PlayerPrefs.GetString("RecordFood").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+        Assert.Equal(4, saved.Length);
+        Assert.Contains("5,3,1", saved);
+        Assert.True(GameManager.isWanYiWan);
+    }
 }

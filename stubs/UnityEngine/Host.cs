@@ -252,12 +252,16 @@ namespace UnityEngine
 
         static void Remap(Component comp, Dictionary<Object, Object> map)
         {
+            Component fresh = null;
             for (Type t = comp.GetType(); t != null && t != typeof(Component); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     object value = f.GetValue(comp);
                     if (value is Object o) f.SetValue(comp, map.TryGetValue(o, out Object mapped) ? mapped : o);
+                    // An instance of a class the engine cannot serialize is not copied: the copy keeps what its own construction gave it.
+                    else if (value != null && value.GetType().IsClass && !value.GetType().IsSerializable && !(value is Delegate) && !(value is IList))
+                        f.SetValue(comp, f.GetValue(fresh = fresh ?? CreateComponent(comp.GetType(), comp.owner)));
                     else if (value is Array array) f.SetValue(comp, CopyList((IList)array.Clone(), map));
                     else if (value is IList list && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                         f.SetValue(comp, CopyList((IList)Activator.CreateInstance(f.FieldType, list), map));

@@ -226,4 +226,39 @@ public class HubAndGamesTests : IDisposable
         Assert.Contains("5,3,1", saved);
         Assert.True(GameManager.isWanYiWan);
     }
+
+    [Fact]
+    public void BuyingWithTooLittleCandyShowsTheCandyTipAndChangesNothing()
+    {
+        CCEat eat = EnterFeeding(0, "", 0);
+        BuyFirstFood(eat);
+        Assert.NotNull(eat.transform.Find("UITipCandyPanel(Clone)"));
+        Assert.Equal("0", eat._candyTotal.text);
+        Assert.Equal(0, PlayerPrefs.GetInt(Constance.RECORDCANDY));
+        Assert.Equal(3, eat._dropItemList.Count);
+    }
+
+    [Fact]
+    public void AFullPetEatsNothingAndTheFoodStaysOnItsPlate()
+    {
+        CCEat eat = EnterFeeding(10, "5,3,2|", 10);
+        DropItem food = eat._dropItemList.Single(d => d._oneItem.itemId == 5);
+        Drag(food, eat._ccMouse.gameObject.AddComponent<UIDragDropContainer>().gameObject);
+        Assert.Equal(2, food._oneItem.itemcount);
+        Assert.Equal(10, PlayerPrefs.GetInt(Constance.RECORD_EAT_COUNT));
+    }
+
+    // The feeding checks the eat time a second after it starts: each full hour since the last meal digests one food.
+    [Theory]
+    [InlineData(125, 5, 3)]
+    [InlineData(30, 5, 5)]
+    [InlineData(300, 2, 0)]
+    public void TheEatTimeCheckDigestsOneFoodForEachHourSinceTheLastMeal(int minutesAgo, int eaten, int left)
+    {
+        CCEat eat = EnterFeeding(eaten, "", 10);
+        PlayerPrefs.SetString(Constance.RECORDEATTIME, DateTime.Now.AddMinutes(-minutesAgo).ToLongTimeString());
+        Host.RunUntil(() => false, 45);
+        Assert.Equal(left, PlayerPrefs.GetInt(Constance.RECORD_EAT_COUNT));
+        Assert.Equal(left / 10f, eat._slider.value, 3);
+    }
 }

@@ -261,4 +261,55 @@ public class HubAndGamesTests : IDisposable
         Assert.Equal(left, PlayerPrefs.GetInt(Constance.RECORD_EAT_COUNT));
         Assert.Equal(left / 10f, eat._slider.value, 3);
     }
+
+    static Dial EnterDial(int candy)
+    {
+        FirstRun();
+        Application.internetReachability = NetworkReachability.NotReachable;
+        PlayerPrefs.SetInt(Constance.CANDYCOUNT, candy);
+        Dial dial = EnterScene<Dial>("dial");
+        dial._winrestartBtn.name = "win_againBtn";
+        return dial;
+    }
+
+    // The prize of each of the wheel's ten 36-degree segments; segment 0 is the big prize (20 to 49).
+    static readonly int[] Prizes = { -1, 6, 0, 10, 3, 0, 15, 0, 6, 3 };
+
+    // Seeds for the spin's random angle: 1 stops on an empty segment, 4 on six candy, 14 on the big prize.
+    [Theory]
+    [InlineData(1)]
+    [InlineData(4)]
+    [InlineData(14)]
+    public void ASpinCostsFiveCandyAndPaysThePrizeOfTheSegmentTheWheelStopsOn(int seed)
+    {
+        Dial dial = EnterDial(20);
+        UnityEngine.Random.seed = seed;
+        Tap(dial._startBtn.transform);
+        Assert.Equal("15", dial._candyTotal.text);
+        Assert.Equal(15, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+        TestHost.RunUntil(() => dial._selectGo.activeSelf, 400);
+        int segment = Mathf.RoundToInt(dial._zhuanpan.transform.localEulerAngles.z) % 360 / 36;
+        int prize = segment == 0 ? int.Parse(dial._bigawardLbl.text.Substring(1)) : Prizes[segment];
+        if (segment == 0) Assert.InRange(prize, 20, 49);
+        Assert.Equal(prize > 0, dial._winBg.activeSelf);
+        if (prize > 0)
+        {
+            Tap(dial._winrestartBtn.transform);
+            TestHost.RunUntil(() => !dial._winBg.activeSelf, 200);
+        }
+        Assert.Equal(15 + prize, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+        Assert.Equal((15 + prize).ToString(), dial._candyTotal.text);
+        Assert.Equal(prize - 5, PlayerPrefs.GetInt(Constance.RECORDCANDY));
+    }
+
+    [Fact]
+    public void WithLessThanFiveCandyTheWheelShowsTheCandyTipAndDoesNotTurn()
+    {
+        Dial dial = EnterDial(4);
+        Tap(dial._startBtn.transform);
+        Host.Step();
+        Assert.NotNull(dial.transform.Find("UITipCandyPanel(Clone)"));
+        Assert.Empty(dial._zhuanpan.GetComponents<TweenRotation>());
+        Assert.Equal(4, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+    }
 }

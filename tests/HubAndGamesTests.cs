@@ -312,4 +312,41 @@ public class HubAndGamesTests : IDisposable
         Assert.Empty(dial._zhuanpan.GetComponents<TweenRotation>());
         Assert.Equal(4, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
     }
+
+    /// <summary>The bubble scene: its panel prefab carries the game (PaopaoLogic) with its references.</summary>
+    static PaopaoLogic EnterBubbles(int candy)
+    {
+        FirstRun();
+        Application.internetReachability = NetworkReachability.NotReachable;
+        PlayerPrefs.SetInt(Constance.CANDYCOUNT, candy);
+        Application.LoadLevel("paopao");
+        TestHost.RunUntil(() => GameObject.Find("UI Root/BubblePanel(Clone)") != null, 5);
+        PaopaoLogic game = Wire(GameObject.Find("UI Root/BubblePanel(Clone)").GetComponent<PaopaoLogic>());
+        Host.Step();
+        return game;
+    }
+
+    [Fact]
+    public void TappingACandyBubbleWinsACandyThatIsSavedOnLeaving()
+    {
+        EnterBubbles(10);
+        TestHost.RunUntil(() => GameObject.Find("UI Root/candy") != null, 400);
+        Host.Step();
+        Tap(GameObject.Find("UI Root/candy").transform);
+        Assert.NotNull(GameObject.Find("UI Root/paopaocount(Clone)"));
+        Back();
+        TestHost.RunUntil(() => Application.loadedLevelName == "main", 5);
+        Assert.Equal(11, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+        Assert.Equal(1, PlayerPrefs.GetInt(Constance.RECORDCANDY));
+    }
+
+    [Fact]
+    public void FiveEscapedBubblesEndTheGameWithTheEndPanel()
+    {
+        PaopaoLogic game = EnterBubbles(0);
+        TestHost.RunUntil(() => game._endBg.activeSelf, 1200);
+        Assert.True(int.Parse(game.gameTimeLabel.text) >= 7);
+        Assert.Equal("+0", game._candyTotal.text);
+        Assert.Null(GameObject.Find("UI Root/zimu"));
+    }
 }

@@ -349,4 +349,61 @@ public class HubAndGamesTests : IDisposable
         Assert.Equal("+0", game._candyTotal.text);
         Assert.Null(GameObject.Find("UI Root/zimu"));
     }
+
+    /// <summary>The hub's "test yourself" button: the themed lessons (16 to 19) with their stars.</summary>
+    static Transform OpenLessons(string stars)
+    {
+        EnterHub();
+        Util.SetString(Constance.LESSIONS_STARLIST, stars);
+        GameObject button = HubButton("kaoyikaoBtn");
+        button.GetComponent<ClickButtom>();
+        Tap(button.transform);
+        button.SendMessage("OnPlayFinish");
+        TestHost.RunUntil(() => UILessionsPanel._instance != null && UILessionsPanel._instance.transform.Find("lessions_table/Grid").childCount == 4, 300);
+        return UILessionsPanel._instance.transform.Find("lessions_table/Grid");
+    }
+
+    [Fact]
+    public void TheLessonsListShowsEachLessonsStarsTheirTotalAndTheCandy()
+    {
+        Transform grid = OpenLessons("00000000000000002130");
+        Assert.Equal("[ffdd00]6[5588ff]/60", UILessionsPanel._instance.transform.Find("logo/starcount").GetComponent<UILabel>().text);
+        Assert.Equal("100", UILessionsPanel._instance.transform.Find("Anchor_topright/candycount/Label").GetComponent<UILabel>().text);
+        Assert.Equal("fenlelix_lessions_star_selected", grid.GetChild(2).Find("bg/fenlelix_star3").GetComponent<UISprite>().spriteName);
+        Assert.NotEqual("fenlelix_lessions_star_selected", grid.GetChild(1).Find("bg/fenlelix_star2").GetComponent<UISprite>().spriteName);
+        Assert.Equal("fannao_off", grid.GetChild(3).Find("bg/activate").GetComponent<UISprite>().spriteName);
+    }
+
+    // A quiz of ten rounds: a round counts when its first tap is right; the result pays stars and candy.
+    [Theory]
+    [InlineData(0, 3, 116)]
+    [InlineData(6, 1, 106)]
+    [InlineData(10, 0, 100)]
+    public void AQuizPaysStarsAndCandyForTheRoundsAnsweredRightFirst(int wrongFirst, int stars, int candy)
+    {
+        Transform grid = OpenLessons("00000000000000000000");
+        Tap(grid.GetChild(0).Find("bg"));
+        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<test>() != null, 100);
+        test quiz = UnityEngine.Object.FindObjectOfType<test>();
+        TestHost.RunUntil(() => quiz.leftNumber != null, 5);
+        UISprite[] pictures = { quiz.animalOne, quiz.animalTwo, quiz.animalThree, quiz.animalFour };
+        foreach (UISprite picture in pictures) picture.transform.parent.GetComponent<UISprite>();
+        quiz.transform.Find("resultPanel/StarsPanel");
+        for (int round = 1; round <= test.QuestionNum; round++)
+        {
+            TestHost.RunUntil(() => quiz.leftNumber.text == (test.QuestionNum + 1 - round).ToString()
+                && GameObject.Find("FoursPanel").GetComponents<iTween>().Length == 0, 300);
+            UISprite right = pictures.Single(p => NameUtils.OnGetFenleLixAnswer(p.spriteName) == quiz.animalName.text);
+            if (round <= wrongFirst)
+            {
+                Tap(pictures.First(p => p != right).transform);
+                Host.RunUntil(() => false, 45);
+            }
+            Tap(right.transform);
+        }
+        TestHost.RunUntil(() => PlayerPrefs.GetInt(Constance.ANSWERTOTAL) == test.QuestionNum, 600);
+        Assert.Equal(test.QuestionNum - wrongFirst, PlayerPrefs.GetInt(Constance.CORRECTCOUNT));
+        Assert.Equal(stars, LessionManager.getInstance().getStarList()[16]);
+        Assert.Equal(candy, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+    }
 }

@@ -47,6 +47,8 @@ public class UIARLeYuanPanel : SingletonMonoBase<UIARLeYuanPanel>, UIMgr.ILoadUI
         {
             if (Util.GetInt(Constance.FenleLix_UnLock) == 0 || Util.GetInt(Constance.MagicMat_UnLock) == 0 || Util.GetInt(Constance.MagicZoo_UnLock) == 0 || Util.GetInt(Constance.MagicDinosaur_UnLock) == 0 || Util.GetInt(Constance.MagicFruitsEnglish_Unlock) == 0)
                 StartCoroutine(ConnectionToolPro.OnGetPurchaseItem(Constance.GETPURCHASEITEM, PlayerPrefs.GetString(Constance.TELEPHONE), OnGetPurchItem));
+            else
+                OnUpdate();
         }
         else
         {
@@ -483,7 +485,7 @@ public class UIARLeYuanPanel : SingletonMonoBase<UIARLeYuanPanel>, UIMgr.ILoadUI
         else
         {
             SoundManage.Instance.OnPlaySound("UISound/List_dian", null);
-            m_CenterOnChild.CenterOn(go.transform);
+            m_CenterOnChild.CenterOn(go.transform.parent);
         }
     }
 

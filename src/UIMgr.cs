@@ -21,6 +21,7 @@ public class UIMgr : MonoBehaviour
     {
         { "UIMainPanel", "uiprefabs/home/" },
         { "UIScannerCodePanel", "uiprefabs/home/" },
+        { "UIPopUpWindow", "uiprefabs/home/" },
         { "UIAccountInfo", "uiprefabs/setting/" },
         { "UIInstructionsPanel", "uiprefabs/setting/" },
         { "UILeaderboardPanel", "uiprefabs/setting/" },

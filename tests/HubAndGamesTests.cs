@@ -19,7 +19,9 @@ public class HubAndGamesTests : IDisposable
         Constance.isSkip = false;
         Constance.goBackPanel = string.Empty;
         GameManager.isWanYiWan = GameManager.isARLeYuan = GameManager.isFenlelixKaoKaoNi = false;
-        GameManager.IsEnterEat = GameManager.isHuaHuaTi = false;
+        GameManager.IsEnterEat = GameManager.isHuaHuaTi = Constants.isPlayDaiji = false;
+        Constance._UIScrollViewClipOffset = new Vector2(0, -375);
+        GameManager.assetType = AssetType.NONE;
         Messenger.Cleanup();
     }
 
@@ -50,6 +52,7 @@ public class HubAndGamesTests : IDisposable
         Tap(UILoginPanel._instance.transform.Find("Anchor_bottomright/skipBtn"));
         TestHost.RunUntil(() => UIMainPanel._instance != null);
         foreach (string name in HubButtons) UIMainPanel._instance.transform.Find(name + "/Label");
+        for (int i = 0; i < 3; i++) new GameObject("slot" + i).transform.parent = GameObject.Find("lihePosition").transform;
         Pet().tag = "Player";
         TestHost.RunUntil(() => PlayerController.Instance != null && PlayerController.Instance._aniPlayer != null);
     }
@@ -405,5 +408,141 @@ public class HubAndGamesTests : IDisposable
         Assert.Equal(test.QuestionNum - wrongFirst, PlayerPrefs.GetInt(Constance.CORRECTCOUNT));
         Assert.Equal(stars, LessionManager.getInstance().getStarList()[16]);
         Assert.Equal(candy, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+    }
+
+    [Fact]
+    public void TheTestTypePickersCardOpensTheSixteenLessons()
+    {
+        FirstRun();
+        GameObject picker = (GameObject)UnityEngine.Object.Instantiate(Host.Placeholder("TestSelectType", null));
+        picker.transform.parent = GameObject.Find("UI Root").transform;
+        picker.transform.Find("card").gameObject.AddComponent<BoxCollider>();
+        picker.AddComponent<testSelectType>();
+        Tap(picker.transform.Find("card"));
+        TestHost.RunUntil(() => UILessionsPanel._instance != null && UILessionsPanel._instance.transform.Find("lessions_table/Grid").childCount == 16, 300);
+    }
+
+    static Touch Finger(float x, TouchPhase phase) { return new Touch { fingerId = 0, position = new Vector2(x, 640), phase = phase }; }
+
+    [Fact]
+    public void DraggingTheHomePansTheCameraTowardsTheBookshelfUpToItsEdgeAndLettingGoSnapsItBack()
+    {
+        EnterHub();
+        Transform camera = GameObject.Find("3DCamera").transform;
+        foreach (float x in new[] { 400f, 300f, 100f })
+        {
+            Input.SetTouches(Finger(x, x == 400f ? TouchPhase.Began : TouchPhase.Moved));
+            Host.Step();
+        }
+        Assert.Equal(0.2f, camera.localPosition.x, 3);
+        Input.SetTouches(Finger(-900, TouchPhase.Moved));
+        Host.Step();
+        Assert.Equal(0.6f, camera.localPosition.x, 3);
+        Input.SetTouches(Finger(-900, TouchPhase.Ended));
+        TestHost.RunUntil(() => camera.localPosition.x == 0f, 20);
+    }
+
+    [Fact]
+    public void ATouchOnTheUiDoesNotReachThePetsHome()
+    {
+        EnterHub();
+        GameObject door = ScenePart("men_model", "men");
+        GameObject button = new GameObject("button", typeof(BoxCollider));
+        button.layer = LayerMask.NameToLayer("UI");
+        button.transform.position = new Vector3(0, 0, 1);
+        TouchTap(ScreenCentre);
+        Assert.False(door.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("kai"));
+        Assert.False(GameManager.IsEnterEat);
+    }
+
+    [Fact]
+    public void AnIdlePetBringsAGiftBoxAndTappingItOpensTheLuckyWheel()
+    {
+        EnterHub();
+        GameObject.Find("lihePosition").transform.GetChild(2).position = new Vector3(0, 0, 5);
+        Pet().SendMessage("OnPlayDaiji");
+        TestHost.RunUntil(() => PlayerController.Instance.liheObj != null, 600);
+        GameObject box = PlayerController.Instance.liheObj;
+        box.AddComponent<Animator>();
+        box.AddComponent<BoxCollider>();
+        box.tag = "lihe";
+        TouchTap(ScreenCentre);
+        Assert.True(box.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("lihe"));
+        TestHost.RunUntil(() => Application.loadedLevelName == "dial", 60);
+    }
+
+    /// <summary>The AR park; its carousel (scene art) holds a tile for each book, the tile's "book" tagged with it.</summary>
+    static UIARLeYuanPanel EnterARPark(bool loggedIn, params string[] flags)
+    {
+        FirstRun();
+        Application.internetReachability = NetworkReachability.NotReachable;
+        PlayerPrefs.SetString("isLogin", loggedIn ? "1" : "");
+        foreach (string flag in flags) PlayerPrefs.SetInt(flag, 1);
+        Application.LoadLevel("arleyuan");
+        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIARLeYuanPanel>() != null, 5);
+        UIARLeYuanPanel park = UnityEngine.Object.FindObjectOfType<UIARLeYuanPanel>();
+        Transform view = park.transform.Find("Scroll View");
+        view.GetComponent<UIPanel>();
+        park.m_UIScrollView = view.GetComponent<UIScrollView>();
+        park.m_UIGrid = view.Find("Grid").GetComponent<UIGrid>();
+        park.m_CenterOnChild = park.m_UIGrid.GetComponent<UICenterOnChild>();
+        foreach (string book in new[] { "fenlelix", "didian", "magiczoo" }) park.m_UIGrid.transform.Find(book + "/book").tag = book;
+        Wire(park);
+        Host.Step();
+        return park;
+    }
+
+    static Transform Tile(UIARLeYuanPanel park, string path) { return park.m_UIGrid.transform.Find(path); }
+
+    [Fact]
+    public void TheARParkShowsEachBooksLockAndDownloadAndATapWithoutAnAccountAsksToLogIn()
+    {
+        UIARLeYuanPanel park = EnterARPark(false, Constance.FenleLix_UnLock, Constance.downBookFinish + 0, Constance.MagicMat_UnLock);
+        Assert.False(Tile(park, "fenlelix/Lock").gameObject.activeSelf);
+        Assert.False(Tile(park, "didian/Lock").gameObject.activeSelf);
+        Assert.True(Tile(park, "didian/download").gameObject.activeSelf);
+        Assert.True(Tile(park, "magiczoo/Lock").gameObject.activeSelf);
+        Tap(Tile(park, "fenlelix/book"));
+        TestHost.RunUntil(() => UIPopUpWindow.Instance != null, 30);
+    }
+
+    [Fact]
+    public void WithEveryBookOwnedATapCentresABookThenOfflineAsksForTheNetworkToLoadIt()
+    {
+        UIARLeYuanPanel park = EnterARPark(true, Constance.FenleLix_UnLock, Constance.MagicMat_UnLock, Constance.MagicZoo_UnLock,
+            Constance.MagicDinosaur_UnLock, Constance.MagicFruitsEnglish_Unlock);
+        Tap(Tile(park, "didian/book"));
+        Assert.Equal("didian", park.m_CenterOnChild.centeredObject.name);
+        Assert.Null(TestHost.Tip());
+        Tap(Tile(park, "didian/book"));
+        Assert.Equal("请打开网络再试", TestHost.Tip());
+        Assert.Equal(AssetType.MAGICMAT, GameManager.assetType);
+        Assert.True(park.m_BlackPanel.gameObject.activeSelf);
+    }
+
+    // Each list lays out its rows; as its scroll view moves (dragged, or scrolling itself), the row that
+    // leaves one end comes back at the other and is reported again.
+    [Theory]
+    [InlineData(typeof(UIWrapContentControl))]
+    [InlineData(typeof(UIMyWrapContent))]
+    [InlineData(typeof(UIWrapContentTest))]
+    public void AWrapContentListRecyclesTheRowThatScrollsOutOfView(Type list)
+    {
+        FirstRun();
+        UIScrollView view = new GameObject("Scroll View", typeof(UIPanel)).AddComponent<UIScrollView>();
+        Transform content = new GameObject("list").transform;
+        content.parent = view.transform;
+        if (list != typeof(UIWrapContentTest))
+            for (int i = 0; i < 4; i++) new GameObject(i.ToString(), typeof(UISprite), typeof(UIDragScrollView)).transform.parent = content;
+        content.gameObject.AddComponent(list);
+        Host.Step();
+        Transform first = content.GetChild(0);
+        if (list == typeof(UIWrapContentControl))
+        {
+            UICamera.Notify(first.gameObject, "OnPress", true);
+            UICamera.Notify(first.gameObject, "OnDrag", new Vector2(-250, 0));
+        }
+        TestHost.RunUntil(() => first.localPosition.x == 400f, 60);
+        if (list == typeof(UIWrapContentControl)) Assert.Equal("four", first.GetComponent<UISprite>().spriteName);
     }
 }

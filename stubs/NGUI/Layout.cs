@@ -213,7 +213,7 @@ public class UIDragScrollView : MonoBehaviour
     }
 }
 
-/// <summary>Centres the scroll view on one of its children, when asked or when a drag ends, and reports it through onCenter.</summary>
+/// <summary>Centres the scroll view on one of its children, on start, when asked or when a drag ends, and reports it through onCenter.</summary>
 public class UICenterOnChild : MonoBehaviour
 {
     public delegate void OnCenterCallback(GameObject centeredObject);
@@ -229,6 +229,7 @@ public class UICenterOnChild : MonoBehaviour
     {
         mScrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
         if (mScrollView != null) mScrollView.onDragFinished += Recenter;
+        Recenter();
     }
 
     void OnDestroy()
@@ -280,7 +281,8 @@ public class UICenterOnChild : MonoBehaviour
 
 /// <summary>
 /// Lays its children out one item apart along its scroll view's axis and reports each through UpdateItem
-/// and onInitializeItem. The panel's visible area is not kept, so items are not wrapped around while scrolling.
+/// and onInitializeItem. Each frame a child further than half the list's length from the centre of the
+/// panel's clipped area moves to the other end and is reported again, so the rows recycle while scrolling.
 /// </summary>
 public class UIWrapContent : MonoBehaviour
 {
@@ -317,6 +319,23 @@ public class UIWrapContent : MonoBehaviour
         {
             Transform t = mChildren[i];
             t.localPosition = mHorizontal ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+            UpdateItem(t, i);
+        }
+    }
+
+    void LateUpdate()
+    {
+        if (mScroll == null || mTrans == null) return;
+        UIPanel panel = mScroll.panel;
+        Vector3 centre = mTrans.InverseTransformPoint(mScroll.transform.TransformPoint(panel != null ? (Vector3)panel.clipOffset : Vector3.zero));
+        float extent = itemSize * mChildren.Count * 0.5f;
+        for (int i = 0; i < mChildren.Count; i++)
+        {
+            Transform t = mChildren[i];
+            float distance = mHorizontal ? t.localPosition.x - centre.x : t.localPosition.y - centre.y;
+            float shift = distance < -extent ? extent * 2f : distance > extent ? -extent * 2f : 0f;
+            if (shift == 0f) continue;
+            t.localPosition += mHorizontal ? new Vector3(shift, 0f, 0f) : new Vector3(0f, shift, 0f);
             UpdateItem(t, i);
         }
     }

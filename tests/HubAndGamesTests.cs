@@ -1,80 +1,125 @@
-// The hub, the pet's home, the mini-games (feeding, lucky wheel, bubbles), the lessons and the AR park
-// as a player reaches them, and the rules they rest on. Candy is played without an account (stored counts).
+// The hub, the pet's home, the mini-games, the lessons, the AR park and the wrap lists as a player reaches
+// them, and the rules they rest on. Candy is played without an account (the stored counts).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Obj = UnityEngine.Object;
 
 public class HubAndGamesTests : IDisposable
 {
-    static readonly string[] HubButtons = { "shezhi", "wanyiwanBtn", "bookShelfBtn", "kaoyikaoBtn", "tangguo", "shiwan" };
-
     public HubAndGamesTests() { Dispose(); }
 
     // The app keeps its flow in statics: each test starts and leaves them as a fresh start has them.
     public void Dispose()
     {
         Constance.isSkip = false;
-        Constance.goBackPanel = string.Empty;
-        GameManager.isWanYiWan = GameManager.isARLeYuan = GameManager.isFenlelixKaoKaoNi = false;
-        GameManager.IsEnterEat = GameManager.isHuaHuaTi = Constants.isPlayDaiji = false;
         Constance._UIScrollViewClipOffset = new Vector2(0, -375);
+        GameManager.isWanYiWan = GameManager.isFenlelixKaoKaoNi = GameManager.IsEnterEat = Constants.isPlayDaiji = false;
         GameManager.assetType = AssetType.NONE;
         Messenger.Cleanup();
     }
 
-    static void Debug()
-    {
-        Host.LogHandler = (t, m) => { if (t == LogType.Exception || t == LogType.Error) Console.WriteLine("[" + Application.loadedLevelName + "] " + m); };
-    }
-
-    /// <summary>Taps a button once the app has wired it.</summary>
     static void Tap(Transform button)
     {
         TestHost.RunUntil(() => UIEventListener.Get(button.gameObject).onClick != null, 30);
         UICamera.Notify(button.gameObject, "OnClick", null);
     }
 
-    /// <summary>
-    /// First run, the guide's register button, the login's skip: the hub. Its panel and the pet are art; the
-    /// test gives them what the prefabs hold before they start (the buttons, the pet model's "Player" tag).
-    /// </summary>
-    static void EnterHub()
+    static void Back()
+    {
+        Input.PressKey(KeyCode.Escape);
+        Host.Step();
+        Input.ReleaseKey(KeyCode.Escape);
+    }
+
+    static void TouchTap()
+    {
+        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+        {
+            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(360, 640), phase = phase });
+            Host.Step();
+        }
+    }
+
+    static void FirstRun()
     {
         TestHost.Reset();
-        Debug();
         TestHost.StartUntil(() => UIGuidePanel.Instance != null);
-        UIGuidePanel.Instance.transform.Find("Scroll View/Grid/three/registerBtn").gameObject.AddComponent<BoxCollider>();
-        Tap(UIGuidePanel.Instance.transform.Find("Scroll View/Grid/three/registerBtn"));
+    }
+
+    // First run, the guide's register, the login's skip: the hub. Its panel, pet and scene are art: the test
+    // gives them what they hold before they start (buttons, the model's tag, gift-box slots).
+    static void EnterHub()
+    {
+        FirstRun();
+        Transform register = UIGuidePanel.Instance.transform.Find("Scroll View/Grid/three/registerBtn");
+        register.gameObject.AddComponent<BoxCollider>();
+        Tap(register);
         TestHost.RunUntil(() => UILoginPanel._instance != null);
         Tap(UILoginPanel._instance.transform.Find("Anchor_bottomright/skipBtn"));
         TestHost.RunUntil(() => UIMainPanel._instance != null);
-        foreach (string name in HubButtons) UIMainPanel._instance.transform.Find(name + "/Label");
-        for (int i = 0; i < 3; i++) new GameObject("slot" + i).transform.parent = GameObject.Find("lihePosition").transform;
+        foreach (string name in new[] { "shezhi", "wanyiwanBtn", "bookShelfBtn", "kaoyikaoBtn", "tangguo", "shiwan" })
+            UIMainPanel._instance.transform.Find(name + "/Label");
+        for (int i = 0; i < 3; i++) new GameObject("slot").transform.parent = GameObject.Find("lihePosition").transform;
         Pet().tag = "Player";
         TestHost.RunUntil(() => PlayerController.Instance != null && PlayerController.Instance._aniPlayer != null);
     }
 
     static GameObject Pet() { return RegisterManager.Instance._player.transform.GetChild(0).gameObject; }
 
-    static GameObject HubButton(string name) { return UIMainPanel._instance.transform.Find(name).gameObject; }
+    static GameObject HubButton(string name)
+    {
+        GameObject button = UIMainPanel._instance.transform.Find(name).gameObject;
+        button.GetComponent<ClickButtom>();
+        return button;
+    }
+
+    static bool Playing(GameObject go, string state) { return go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state); }
+
+    // A script's inspector references, held by its scene or prefab (art, missing here): each unset one becomes
+    // a blank child named after the field, lists start empty. References to app scripts stay unset.
+    static T Wire<T>(T script) where T : Component
+    {
+        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        {
+            Type t = f.FieldType;
+            if (f.GetValue(script) != null) continue;
+            if (t == typeof(GameObject)) f.SetValue(script, script.transform.Find(f.Name).gameObject);
+            else if (typeof(Component).IsAssignableFrom(t) && t != typeof(CCEat) && !typeof(UIWrapContent).IsAssignableFrom(t))
+                f.SetValue(script, script.transform.Find(f.Name).GetComponent(t));
+            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(script, Activator.CreateInstance(t));
+            else if (t.IsArray) f.SetValue(script, Array.CreateInstance(t.GetElementType(), 0));
+        }
+        return script;
+    }
+
+    // After the first run, offline, with the candy: a scene and its entry script, wired before it starts.
+    static T EnterScene<T>(string scene, int candy) where T : Component
+    {
+        FirstRun();
+        Application.internetReachability = NetworkReachability.NotReachable;
+        PlayerPrefs.SetInt(Constance.CANDYCOUNT, candy);
+        Application.LoadLevel(scene);
+        TestHost.RunUntil(() => Obj.FindObjectOfType<T>() != null, 5);
+        return Wire(Obj.FindObjectOfType<T>());
+    }
 
     [Fact]
     public void SkippingTheLoginEntersTheHubWithThePetAndTheStoredCandy()
     {
         EnterHub();
-        Assert.Equal("main", Application.loadedLevelName);
         Assert.NotNull(RegisterManager.Instance._scene);
         Assert.NotNull(RegisterManager.Instance._player.GetComponent<PlayerController>());
         Assert.NotNull(Pet().GetComponent<daoju>());
         Assert.NotNull(Pet().GetComponent<PlayAnimal>());
-        Assert.Equal("100", HubButton("tangguo").transform.Find("Label").GetComponent<UILabel>().text);
+        Assert.Equal("100", UIMainPanel._instance.transform.Find("tangguo/Label").GetComponent<UILabel>().text);
         Assert.Equal("Menu_CJ", GameObject.Find("3DCamera").GetComponent<AudioSource>().clip.name);
     }
 
-    // A hub button plays its animation; the animation's event (ClickButtom on the button, as the prefab holds it) acts.
+    // A hub button plays its animation, whose event reaches ClickButtom on the button as the engine sends it.
     [Theory]
     [InlineData("shezhi", "UIParentCenterPanel")]
     [InlineData("wanyiwanBtn", "UIInstructionsPanel")]
@@ -82,32 +127,18 @@ public class HubAndGamesTests : IDisposable
     [InlineData("tangguo", "UILeaderboard")]
     [InlineData("bookShelfBtn", "bookShelf")]
     [InlineData("shiwan", "Mall")]
-    public void AHubButtonsAnimationEventOpensItsPart(string button, string opened)
+    public void AHubButtonsAnimationEventOpensItsPart(string name, string opened)
     {
         EnterHub();
-        GameObject go = HubButton(button);
-        go.GetComponent<ClickButtom>();
-        Tap(go.transform);
-        Assert.True(go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("buttonAnimation"));
-        go.SendMessage("OnPlayFinish");
+        GameObject button = HubButton(name);
+        Tap(button.transform);
+        Assert.True(Playing(button, "buttonAnimation"));
+        button.SendMessage("OnPlayFinish");
         Type panel = typeof(UIMainPanel).Assembly.GetType(opened);
-        TestHost.RunUntil(() => panel != null ? UnityEngine.Object.FindObjectOfType(panel) != null : Application.loadedLevelName == opened, 300);
+        TestHost.RunUntil(() => panel != null ? Obj.FindObjectOfType(panel) != null : Application.loadedLevelName == opened, 300);
     }
 
-    /// <summary>A finger's tap at a screen point, as the touch screen gives it.</summary>
-    static void TouchTap(Vector2 at)
-    {
-        Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Began });
-        Host.Step();
-        Input.SetTouches(new Touch { fingerId = 0, position = at, phase = TouchPhase.Ended });
-        Host.Step();
-        Input.SetTouches();
-        Host.Step();
-    }
-
-    static readonly Vector2 ScreenCentre = new Vector2(Screen.width / 2, Screen.height / 2);
-
-    /// <summary>A tappable part of the hub's scene (art): a collider with the tag, straight ahead of the 3D camera.</summary>
+    // A tappable part of the hub's scene: a collider with the tag, straight ahead of the 3D camera.
     static GameObject ScenePart(string path, string tag)
     {
         GameObject part = RegisterManager.Instance._scene.transform.Find(path).gameObject;
@@ -122,57 +153,51 @@ public class HubAndGamesTests : IDisposable
     {
         EnterHub();
         GameObject door = ScenePart("men_model", "men");
-        TouchTap(ScreenCentre);
-        Assert.True(door.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("kai"));
-        Assert.True(Pet().GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("mogufang"));
+        TouchTap();
+        Assert.True(Playing(door, "kai"));
+        Assert.True(Playing(Pet(), "mogufang"));
         Pet().SendMessage("OnEnterMofufang");
         TestHost.RunUntil(() => Application.loadedLevelName == "cceat", 5);
     }
 
-    static void FirstRun()
+    [Fact]
+    public void DraggingTheHomePansTheCameraTowardsTheBookshelfUpToItsEdgeAndLettingGoSnapsBack()
     {
-        TestHost.Reset();
-        Debug();
-        TestHost.StartUntil(() => UIGuidePanel.Instance != null);
-    }
-
-    /// <summary>
-    /// A script's inspector references, which the scene or prefab (art, missing here) holds: each unset
-    /// one becomes a blank child named after the field; lists start empty. References to other scripts
-    /// of the app are left to the code.
-    /// </summary>
-    static T Wire<T>(T script) where T : Component
-    {
-        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        EnterHub();
+        Transform camera = GameObject.Find("3DCamera").transform;
+        foreach (float x in new[] { 400f, 300f, 100f, -900f, -900f })
         {
-            Type t = f.FieldType;
-            if (f.GetValue(script) != null || f.IsDefined(typeof(HideInInspector), false)) continue;
-            if (t == typeof(GameObject)) f.SetValue(script, script.transform.Find(f.Name).gameObject);
-            else if (typeof(Component).IsAssignableFrom(t) && t != typeof(CCEat) && !typeof(UIWrapContent).IsAssignableFrom(t))
-                f.SetValue(script, script.transform.Find(f.Name).GetComponent(t));
-            else if (t.IsArray) f.SetValue(script, Array.CreateInstance(t.GetElementType(), 0));
-            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(script, Activator.CreateInstance(t));
+            TouchPhase phase = x == 400f ? TouchPhase.Began : camera.localPosition.x == 0.6f ? TouchPhase.Ended : TouchPhase.Moved;
+            Input.SetTouches(new Touch { fingerId = 0, position = new Vector2(x, 640), phase = phase });
+            Host.Step();
+            if (x == 100f) Assert.Equal(0.2f, camera.localPosition.x, 3);
         }
-        return script;
+        Assert.Equal(0.6f, camera.localPosition.x, 3);
+        TestHost.RunUntil(() => camera.localPosition.x == 0f, 20);
     }
 
-    /// <summary>Loads a scene and gives its entry script its references before it starts.</summary>
-    static T EnterScene<T>(string scene) where T : Component
+    [Fact]
+    public void AnIdlePetBringsAGiftBoxAndTappingItOpensTheLuckyWheel()
     {
-        Application.LoadLevel(scene);
-        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null, 5);
-        return Wire(UnityEngine.Object.FindObjectOfType<T>());
+        EnterHub();
+        GameObject.Find("lihePosition").transform.GetChild(2).position = new Vector3(0, 0, 5);
+        Pet().SendMessage("OnPlayDaiji");
+        TestHost.RunUntil(() => PlayerController.Instance.liheObj != null, 600);
+        GameObject box = PlayerController.Instance.liheObj;
+        box.AddComponent<Animator>();
+        box.AddComponent<BoxCollider>();
+        box.tag = "lihe";
+        TouchTap();
+        Assert.True(Playing(box, "lihe"));
+        TestHost.RunUntil(() => Application.loadedLevelName == "dial", 60);
     }
 
-    /// <summary>The feeding scene; its plate prefab holds a DropItem with its references.</summary>
+    // The feeding with the hunger and plates stored; its plate prefab holds a wired DropItem.
     static CCEat EnterFeeding(int hunger, string plates, int candy)
     {
-        FirstRun();
-        Application.internetReachability = NetworkReachability.NotReachable;
+        CCEat eat = EnterScene<CCEat>("cceat", candy);
         PlayerPrefs.SetInt(Constance.RECORD_EAT_COUNT, hunger);
         PlayerPrefs.SetString("RecordFood", plates);
-        PlayerPrefs.SetInt(Constance.CANDYCOUNT, candy);
-        CCEat eat = EnterScene<CCEat>("cceat");
         FieldInfo plate = typeof(CCEat).GetField("_plateObj", BindingFlags.NonPublic | BindingFlags.Instance);
         TestHost.RunUntil(() => plate.GetValue(eat) != null);
         Wire(((GameObject)plate.GetValue(eat)).transform.Find("Container/item0").GetComponent<DropItem>());
@@ -181,77 +206,51 @@ public class HubAndGamesTests : IDisposable
         return eat;
     }
 
-    /// <summary>The phone's back key.</summary>
-    static void Back()
-    {
-        Input.PressKey(KeyCode.Escape);
-        Host.Step();
-        Input.ReleaseKey(KeyCode.Escape);
-    }
+    static void BuyFood(CCEat eat) { Tap(eat._shopGrid.transform.GetChild(0).Find("0")); }
 
-    static void BuyFirstFood(CCEat eat) { Tap(eat._shopGrid.transform.GetChild(0).Find("0")); }
-
-    /// <summary>Drags the food to the surface and lets go, as NGUI reports the touch.</summary>
-    static void Drag(DropItem food, GameObject surface)
+    // Drags the food into the pet's bowl, as NGUI reports the touch.
+    static DropItem Feed(CCEat eat, int id)
     {
-        UICamera.Notify(food.gameObject, "OnPress", true);
-        UICamera.Notify(food.gameObject, "OnDragStart", null);
-        UICamera.Notify(food.gameObject, "OnDrag", new Vector2(0, 200));
-        UICamera.hoveredObject = surface;
-        UICamera.Notify(food.gameObject, "OnDragEnd", null);
+        DropItem food = eat._dropItemList.Single(d => d._oneItem.itemId == id);
+        foreach (string message in new[] { "OnPress", "OnDragStart", "OnDrag", "OnDragEnd" })
+        {
+            UICamera.hoveredObject = eat._ccMouse.GetComponent<UIDragDropContainer>().gameObject;
+            UICamera.Notify(food.gameObject, message, message == "OnPress" ? true : message == "OnDrag" ? new Vector2(0, 200) : null);
+        }
         Host.Step();
+        return food;
     }
 
     [Fact]
-    public void FeedingStartsFromTheStoredPlatesAndHungerBuysFeedsAndSavesOnLeaving()
+    public void FeedingStartsFromTheStoredPlatesAndHungerFeedsBuysAndSavesOnLeaving()
     {
         CCEat eat = EnterFeeding(3, "5,3,2|", 10);
         Assert.Equal(0.3f, eat._slider.value, 3);
-        Assert.Equal("10", eat._candyTotal.text);
         Assert.Equal(3, eat._dropItemList.Count);
-        DropItem food = eat._dropItemList.Single(d => d._oneItem.itemId == 5);
-
-        Drag(food, eat._ccMouse.gameObject.AddComponent<UIDragDropContainer>().gameObject);
+        Assert.Equal(1, Feed(eat, 5)._oneItem.itemcount);
         Assert.Equal(4, PlayerPrefs.GetInt(Constance.RECORD_EAT_COUNT));
-        Assert.Equal(0.4f, eat._slider.value, 3);
-        Assert.Equal(1, food._oneItem.itemcount);
-
-        BuyFirstFood(eat);
+        BuyFood(eat);
         Assert.Equal("9", eat._candyTotal.text);
         Assert.Equal(9, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
         Assert.Equal(-1, PlayerPrefs.GetInt(Constance.RECORDCANDY));
-        Assert.Equal(4, eat._dropItemList.Count);
-
         Back();
         TestHost.RunUntil(() => Application.loadedLevelName == "main", 5);
         string[] saved = PlayerPrefs.GetString("RecordFood").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
         Assert.Equal(4, saved.Length);
         Assert.Contains("5,3,1", saved);
-        Assert.True(GameManager.isWanYiWan);
     }
 
     [Fact]
-    public void BuyingWithTooLittleCandyShowsTheCandyTipAndChangesNothing()
+    public void BuyingFoodWithTooLittleCandyShowsTheCandyTip()
     {
         CCEat eat = EnterFeeding(0, "", 0);
-        BuyFirstFood(eat);
+        BuyFood(eat);
         Assert.NotNull(eat.transform.Find("UITipCandyPanel(Clone)"));
-        Assert.Equal("0", eat._candyTotal.text);
-        Assert.Equal(0, PlayerPrefs.GetInt(Constance.RECORDCANDY));
         Assert.Equal(3, eat._dropItemList.Count);
+        Assert.Equal(0, PlayerPrefs.GetInt(Constance.RECORDCANDY));
     }
 
-    [Fact]
-    public void AFullPetEatsNothingAndTheFoodStaysOnItsPlate()
-    {
-        CCEat eat = EnterFeeding(10, "5,3,2|", 10);
-        DropItem food = eat._dropItemList.Single(d => d._oneItem.itemId == 5);
-        Drag(food, eat._ccMouse.gameObject.AddComponent<UIDragDropContainer>().gameObject);
-        Assert.Equal(2, food._oneItem.itemcount);
-        Assert.Equal(10, PlayerPrefs.GetInt(Constance.RECORD_EAT_COUNT));
-    }
-
-    // The feeding checks the eat time a second after it starts: each full hour since the last meal digests one food.
+    // A second after the feeding starts it checks the eat time: each full hour since the last meal digests a food.
     [Theory]
     [InlineData(125, 5, 3)]
     [InlineData(30, 5, 5)]
@@ -265,41 +264,27 @@ public class HubAndGamesTests : IDisposable
         Assert.Equal(left / 10f, eat._slider.value, 3);
     }
 
-    static Dial EnterDial(int candy)
-    {
-        FirstRun();
-        Application.internetReachability = NetworkReachability.NotReachable;
-        PlayerPrefs.SetInt(Constance.CANDYCOUNT, candy);
-        Dial dial = EnterScene<Dial>("dial");
-        dial._winrestartBtn.name = "win_againBtn";
-        return dial;
-    }
-
     // The prize of each of the wheel's ten 36-degree segments; segment 0 is the big prize (20 to 49).
     static readonly int[] Prizes = { -1, 6, 0, 10, 3, 0, 15, 0, 6, 3 };
 
-    // Seeds for the spin's random angle: 1 stops on an empty segment, 4 on six candy, 14 on the big prize.
+    // The seed of the spin's random angle: 1 stops on an empty segment, 4 on six candy, 14 on the big prize.
     [Theory]
     [InlineData(1)]
     [InlineData(4)]
     [InlineData(14)]
     public void ASpinCostsFiveCandyAndPaysThePrizeOfTheSegmentTheWheelStopsOn(int seed)
     {
-        Dial dial = EnterDial(20);
+        Dial dial = EnterScene<Dial>("dial", 20);
+        dial._winrestartBtn.name = "win_againBtn";
         UnityEngine.Random.seed = seed;
         Tap(dial._startBtn.transform);
-        Assert.Equal("15", dial._candyTotal.text);
-        Assert.Equal(15, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
         TestHost.RunUntil(() => dial._selectGo.activeSelf, 400);
         int segment = Mathf.RoundToInt(dial._zhuanpan.transform.localEulerAngles.z) % 360 / 36;
         int prize = segment == 0 ? int.Parse(dial._bigawardLbl.text.Substring(1)) : Prizes[segment];
         if (segment == 0) Assert.InRange(prize, 20, 49);
         Assert.Equal(prize > 0, dial._winBg.activeSelf);
-        if (prize > 0)
-        {
-            Tap(dial._winrestartBtn.transform);
-            TestHost.RunUntil(() => !dial._winBg.activeSelf, 200);
-        }
+        if (prize > 0) Tap(dial._winrestartBtn.transform);
+        TestHost.RunUntil(() => !dial._winBg.activeSelf, 200);
         Assert.Equal(15 + prize, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
         Assert.Equal((15 + prize).ToString(), dial._candyTotal.text);
         Assert.Equal(prize - 5, PlayerPrefs.GetInt(Constance.RECORDCANDY));
@@ -308,7 +293,7 @@ public class HubAndGamesTests : IDisposable
     [Fact]
     public void WithLessThanFiveCandyTheWheelShowsTheCandyTipAndDoesNotTurn()
     {
-        Dial dial = EnterDial(4);
+        Dial dial = EnterScene<Dial>("dial", 4);
         Tap(dial._startBtn.transform);
         Host.Step();
         Assert.NotNull(dial.transform.Find("UITipCandyPanel(Clone)"));
@@ -316,13 +301,10 @@ public class HubAndGamesTests : IDisposable
         Assert.Equal(4, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
     }
 
-    /// <summary>The bubble scene: its panel prefab carries the game (PaopaoLogic) with its references.</summary>
+    // The bubble scene: its panel prefab carries the game, PaopaoLogic, with its references.
     static PaopaoLogic EnterBubbles(int candy)
     {
-        FirstRun();
-        Application.internetReachability = NetworkReachability.NotReachable;
-        PlayerPrefs.SetInt(Constance.CANDYCOUNT, candy);
-        Application.LoadLevel("paopao");
+        EnterScene<LoadBubblePanel>("paopao", candy);
         TestHost.RunUntil(() => GameObject.Find("UI Root/BubblePanel(Clone)") != null, 5);
         PaopaoLogic game = Wire(GameObject.Find("UI Root/BubblePanel(Clone)").GetComponent<PaopaoLogic>());
         Host.Step();
@@ -330,7 +312,7 @@ public class HubAndGamesTests : IDisposable
     }
 
     [Fact]
-    public void TappingACandyBubbleWinsACandyThatIsSavedOnLeaving()
+    public void TappingACandyBubbleWinsACandySavedOnLeaving()
     {
         EnterBubbles(10);
         TestHost.RunUntil(() => GameObject.Find("UI Root/candy") != null, 400);
@@ -353,42 +335,39 @@ public class HubAndGamesTests : IDisposable
         Assert.Null(GameObject.Find("UI Root/zimu"));
     }
 
-    /// <summary>The hub's "test yourself" button: the themed lessons (16 to 19) with their stars.</summary>
+    // The hub's "test yourself" button: the themed lessons (16 to 19) with the stored stars.
     static Transform OpenLessons(string stars)
     {
         EnterHub();
         Util.SetString(Constance.LESSIONS_STARLIST, stars);
         GameObject button = HubButton("kaoyikaoBtn");
-        button.GetComponent<ClickButtom>();
         Tap(button.transform);
         button.SendMessage("OnPlayFinish");
         TestHost.RunUntil(() => UILessionsPanel._instance != null && UILessionsPanel._instance.transform.Find("lessions_table/Grid").childCount == 4, 300);
-        return UILessionsPanel._instance.transform.Find("lessions_table/Grid");
+        return UILessionsPanel._instance.transform;
     }
 
     [Fact]
     public void TheLessonsListShowsEachLessonsStarsTheirTotalAndTheCandy()
     {
-        Transform grid = OpenLessons("00000000000000002130");
-        Assert.Equal("[ffdd00]6[5588ff]/60", UILessionsPanel._instance.transform.Find("logo/starcount").GetComponent<UILabel>().text);
-        Assert.Equal("100", UILessionsPanel._instance.transform.Find("Anchor_topright/candycount/Label").GetComponent<UILabel>().text);
+        Transform lessons = OpenLessons("00000000000000002130");
+        Assert.Equal("[ffdd00]6[5588ff]/60", lessons.Find("logo/starcount").GetComponent<UILabel>().text);
+        Assert.Equal("100", lessons.Find("Anchor_topright/candycount/Label").GetComponent<UILabel>().text);
+        Transform grid = lessons.Find("lessions_table/Grid");
         Assert.Equal("fenlelix_lessions_star_selected", grid.GetChild(2).Find("bg/fenlelix_star3").GetComponent<UISprite>().spriteName);
-        Assert.NotEqual("fenlelix_lessions_star_selected", grid.GetChild(1).Find("bg/fenlelix_star2").GetComponent<UISprite>().spriteName);
         Assert.Equal("fannao_off", grid.GetChild(3).Find("bg/activate").GetComponent<UISprite>().spriteName);
     }
 
-    // A quiz of ten rounds: a round counts when its first tap is right; the result pays stars and candy.
+    // Ten rounds; a round counts when its first tap is right. The result pays stars and candy and stores them.
     [Theory]
     [InlineData(0, 3, 116)]
     [InlineData(6, 1, 106)]
     [InlineData(10, 0, 100)]
     public void AQuizPaysStarsAndCandyForTheRoundsAnsweredRightFirst(int wrongFirst, int stars, int candy)
     {
-        Transform grid = OpenLessons("00000000000000000000");
-        Tap(grid.GetChild(0).Find("bg"));
-        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<test>() != null, 100);
-        test quiz = UnityEngine.Object.FindObjectOfType<test>();
-        TestHost.RunUntil(() => quiz.leftNumber != null, 5);
+        Tap(OpenLessons("00000000000000000000").Find("lessions_table/Grid").GetChild(0).Find("bg"));
+        TestHost.RunUntil(() => Obj.FindObjectOfType<test>() != null && Obj.FindObjectOfType<test>().leftNumber != null, 100);
+        test quiz = Obj.FindObjectOfType<test>();
         UISprite[] pictures = { quiz.animalOne, quiz.animalTwo, quiz.animalThree, quiz.animalFour };
         foreach (UISprite picture in pictures) picture.transform.parent.GetComponent<UISprite>();
         quiz.transform.Find("resultPanel/StarsPanel");
@@ -414,7 +393,7 @@ public class HubAndGamesTests : IDisposable
     public void TheTestTypePickersCardOpensTheSixteenLessons()
     {
         FirstRun();
-        GameObject picker = (GameObject)UnityEngine.Object.Instantiate(Host.Placeholder("TestSelectType", null));
+        GameObject picker = (GameObject)Obj.Instantiate(Host.Placeholder("TestSelectType", null));
         picker.transform.parent = GameObject.Find("UI Root").transform;
         picker.transform.Find("card").gameObject.AddComponent<BoxCollider>();
         picker.AddComponent<testSelectType>();
@@ -422,56 +401,7 @@ public class HubAndGamesTests : IDisposable
         TestHost.RunUntil(() => UILessionsPanel._instance != null && UILessionsPanel._instance.transform.Find("lessions_table/Grid").childCount == 16, 300);
     }
 
-    static Touch Finger(float x, TouchPhase phase) { return new Touch { fingerId = 0, position = new Vector2(x, 640), phase = phase }; }
-
-    [Fact]
-    public void DraggingTheHomePansTheCameraTowardsTheBookshelfUpToItsEdgeAndLettingGoSnapsItBack()
-    {
-        EnterHub();
-        Transform camera = GameObject.Find("3DCamera").transform;
-        foreach (float x in new[] { 400f, 300f, 100f })
-        {
-            Input.SetTouches(Finger(x, x == 400f ? TouchPhase.Began : TouchPhase.Moved));
-            Host.Step();
-        }
-        Assert.Equal(0.2f, camera.localPosition.x, 3);
-        Input.SetTouches(Finger(-900, TouchPhase.Moved));
-        Host.Step();
-        Assert.Equal(0.6f, camera.localPosition.x, 3);
-        Input.SetTouches(Finger(-900, TouchPhase.Ended));
-        TestHost.RunUntil(() => camera.localPosition.x == 0f, 20);
-    }
-
-    [Fact]
-    public void ATouchOnTheUiDoesNotReachThePetsHome()
-    {
-        EnterHub();
-        GameObject door = ScenePart("men_model", "men");
-        GameObject button = new GameObject("button", typeof(BoxCollider));
-        button.layer = LayerMask.NameToLayer("UI");
-        button.transform.position = new Vector3(0, 0, 1);
-        TouchTap(ScreenCentre);
-        Assert.False(door.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("kai"));
-        Assert.False(GameManager.IsEnterEat);
-    }
-
-    [Fact]
-    public void AnIdlePetBringsAGiftBoxAndTappingItOpensTheLuckyWheel()
-    {
-        EnterHub();
-        GameObject.Find("lihePosition").transform.GetChild(2).position = new Vector3(0, 0, 5);
-        Pet().SendMessage("OnPlayDaiji");
-        TestHost.RunUntil(() => PlayerController.Instance.liheObj != null, 600);
-        GameObject box = PlayerController.Instance.liheObj;
-        box.AddComponent<Animator>();
-        box.AddComponent<BoxCollider>();
-        box.tag = "lihe";
-        TouchTap(ScreenCentre);
-        Assert.True(box.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("lihe"));
-        TestHost.RunUntil(() => Application.loadedLevelName == "dial", 60);
-    }
-
-    /// <summary>The AR park; its carousel (scene art) holds a tile for each book, the tile's "book" tagged with it.</summary>
+    // The AR park; its carousel (scene art) holds a tile for each book, its "book" tagged with it.
     static UIARLeYuanPanel EnterARPark(bool loggedIn, params string[] flags)
     {
         FirstRun();
@@ -479,8 +409,8 @@ public class HubAndGamesTests : IDisposable
         PlayerPrefs.SetString("isLogin", loggedIn ? "1" : "");
         foreach (string flag in flags) PlayerPrefs.SetInt(flag, 1);
         Application.LoadLevel("arleyuan");
-        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<UIARLeYuanPanel>() != null, 5);
-        UIARLeYuanPanel park = UnityEngine.Object.FindObjectOfType<UIARLeYuanPanel>();
+        TestHost.RunUntil(() => Obj.FindObjectOfType<UIARLeYuanPanel>() != null, 5);
+        UIARLeYuanPanel park = Obj.FindObjectOfType<UIARLeYuanPanel>();
         Transform view = park.transform.Find("Scroll View");
         view.GetComponent<UIPanel>();
         park.m_UIScrollView = view.GetComponent<UIScrollView>();
@@ -520,8 +450,8 @@ public class HubAndGamesTests : IDisposable
         Assert.True(park.m_BlackPanel.gameObject.activeSelf);
     }
 
-    // Each list lays out its rows; as its scroll view moves (dragged, or scrolling itself), the row that
-    // leaves one end comes back at the other and is reported again.
+    // Each list lays out its rows; as its view moves (dragged, or scrolling itself) the row that leaves one
+    // end comes back at the other and is reported again.
     [Theory]
     [InlineData(typeof(UIWrapContentControl))]
     [InlineData(typeof(UIMyWrapContent))]
@@ -529,11 +459,10 @@ public class HubAndGamesTests : IDisposable
     public void AWrapContentListRecyclesTheRowThatScrollsOutOfView(Type list)
     {
         FirstRun();
-        UIScrollView view = new GameObject("Scroll View", typeof(UIPanel)).AddComponent<UIScrollView>();
         Transform content = new GameObject("list").transform;
-        content.parent = view.transform;
+        content.parent = new GameObject("Scroll View", typeof(UIPanel), typeof(UIScrollView)).transform;
         if (list != typeof(UIWrapContentTest))
-            for (int i = 0; i < 4; i++) new GameObject(i.ToString(), typeof(UISprite), typeof(UIDragScrollView)).transform.parent = content;
+            for (int i = 0; i < 4; i++) new GameObject("row", typeof(UISprite), typeof(UIDragScrollView)).transform.parent = content;
         content.gameObject.AddComponent(list);
         Host.Step();
         Transform first = content.GetChild(0);

@@ -33,7 +33,12 @@ namespace UnityEngine
         }
         public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
+        /// <summary>The child at the index; a placeholder grows the blank children it lacks up to it.</summary>
+        public Transform GetChild(int index)
+        {
+            while (gameObject.placeholder && index >= children.Count) Host.GrowChild(this, name + children.Count);
+            return children[index];
+        }
         public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {

@@ -15,6 +15,10 @@ namespace StubServer
         {
             new KeyValuePair<string, Action<HttpListenerContext>>("/appupdate/update!get", AppUpdate.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/HiCC/Android/", ResourceFiles.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/index.aspx", UserApi.Post),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/Index.aspx", UserApi.SendCode),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/UploadFile.aspx", UserApi.Upload),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/portrait/", UserApi.Portrait),
         };
 
         private static readonly object Gate = new object();

@@ -153,7 +153,7 @@ public class UILoginPanel : MonoBehaviour
         }
         else
         {
-            UIRegisterPanel.OnInstance(this).OnShow();
+            UIRegisterPanel.OnInstance(SingletonMonoBase<RegisterManager>.Instance);
         }
         OnHide();
         Destroy(this.gameObject);

@@ -188,6 +188,7 @@ public class AccountTests
         LoginPanel();
         Escape();
         TestHost.RunUntil(() => UIRegisterPanel._instance != null);
+        Assert.True(UILoginPanel._instance == null);
         Tap(UIRegisterPanel._instance.transform.Find("skipBtn"));
         TestHost.RunUntil(() => UIMainPanel._instance != null);
         Assert.True(Constance.isSkip);
@@ -238,5 +239,148 @@ public class AccountTests
         TestHost.RunUntil(() => PlayerPrefs.GetInt(Constance.RECORDCANDY) == 0, 300);
         Assert.Equal(5 + int.Parse(newDays) * 10, Stored.Candy);
         Assert.Equal(DateTime.Now.ToShortDateString(), PlayerPrefs.GetString(Constance.RECORDDAYTIME));
+    }
+
+    /// <summary>Logged in, the hub's settings button ends its animation: the parent gate.</summary>
+    static Transform Gate()
+    {
+        User(candy: 40);
+        LogIn();
+        Transform shezhi = UIMainPanel._instance.transform.Find("shezhi");
+        shezhi.GetComponent<ClickButtom>();
+        shezhi.SendMessage("OnPlayFinish");
+        TestHost.RunUntil(() => UIParentCenterPanel.Instance != null);
+        return UIParentCenterPanel.Instance.transform;
+    }
+
+    static Transform Settings()
+    {
+        Tap(Gate().Find("close"));
+        TestHost.RunUntil(() => UISettingPanel.Instance != null);
+        Host.RunUntil(() => false, 30);
+        return UISettingPanel.Instance.transform;
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void TheParentGateOpensTheSettingsWithTheUser(bool swipeOffline)
+    {
+        Begin();
+        Transform gate = Gate();
+        UserStore.Change(d => d.Users[Phone].Nickname = "Online");
+        if (swipeOffline)
+        {
+            PlayerPrefs.SetString(Constance.serverUserInfo, "{\"id\":\"100\",\"userinfo\":{\"nickname\":\"Cached\",\"headphoto\":\"\"}}");
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Input.SetTouches(new Touch { fingerId = 0, phase = TouchPhase.Moved, deltaPosition = new Vector2(20, 0) },
+                new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = new Vector2(20, 0) });
+            Host.Step();
+            Input.SetTouches();
+        }
+        else
+            Tap(gate.Find("close"));
+        TestHost.RunUntil(() => UISettingPanel.Instance != null && UISettingPanel.Instance.transform.Find("accountInfo/nameLabel").GetComponent<UILabel>().text != "", 300);
+        Assert.Equal(swipeOffline ? "Cached" : "Online", UISettingPanel.Instance.transform.Find("accountInfo/nameLabel").GetComponent<UILabel>().text);
+        Assert.False(UIMainPanel._instance.gameObject.activeSelf);
+        Assert.True(UIParentCenterPanel.Instance == null);
+    }
+
+    static Transform Account()
+    {
+        Tap(Settings().Find("account"));
+        TestHost.RunUntil(() => UIAccountInfo.Instance != null);
+        Host.RunUntil(() => false, 30);
+        return UIAccountInfo.Instance.transform;
+    }
+
+    [Fact]
+    public void TheProfileShowsTheServersCandyAndSavesTheEdits()
+    {
+        Begin();
+        Transform info = Account();
+        Assert.Equal("40", info.Find("candy/Label").GetComponent<UILabel>().text);
+        Type(info, "babyName/Label", "Mei");
+        Type(info, "email/Label", "mei@example.com");
+        Type(info, "birthday/Label/yearLabel", "2015");
+        Type(info, "birthday/Label/monthLabel", "6");
+        Type(info, "birthday/Label/dayLabel", "1");
+        Tap(info.Find("sex/princess"));
+        Tap(info.Find("save"));
+        TestHost.RunUntil(() => TestHost.Tip() == "修改成功", 300);
+        UserRecord user = Stored;
+        Assert.Equal(new[] { "Mei", "mei@example.com", "2015-06-01", "2" }, new[] { user.Nickname, user.Email, user.Birthday, user.Sex });
+        Assert.Equal("Mei", UISettingPanel.Instance.transform.Find("accountInfo/nameLabel").GetComponent<UILabel>().text);
+    }
+
+    [Theory]
+    [InlineData("mei@", "", "", "邮箱格式错误")]
+    [InlineData("", "2999", "1", "请输入正确的宝宝信息")]
+    [InlineData("", "2015", "13", "请输入正确的宝宝信息")]
+    [InlineData("", "2015", "", "请完善生日信息")]
+    [InlineData("", "2015", "2", "生日格式错误")]
+    public void SavingTheProfileRefusesBadInput(string email, string year, string month, string tip)
+    {
+        Begin();
+        Transform info = Account();
+        Type(info, "email/Label", email);
+        Type(info, "birthday/Label/yearLabel", year);
+        Type(info, "birthday/Label/monthLabel", month);
+        Type(info, "birthday/Label/dayLabel", month == "2" ? "30" : month.Length > 0 ? "1" : "");
+        Tap(info.Find("save"));
+        TestHost.RunUntil(() => TestHost.Tip() != null, 300);
+        Assert.Equal(tip, TestHost.Tip());
+        Assert.Equal("", Stored.Birthday);
+    }
+
+    [Theory]
+    [InlineData(Pwd, Pwd, "修改成功", "new123")]
+    [InlineData("other1", Pwd, "请输入正确的旧密码", Pwd)]
+    [InlineData(Pwd, "other1", "旧密码错误", "other1")]
+    public void ChangingThePasswordNeedsTheOldOne(string typedOld, string serverPwd, string tip, string newServerPwd)
+    {
+        Begin();
+        Tap(Account().Find("modfiyPassWord"));
+        TestHost.RunUntil(() => UIModfiyPassWord.Instance != null);
+        UserStore.Change(d => d.Users[Phone].Password = serverPwd);
+        Transform panel = UIModfiyPassWord.Instance.transform;
+        Type(panel, "oldPassWord/Label", typedOld);
+        Type(panel, "newPassWord/Label", "new123");
+        Type(panel, "repeatPassWord/Label", "new123");
+        Tap(panel.Find("sure"));
+        TestHost.RunUntil(() => TestHost.Tip() != null, 300);
+        Assert.Equal(tip, TestHost.Tip());
+        Assert.Equal(newServerPwd, Stored.Password);
+        Assert.Equal(tip == "修改成功" ? "0" : "1", PlayerPrefs.GetString(Constance.ISLOGIN));
+    }
+
+    [Fact]
+    public void LoggingOutClearsTheLoginAndShowsTheHub()
+    {
+        Begin();
+        Tap(Account().Find("exit"));
+        TestHost.RunUntil(() => UIExitPanel.Instance != null);
+        Tap(UIExitPanel.Instance.transform.Find("sure"));
+        Assert.Equal("0", PlayerPrefs.GetString(Constance.ISLOGIN));
+        Assert.Equal("0", PlayerPrefs.GetString(Constance.ISREGISTER));
+        Assert.True(UISettingPanel.Instance == null && UIAccountInfo.Instance == null);
+        Assert.True(UIMainPanel._instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ANewPortraitIsUploadedAndCached()
+    {
+        Begin();
+        Transform info = Account();
+        Tap(info.Find("modfiyHeadIcon"));
+        Texture2D picked = new Texture2D(4, 4);
+        picked.SetPixel(1, 1, Color.red);
+        string path = Path.Combine(Application.persistentDataPath, "picked.png");
+        File.WriteAllBytes(path, picked.EncodeToPNG());
+        info.SendMessage("portraitCallback", path);
+        TestHost.RunUntil(() => TestHost.Tip() == "\u0008修改头像成功", 300);
+        Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(UserStore.PortraitFile(Phone + ".png")));
+        Assert.EndsWith("/portrait/" + Phone + ".png", Stored.Headphoto);
+        Assert.True(File.Exists(PathUtil.PortaitPath + PlayerPrefs.GetString(Constance.headPhoto)));
     }
 }

@@ -221,7 +221,10 @@ namespace StubServer
 
         public static void Portrait(HttpListenerContext context)
         {
+            // An uploaded portrait, else the server's own (the blank default of a new account).
             string file = UserStore.PortraitFile(Uri.UnescapeDataString(context.Request.Url.AbsolutePath));
+            if (!File.Exists(file))
+                file = Path.Combine(AppServer.FilesRoot, "portrait", Path.GetFileName(file));
             if (File.Exists(file))
                 AppServer.Send(context, 200, "image/png", File.ReadAllBytes(file));
             else

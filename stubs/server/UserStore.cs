@@ -22,7 +22,7 @@ namespace StubServer
         public string Email { get; set; } = "";
         public string Sex { get; set; } = "";
         public string Birthday { get; set; } = "";
-        public string Headphoto { get; set; } = "";
+        public string Headphoto { get; set; } = "https://www.selvirel.example/portrait/default.png";
         public int Candy { get; set; }
         public int Correct { get; set; }
         public int Total { get; set; }

@@ -34,8 +34,20 @@ public static class Scenes
                 GameObject manager = Manager();
                 manager.AddComponent<SoundManage>();
                 manager.AddComponent<RegisterManager>();
+                Prefab("TipsManager").AddComponent<TipsManager>();
+                break;
+            case "Mall":
+                Prefab("UIMallPanel").AddComponent<UIMallPanel>();
                 break;
         }
+    }
+
+    /// <summary>A scene object whose art is missing: a placeholder that grows the children its scripts find.</summary>
+    static GameObject Prefab(string name)
+    {
+        GameObject go = (GameObject)Object.Instantiate(Host.Placeholder(name, typeof(GameObject)));
+        go.name = name;
+        return go;
     }
 
     static GameObject UiRoot()

@@ -21,7 +21,9 @@ public class UIMgr : MonoBehaviour
     {
         { "UIMainPanel", "uiprefabs/home/" },
         { "UIScannerCodePanel", "uiprefabs/home/" },
+        { "UIPopUpWindow", "uiprefabs/home/" },
         { "UIAccountInfo", "uiprefabs/setting/" },
+        { "UIFeedbackPanel", "uiprefabs/setting/" },
         { "UIInstructionsPanel", "uiprefabs/setting/" },
         { "UILeaderboardPanel", "uiprefabs/setting/" },
         { "UIModfiyPassWordPanel", "uiprefabs/setting/" },

@@ -244,7 +244,8 @@ public class AccountTests
     /// <summary>Logged in, the hub's settings button ends its animation: the parent gate.</summary>
     static Transform Gate()
     {
-        User(candy: 40);
+        if (!UserStore.Read().Users.ContainsKey(Phone))
+            User(candy: 40);
         LogIn();
         Transform shezhi = UIMainPanel._instance.transform.Find("shezhi");
         shezhi.GetComponent<ClickButtom>();
@@ -382,5 +383,225 @@ public class AccountTests
         Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(UserStore.PortraitFile(Phone + ".png")));
         Assert.EndsWith("/portrait/" + Phone + ".png", Stored.Headphoto);
         Assert.True(File.Exists(PathUtil.PortaitPath + PlayerPrefs.GetString(Constance.headPhoto)));
+    }
+
+    static T Open<T>(string button) where T : BaseUI
+    {
+        Tap(Settings().Find(button));
+        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null);
+        return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    static string Label(Transform t, string path)
+    {
+        return t.Find(path).GetComponent<UILabel>().text;
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void TheLeaderboardSyncsPendingCandyAndShowsTheRanks(bool offline)
+    {
+        Begin();
+        UserStore.Change(d => d.Users["13900000000"] = new UserRecord { Phone = "13900000000", Candy = 100 });
+        PlayerPrefs.SetInt(Constance.RECORDCANDY, 30);
+        PlayerPrefs.SetString(Constance.SERVERLEADERBOARD, "{\"userranknum\":\"9\",\"usercandycount\":\"1\",\"ranklist\":[{\"nickname\":\"Cached\",\"phone\":\"\",\"ranknum\":\"1\",\"candycount\":\"1\",\"correctrate\":\"0\"}]}");
+        Transform settings = Settings();
+        if (offline)
+            Application.internetReachability = NetworkReachability.NotReachable;
+        Host.Step();
+        Tap(settings.Find("leaderboard"));
+        TestHost.RunUntil(() => UILeaderboard.Instance != null);
+        Transform grid = UILeaderboard.Instance.transform.Find("Scroll View/Grid");
+        TestHost.RunUntil(() => grid.childCount == (offline ? 1 : 2), 300);
+        Assert.Equal(offline ? "Cached" : "139****0000", Label(grid.GetChild(0), "account"));
+        Assert.Equal(offline ? "9" : "2", Label(UILeaderboard.Instance.transform, "leaderboard"));
+        if (!offline)
+            TestHost.RunUntil(() => Stored.Candy == 70 && PlayerPrefs.GetInt(Constance.RECORDCANDY) == 0, 300);
+    }
+
+    [Theory]
+    [InlineData("2.0.0", "您的软件\n已经是最新版本", null)]
+    [InlineData("2.0.1", "软件有更新\n您是否更新", "http://www.selvirel.example/new.apk")]
+    public void TheVersionCheckShowsTheServersVersionAndItsLink(string version, string text, string url)
+    {
+        Begin();
+        string versions = Path.Combine(AppServer.FilesRoot, "appupdate", "versions.txt");
+        string kept = File.ReadAllText(versions);
+        File.WriteAllText(versions, "CC幼儿园," + version + "," + url);
+        try
+        {
+            UIversionPanel panel = Open<UIversionPanel>("version");
+            TestHost.RunUntil(() => Label(panel.transform, "Des") != "");
+            Assert.Equal(text, Label(panel.transform, "Des"));
+            Assert.Equal(url != null, panel.transform.Find("updateBtn").gameObject.activeSelf);
+            if (url != null)
+                Tap(panel.transform.Find("updateBtn"));
+            Assert.Equal(url, Application.OpenedUrls.LastOrDefault());
+        }
+        finally
+        {
+            File.WriteAllText(versions, kept);
+        }
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void TheActivatedProductsListTheUsersPurchases(bool paid)
+    {
+        Begin();
+        User();
+        if (paid)
+            UserStore.RecordPurchase(Phone, "6", "Fenlelix");
+        UIActivateProductPanel panel = Open<UIActivateProductPanel>("ActivateProduct");
+        TestHost.RunUntil(() => UILoadingPanel._instance.gameObject.activeSelf);
+        TestHost.RunUntil(() => !UILoadingPanel._instance.gameObject.activeSelf, 300);
+        Transform[] rows = panel.transform.Cast<Transform>().Where(t => t.name == "ActivateProduct(Clone)").ToArray();
+        Assert.Equal(paid ? new[] { "Fenlelix" } : new string[0], rows.Select(r => Label(r, "Product")));
+    }
+
+    [Fact]
+    public void FeedbackIsStoredOnTheServer()
+    {
+        Begin();
+        User();
+        LogIn();
+        UIFeedbackPanel.load();
+        TestHost.RunUntil(() => UIFeedbackPanel.Instance != null);
+        Transform panel = UIFeedbackPanel.Instance.transform;
+        panel.Find("questionlSprite/Label").GetComponent<UILabel>().text = "Too dark";
+        panel.Find("contactSprite/Label").GetComponent<UILabel>().text = "mum@example.com";
+        Tap(panel.Find("submit"));
+        TestHost.RunUntil(() => UISettingPanel.Instance != null, 300);
+        Feedback sent = UserStore.Read().Feedback.Single();
+        Assert.Equal(new[] { Phone, "Too dark", "mum@example.com", SystemInfo.deviceModel }, new[] { sent.Phone, sent.Message, sent.Contact, sent.Device });
+        Assert.Equal("反馈成功", Label(TipsManager._instance.transform, "title"));
+    }
+
+    [Theory]
+    [InlineData(typeof(UIAboutPanel), "about", "website", "http://selvirel.example/m/")]
+    [InlineData(typeof(UIInstructionsPanel), "instructions", "Scroll View/Panel/1/tutulewebsite", "http://www.demo-site.example/fenlelix")]
+    public void TheAboutAndInstructionsPagesOpenTheirLinks(Type page, string button, string link, string url)
+    {
+        Begin();
+        Tap(Settings().Find(button));
+        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType(page) != null);
+        Transform panel = ((Component)UnityEngine.Object.FindObjectOfType(page)).transform;
+        panel.Find(link + "/Label").GetComponent<UILabel>().text = url;
+        Tap(panel.Find(link));
+        Assert.Equal(url, Application.OpenedUrls.Last());
+        Tap(panel.Find("top/cancel"));
+        Assert.True(UISettingPanel.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheGuideFromSettingsHidesItsRegisterButton()
+    {
+        Begin();
+        Tap(Settings().Find("Guide"));
+        TestHost.RunUntil(() => UIGuidePanel.Instance != null);
+        Transform guide = UIGuidePanel.Instance.transform;
+        guide.Find("cancel").gameObject.AddComponent<BoxCollider>();
+        Assert.False(guide.Find("Scroll View/Grid/three/registerBtn").gameObject.activeSelf);
+        Tap(guide.Find("cancel"));
+        Assert.True(UISettingPanel.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheProtocolPageOpensFromTheRegisterPanelAndGoesBack()
+    {
+        Begin();
+        Tap(LoginPanel().Find("registerBtn"));
+        TestHost.RunUntil(() => register._instance != null);
+        Tap(register._instance.transform.Find("passWordPanel/agreeRegister/Label"));
+        GameObject page = GameObject.Find("UI Root/UIProtocalPanel(Clone)");
+        Assert.False(register._instance.gameObject.activeSelf);
+        page.GetComponent<UIProtocalPanel>();
+        Tap(page.transform.Find("top/cancel"));
+        Assert.True(page == null && register._instance.gameObject.activeSelf);
+    }
+
+    static GameObject Page<T>(string name) where T : Component
+    {
+        GameObject page = (GameObject)UnityEngine.Object.Instantiate(Host.Placeholder(name, typeof(GameObject)));
+        page.AddComponent<T>();
+        return page;
+    }
+
+    [Theory]
+    [InlineData("experience", "lookWebsiteBtn", "http://www.demo-site.example/ChartDemo/Experience.html")]
+    [InlineData("experience", "NowExperienceBtn", "CloudAR")]
+    [InlineData("trial", "kapian_WebSite", "http://products.example/products_show205.html")]
+    [InlineData("trial", "next_Sprite", "tutuletest")]
+    [InlineData("loginPopup", "okBtn", "main")]
+    [InlineData("loginPopup", "closeBtn", "closed")]
+    [InlineData("mall", "Anchor/closeBtn", "main")]
+    [InlineData("gift", "sure", "closed")]
+    public void TheSmallPagesFollowTheirButtons(string kind, string button, string result)
+    {
+        Begin();
+        Constance.isSkip = true;
+        GameObject page = kind == "experience" ? Page<UIExperienceInstructionsPanel>("UIExperienceInstructionsPanel")
+            : kind == "trial" ? Page<UIShiWanPanel>("UIShiWanPanel")
+            : kind == "loginPopup" ? Page<UILoginPopupPanel>("UILoginPopupPanel")
+            : kind == "gift" ? Page<lihePanel>("lihePanel") : null;
+        if (kind == "mall")
+        {
+            Application.LoadLevel("Mall");
+            Host.Step();
+            page = GameObject.Find("UIMallPanel");
+        }
+        Host.Step();
+        // The trial and gift pages' buttons are set in the inspector (null here): NGUI sends the message.
+        if (kind == "trial" || kind == "gift")
+            page.SendMessage(kind == "trial" ? "OnClickBtn" : "OnDestory", page.transform.Find(button).gameObject);
+        else
+            Tap(page.transform.Find(button));
+        Host.Step();
+        Assert.Equal(result, result == "closed" ? (page == null ? "closed" : "open")
+            : result.StartsWith("http") ? Application.OpenedUrls.LastOrDefault() : Application.loadedLevelName);
+        Assert.Equal(kind != "loginPopup" || result != "main", Constance.isSkip);
+        Assert.Equal(kind == "mall", GameManager.isWanYiWan);
+    }
+
+    [Fact]
+    public void TheCandyToastGoesAfterTwoSeconds()
+    {
+        Begin();
+        GameObject toast = Page<UITipCandyPanel>("UITipCandyPanel");
+        Host.RunUntil(() => false, (int)(1.9f / Time.deltaTime));
+        Assert.True(toast != null);
+        Host.RunUntil(() => false, (int)(0.2f / Time.deltaTime));
+        Assert.True(toast == null);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TheMustLoginPopUpClosesOrGoesToTheLogin(bool close)
+    {
+        Begin();
+        LoginPanel();
+        UIMgr.Instance.ShowUI(UIPanelName.UIPopUpWindow, typeof(UIPopUpWindow), null);
+        TestHost.RunUntil(() => UIPopUpWindow.Instance != null);
+        if (close)
+            Escape();
+        else
+            UIPopUpWindow.Instance.SendMessage("OnClickBtn", UIPopUpWindow.Instance.transform.Find("loginBtn").gameObject);
+        Host.Step();
+        Assert.True(UIPopUpWindow.Instance == null);
+        Assert.Equal(close ? "" : UIPanelName.UIARLeYuanPanel, Constance.goBackPanel);
+    }
+
+    [Fact]
+    public void TheComingSoonPageBringsBackTheHub()
+    {
+        Begin();
+        LoginPanel();
+        GameObject page = Page<UIComingSoonPanel>("UIComingSoonPanel");
+        Host.Step();
+        page.GetComponent<UIComingSoonPanel>().OnCancel(null);
+        TestHost.RunUntil(() => GameObject.Find("UI Root/UIMainPanel") != null);
     }
 }

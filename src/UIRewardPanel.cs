@@ -80,7 +80,7 @@ public class UIRewardPanel:MonoBehaviour {
         
         if (Application.internetReachability!=NetworkReachability.NotReachable)
         {
-            StartCoroutine(ConnectionToolPro.OnUpdateCandy("updateusercandy",PlayerPrefs.GetString(Constance.TELEPHONE),
+            UIManager.getInstance().StartCoroutine(ConnectionToolPro.OnUpdateCandy("updateusercandy",PlayerPrefs.GetString(Constance.TELEPHONE),
             (Util.GetInt(Constance.RECORDCANDY)+string.Empty),Util.GetInt(Constance.CORRECTCOUNT).ToString(),
             Util.GetInt(Constance.ANSWERTOTAL).ToString(),"0","5"));
         }

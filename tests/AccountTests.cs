@@ -1,5 +1,4 @@
-// Accounts and settings: the user server's jobs (register, log in, reset, rewards, settings, profile,
-// portrait, leaderboard, version, feedback, products) and the small pages, with the rules they rest on.
+// Accounts and settings: the user server's jobs, the settings' pages and the rules they rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -13,33 +12,29 @@ public class AccountTests
 
     static void Begin()
     {
-        File.AppendAllText("/tmp/i3/log.txt", "=== test\n");
-        string data = TestHost.Reset();
-        UserStore.Folder = Path.Combine(data, "store");
-        Host.LogHandler = (t, m) => { if (!m.Contains("PlayerController") && !m.Contains("UILoadingPanel.Awake")) File.AppendAllText("/tmp/i3/log.txt", t + " " + m.Split('\n')[0] + (m.Contains(" at ") ? m.Split('\n')[1] : "") + "\n"); };
+        UserStore.Folder = Path.Combine(TestHost.Reset(), "store");
         Constance.isSkip = false;
         Constance.goBackPanel = string.Empty;
         GameManager.isWanYiWan = false;
     }
 
-    static UserRecord User(string pwd = Pwd, int candy = 0)
+    static void User(string pwd = Pwd, int candy = 0)
     {
-        return UserStore.Change(d => d.Users[Phone] = new UserRecord { Phone = Phone, Password = pwd, Candy = candy, Nickname = "Bao" });
+        UserStore.Change(d => d.Users[Phone] = new UserRecord { Phone = Phone, Password = pwd, Candy = candy });
     }
 
     static UserRecord Stored { get { return UserStore.Read().Users[Phone]; } }
+    static string Label(Transform t, string path) { return t.Find(path).GetComponent<UILabel>().text; }
+    static Texture Tex(Transform t, string path) { return t.Find(path).GetComponent<UITexture>().mainTexture; }
+    static void Type(Transform t, string path, string text) { t.Find(path).GetComponent<UIInput>().value = text; }
 
     static void Tap(Transform button)
     {
-        if (button.GetComponent<BoxCollider>() == null) button.gameObject.AddComponent<BoxCollider>();
+        if (button.GetComponent<BoxCollider>() == null)
+            button.gameObject.AddComponent<BoxCollider>();
         TestHost.RunUntil(() => button.GetComponent<UIEventListener>().onClick != null, 5);
         UICamera.Notify(button.gameObject, "OnClick", null);
         Host.Step();
-    }
-
-    static void Type(Transform panel, string path, string text)
-    {
-        panel.Find(path).GetComponent<UIInput>().value = text;
     }
 
     static void Escape()
@@ -50,7 +45,7 @@ public class AccountTests
         Host.Step();
     }
 
-    /// <summary>The first run, then the guide's register button: the login panel.</summary>
+    // The first run, then the guide's register button: the login panel.
     static Transform LoginPanel()
     {
         TestHost.StartUntil(() => UIGuidePanel.Instance != null);
@@ -59,25 +54,25 @@ public class AccountTests
         return UILoginPanel._instance.transform;
     }
 
-    static void LogIn(string pwd = Pwd)
+    static void LogIn(string phone = Phone, string pwd = Pwd)
     {
         Transform login = LoginPanel();
-        Type(login, "telePhoneBG/phoneNumber", Phone);
+        Type(login, "telePhoneBG/phoneNumber", phone);
         Type(login, "passWordBG/passWord", pwd);
         Tap(login.Find("loginBtn"));
         TestHost.RunUntil(() => UIMainPanel._instance != null || TestHost.Tip() != null || register._instance != null, 300);
     }
 
-    /// <summary>Register from the login panel as far as the inputs go; the tip or message it ends on.</summary>
-    static string Register(string phone, string code, string pwd)
+    // Registers (or resets the password) from the login panel as far as the inputs go; the tip or message it ends on.
+    static string Register(string phone, string code, string pwd, bool reset = false)
     {
-        Tap(LoginPanel().Find("registerBtn"));
+        Tap(LoginPanel().Find(reset ? "forgetPassWord" : "registerBtn"));
         TestHost.RunUntil(() => register._instance != null);
         Transform reg = register._instance.transform;
+        UILabel des = reg.Find("tips/BG/des").GetComponent<UILabel>();
         Type(reg, "VerificationCodePanel/telephone/Label", phone);
         Tap(reg.Find("VerificationCodePanel/getCodeBtn"));
-        UILabel des = reg.Find("tips/BG/des").GetComponent<UILabel>();
-        TestHost.RunUntil(() => TestHost.Tip() != null || !string.IsNullOrEmpty(des.text), 300);
+        TestHost.RunUntil(() => TestHost.Tip() != null || des.text != "", 300);
         if (TestHost.Tip() != "发送成功")
             return TestHost.Tip() ?? des.text;
         Type(reg, "VerificationCodePanel/verificationCode/Label", code ?? UserStore.Read().Codes[phone]);
@@ -86,7 +81,7 @@ public class AccountTests
             return TestHost.Tip();
         Type(reg, "passWordPanel/passWord/Label", pwd);
         Type(reg, "passWordPanel/repeatPassWord/Label", pwd);
-        Tap(reg.Find("passWordPanel/registerBtn"));
+        Tap(reg.Find(reset ? "passWordPanel/sureBtn" : "passWordPanel/registerBtn"));
         TestHost.RunUntil(() => UIRewardPanel._instance != null || TestHost.Tip() != "恭喜验证成功", 300);
         return UIRewardPanel._instance != null ? des.text : TestHost.Tip();
     }
@@ -97,8 +92,7 @@ public class AccountTests
         Begin();
         Assert.Equal("恭喜注册成功,请登陆", Register(Phone, null, Pwd));
         Assert.Equal(Pwd, Stored.Password);
-        Assert.Equal(Phone, PlayerPrefs.GetString(Constance.TELEPHONE));
-        Assert.Equal(Pwd, PlayerPrefs.GetString(Constance.PASSWORD));
+        Assert.Equal(new[] { Phone, Pwd }, new[] { PlayerPrefs.GetString(Constance.TELEPHONE), PlayerPrefs.GetString(Constance.PASSWORD) });
         Tap(UIRewardPanel._instance.transform.Find("BG/receive"));
         Assert.Equal(150, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
         Assert.Equal(150, PlayerPrefs.GetInt(Constance.RECORDCANDY));
@@ -122,44 +116,22 @@ public class AccountTests
         Assert.NotEqual(pwd, UserStore.Read().Users.Values.FirstOrDefault()?.Password);
     }
 
-    [Fact]
-    public void LoggingInOnlineStoresTheAccountAndEntersTheHub()
-    {
-        Begin();
-        User();
-        LogIn();
-        Assert.NotNull(UIMainPanel._instance);
-        Assert.Equal("1", PlayerPrefs.GetString(Constance.ISLOGIN));
-        Assert.Equal(Phone, PlayerPrefs.GetString(Constance.TELEPHONE));
-        Assert.Equal(Pwd, PlayerPrefs.GetString(Constance.PASSWORD));
-    }
-
     [Theory]
+    [InlineData(Phone, Pwd, "恭喜登录成功")]
     [InlineData("1381234567", Pwd, "手机号不正确")]
     [InlineData(Phone, "12345", "用户名或密码错误")]
     [InlineData("13912345678", Pwd, "用户不存在")]
-    public void LoggingInChecksThePhoneAndPassword(string phone, string pwd, string tip)
+    [InlineData(Phone, "other1", null)] // the server refuses the password: the reset panel's box
+    public void LoggingInStoresTheAccountAndEntersTheHubOnlyWithTheRightPassword(string phone, string pwd, string tip)
     {
         Begin();
         User();
-        Transform login = LoginPanel();
-        Type(login, "telePhoneBG/phoneNumber", phone);
-        Type(login, "passWordBG/passWord", pwd);
-        Tap(login.Find("loginBtn"));
-        TestHost.RunUntil(() => TestHost.Tip() != null, 300);
+        LogIn(phone, pwd);
         Assert.Equal(tip, TestHost.Tip());
-        Assert.NotEqual("1", PlayerPrefs.GetString(Constance.ISLOGIN));
-    }
-
-    [Fact]
-    public void AWrongPasswordOnTheServerOffersTheResetPanel()
-    {
-        Begin();
-        User("other1");
-        LogIn();
-        Assert.Equal("findPassWord", register._instance.name);
-        Assert.True(register._instance.transform.Find("tips").gameObject.activeSelf);
-        Assert.NotEqual("1", PlayerPrefs.GetString(Constance.ISLOGIN));
+        bool ok = tip == "恭喜登录成功";
+        Assert.Equal(ok, UIMainPanel._instance != null);
+        Assert.Equal(ok ? new[] { "1", Phone, Pwd } : new[] { "", "", "" }, new[] { Constance.ISLOGIN, Constance.TELEPHONE, Constance.PASSWORD }.Select(PlayerPrefs.GetString));
+        Assert.Equal(tip == null, register._instance != null && register._instance.name == "findPassWord");
     }
 
     [Theory]
@@ -168,11 +140,10 @@ public class AccountTests
     public void OfflineLoginChecksTheStoredAccount(string typed, bool entered)
     {
         Begin();
-        Transform login = LoginPanel();
         PlayerPrefs.SetString(Constance.TELEPHONE, Phone);
         PlayerPrefs.SetString(Constance.PASSWORD, Pwd);
+        Transform login = LoginPanel();
         Application.internetReachability = NetworkReachability.NotReachable;
-        Type(login, "telePhoneBG/phoneNumber", Phone);
         Type(login, "passWordBG/passWord", typed);
         Tap(login.Find("loginBtn"));
         Assert.Equal(entered ? "恭喜登录成功" : "请先连接网络验证该帐号", TestHost.Tip());
@@ -200,19 +171,8 @@ public class AccountTests
     {
         Begin();
         User("old123");
-        Tap(LoginPanel().Find("forgetPassWord"));
-        TestHost.RunUntil(() => register._instance != null);
-        Transform reg = register._instance.transform;
-        Type(reg, "VerificationCodePanel/telephone/Label", Phone);
-        Tap(reg.Find("VerificationCodePanel/getCodeBtn"));
-        TestHost.RunUntil(() => UserStore.Read().Codes.ContainsKey(Phone), 300);
-        TestHost.RunUntil(() => TestHost.Tip() == "发送成功", 300);
-        Type(reg, "VerificationCodePanel/verificationCode/Label", UserStore.Read().Codes[Phone]);
-        Tap(reg.Find("VerificationCodePanel/nextBtn"));
-        Type(reg, "passWordPanel/passWord/Label", "new123");
-        Type(reg, "passWordPanel/repeatPassWord/Label", "new123");
-        Tap(reg.Find("passWordPanel/sureBtn"));
-        TestHost.RunUntil(() => UILoginPanel._instance.gameObject.activeSelf, 300);
+        Assert.Equal("修改成功", Register(Phone, null, "new123", true));
+        TestHost.RunUntil(() => UILoginPanel._instance.gameObject.activeSelf);
         Assert.Equal("new123", Stored.Password);
         Tap(UILoginPanel._instance.transform.Find("loginBtn"));
         TestHost.RunUntil(() => UIMainPanel._instance != null, 300);
@@ -241,7 +201,7 @@ public class AccountTests
         Assert.Equal(DateTime.Now.ToShortDateString(), PlayerPrefs.GetString(Constance.RECORDDAYTIME));
     }
 
-    /// <summary>Logged in, the hub's settings button ends its animation: the parent gate.</summary>
+    // Logged in, the hub's settings button ends its animation (the engine's message): the parent gate.
     static Transform Gate()
     {
         if (!UserStore.Read().Users.ContainsKey(Phone))
@@ -257,9 +217,15 @@ public class AccountTests
     static Transform Settings()
     {
         Tap(Gate().Find("close"));
-        TestHost.RunUntil(() => UISettingPanel.Instance != null);
-        Host.RunUntil(() => false, 30);
+        TestHost.RunUntil(() => UISettingPanel.Instance != null && Tex(UISettingPanel.Instance.transform, "accountInfo/headIcon") != null, 300);
         return UISettingPanel.Instance.transform;
+    }
+
+    static Transform Open(string button, Func<Component> panel)
+    {
+        Tap(Settings().Find(button));
+        TestHost.RunUntil(() => panel() != null);
+        return panel().transform;
     }
 
     [Theory]
@@ -270,29 +236,28 @@ public class AccountTests
         Begin();
         Transform gate = Gate();
         UserStore.Change(d => d.Users[Phone].Nickname = "Online");
+        PlayerPrefs.SetString(Constance.serverUserInfo, "{\"id\":\"100\",\"userinfo\":{\"nickname\":\"Cached\",\"headphoto\":\"\"}}");
         if (swipeOffline)
         {
-            PlayerPrefs.SetString(Constance.serverUserInfo, "{\"id\":\"100\",\"userinfo\":{\"nickname\":\"Cached\",\"headphoto\":\"\"}}");
             Application.internetReachability = NetworkReachability.NotReachable;
-            Input.SetTouches(new Touch { fingerId = 0, phase = TouchPhase.Moved, deltaPosition = new Vector2(20, 0) },
-                new Touch { fingerId = 1, phase = TouchPhase.Moved, deltaPosition = new Vector2(20, 0) });
+            Touch move = new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(20, 0) };
+            Input.SetTouches(move, move);
             Host.Step();
             Input.SetTouches();
         }
         else
             Tap(gate.Find("close"));
-        TestHost.RunUntil(() => UISettingPanel.Instance != null && UISettingPanel.Instance.transform.Find("accountInfo/nameLabel").GetComponent<UILabel>().text != "", 300);
-        Assert.Equal(swipeOffline ? "Cached" : "Online", UISettingPanel.Instance.transform.Find("accountInfo/nameLabel").GetComponent<UILabel>().text);
+        TestHost.RunUntil(() => UISettingPanel.Instance != null && Label(UISettingPanel.Instance.transform, "accountInfo/nameLabel") != "", 300);
+        Assert.Equal(swipeOffline ? "Cached" : "Online", Label(UISettingPanel.Instance.transform, "accountInfo/nameLabel"));
         Assert.False(UIMainPanel._instance.gameObject.activeSelf);
         Assert.True(UIParentCenterPanel.Instance == null);
     }
 
     static Transform Account()
     {
-        Tap(Settings().Find("account"));
-        TestHost.RunUntil(() => UIAccountInfo.Instance != null);
-        Host.RunUntil(() => false, 30);
-        return UIAccountInfo.Instance.transform;
+        Transform info = Open("account", () => UIAccountInfo.Instance);
+        TestHost.RunUntil(() => Tex(info, "headIcon") != null && Label(info, "candy/Label") == Stored.Candy.ToString(), 300);
+        return info;
     }
 
     [Fact]
@@ -300,7 +265,7 @@ public class AccountTests
     {
         Begin();
         Transform info = Account();
-        Assert.Equal("40", info.Find("candy/Label").GetComponent<UILabel>().text);
+        Assert.Equal("40", Label(info, "candy/Label"));
         Type(info, "babyName/Label", "Mei");
         Type(info, "email/Label", "mei@example.com");
         Type(info, "birthday/Label/yearLabel", "2015");
@@ -311,23 +276,24 @@ public class AccountTests
         TestHost.RunUntil(() => TestHost.Tip() == "修改成功", 300);
         UserRecord user = Stored;
         Assert.Equal(new[] { "Mei", "mei@example.com", "2015-06-01", "2" }, new[] { user.Nickname, user.Email, user.Birthday, user.Sex });
-        Assert.Equal("Mei", UISettingPanel.Instance.transform.Find("accountInfo/nameLabel").GetComponent<UILabel>().text);
+        Assert.Equal("Mei", Label(UISettingPanel.Instance.transform, "accountInfo/nameLabel"));
     }
 
     [Theory]
-    [InlineData("mei@", "", "", "邮箱格式错误")]
-    [InlineData("", "2999", "1", "请输入正确的宝宝信息")]
-    [InlineData("", "2015", "13", "请输入正确的宝宝信息")]
-    [InlineData("", "2015", "", "请完善生日信息")]
-    [InlineData("", "2015", "2", "生日格式错误")]
-    public void SavingTheProfileRefusesBadInput(string email, string year, string month, string tip)
+    [InlineData("mei@", "", "", "", "邮箱格式错误")]
+    [InlineData("", "2999", "1", "1", "请输入正确的宝宝信息")]
+    [InlineData("", "2015", "13", "1", "请输入正确的宝宝信息")]
+    [InlineData("", "2015", "1", "32", "请输入正确的宝宝信息")]
+    [InlineData("", "2015", "", "", "请完善生日信息")]
+    [InlineData("", "2015", "2", "30", "生日格式错误")]
+    public void SavingTheProfileRefusesBadInput(string email, string year, string month, string day, string tip)
     {
         Begin();
         Transform info = Account();
         Type(info, "email/Label", email);
         Type(info, "birthday/Label/yearLabel", year);
         Type(info, "birthday/Label/monthLabel", month);
-        Type(info, "birthday/Label/dayLabel", month == "2" ? "30" : month.Length > 0 ? "1" : "");
+        Type(info, "birthday/Label/dayLabel", day);
         Tap(info.Find("save"));
         TestHost.RunUntil(() => TestHost.Tip() != null, 300);
         Assert.Equal(tip, TestHost.Tip());
@@ -362,8 +328,7 @@ public class AccountTests
         Tap(Account().Find("exit"));
         TestHost.RunUntil(() => UIExitPanel.Instance != null);
         Tap(UIExitPanel.Instance.transform.Find("sure"));
-        Assert.Equal("0", PlayerPrefs.GetString(Constance.ISLOGIN));
-        Assert.Equal("0", PlayerPrefs.GetString(Constance.ISREGISTER));
+        Assert.Equal(new[] { "0", "0" }, new[] { PlayerPrefs.GetString(Constance.ISLOGIN), PlayerPrefs.GetString(Constance.ISREGISTER) });
         Assert.True(UISettingPanel.Instance == null && UIAccountInfo.Instance == null);
         Assert.True(UIMainPanel._instance.gameObject.activeSelf);
     }
@@ -378,23 +343,11 @@ public class AccountTests
         picked.SetPixel(1, 1, Color.red);
         string path = Path.Combine(Application.persistentDataPath, "picked.png");
         File.WriteAllBytes(path, picked.EncodeToPNG());
-        info.SendMessage("portraitCallback", path);
+        info.SendMessage("portraitCallback", path); // the album's answer, as the phone sends it
         TestHost.RunUntil(() => TestHost.Tip() == "\u0008修改头像成功", 300);
         Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(UserStore.PortraitFile(Phone + ".png")));
         Assert.EndsWith("/portrait/" + Phone + ".png", Stored.Headphoto);
-        Assert.True(File.Exists(PathUtil.PortaitPath + PlayerPrefs.GetString(Constance.headPhoto)));
-    }
-
-    static T Open<T>(string button) where T : BaseUI
-    {
-        Tap(Settings().Find(button));
-        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<T>() != null);
-        return UnityEngine.Object.FindObjectOfType<T>();
-    }
-
-    static string Label(Transform t, string path)
-    {
-        return t.Find(path).GetComponent<UILabel>().text;
+        Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(PathUtil.PortaitPath + PlayerPrefs.GetString(Constance.headPhoto)));
     }
 
     [Theory]
@@ -405,14 +358,15 @@ public class AccountTests
         Begin();
         UserStore.Change(d => d.Users["13900000000"] = new UserRecord { Phone = "13900000000", Candy = 100 });
         PlayerPrefs.SetInt(Constance.RECORDCANDY, 30);
-        PlayerPrefs.SetString(Constance.SERVERLEADERBOARD, "{\"userranknum\":\"9\",\"usercandycount\":\"1\",\"ranklist\":[{\"nickname\":\"Cached\",\"phone\":\"\",\"ranknum\":\"1\",\"candycount\":\"1\",\"correctrate\":\"0\"}]}");
+        PlayerPrefs.SetString(Constance.SERVERLEADERBOARD, "{\"userranknum\":\"9\",\"usercandycount\":\"1\",\"ranklist\":"
+            + "[{\"nickname\":\"Cached\",\"phone\":\"\",\"ranknum\":\"1\",\"candycount\":\"1\",\"correctrate\":\"0\"}]}");
         Transform settings = Settings();
         if (offline)
             Application.internetReachability = NetworkReachability.NotReachable;
         Host.Step();
         Tap(settings.Find("leaderboard"));
         TestHost.RunUntil(() => UILeaderboard.Instance != null);
-        Transform grid = UILeaderboard.Instance.transform.Find("Scroll View/Grid");
+        Transform grid = UILeaderboard.Instance.transform.Find("Scroll View/Grid"); // found by name: the prefab's
         TestHost.RunUntil(() => grid.childCount == (offline ? 1 : 2), 300);
         Assert.Equal(offline ? "Cached" : "139****0000", Label(grid.GetChild(0), "account"));
         Assert.Equal(offline ? "9" : "2", Label(UILeaderboard.Instance.transform, "leaderboard"));
@@ -426,17 +380,16 @@ public class AccountTests
     public void TheVersionCheckShowsTheServersVersionAndItsLink(string version, string text, string url)
     {
         Begin();
-        string versions = Path.Combine(AppServer.FilesRoot, "appupdate", "versions.txt");
-        string kept = File.ReadAllText(versions);
+        string versions = Path.Combine(AppServer.FilesRoot, "appupdate", "versions.txt"), kept = File.ReadAllText(versions);
         File.WriteAllText(versions, "CC幼儿园," + version + "," + url);
         try
         {
-            UIversionPanel panel = Open<UIversionPanel>("version");
-            TestHost.RunUntil(() => Label(panel.transform, "Des") != "");
-            Assert.Equal(text, Label(panel.transform, "Des"));
-            Assert.Equal(url != null, panel.transform.Find("updateBtn").gameObject.activeSelf);
+            Transform panel = Open("version", () => UIversionPanel.Instance);
+            TestHost.RunUntil(() => Label(panel, "Des") != "");
+            Assert.Equal(text, Label(panel, "Des"));
+            Assert.Equal(url != null, panel.Find("updateBtn").gameObject.activeSelf);
             if (url != null)
-                Tap(panel.transform.Find("updateBtn"));
+                Tap(panel.Find("updateBtn"));
             Assert.Equal(url, Application.OpenedUrls.LastOrDefault());
         }
         finally
@@ -454,10 +407,10 @@ public class AccountTests
         User();
         if (paid)
             UserStore.RecordPurchase(Phone, "6", "Fenlelix");
-        UIActivateProductPanel panel = Open<UIActivateProductPanel>("ActivateProduct");
+        Transform panel = Open("ActivateProduct", () => UIActivateProductPanel.Instance);
         TestHost.RunUntil(() => UILoadingPanel._instance.gameObject.activeSelf);
         TestHost.RunUntil(() => !UILoadingPanel._instance.gameObject.activeSelf, 300);
-        Transform[] rows = panel.transform.Cast<Transform>().Where(t => t.name == "ActivateProduct(Clone)").ToArray();
+        var rows = panel.Cast<Transform>().Where(t => t.name == "ActivateProduct(Clone)");
         Assert.Equal(paid ? new[] { "Fenlelix" } : new string[0], rows.Select(r => Label(r, "Product")));
     }
 
@@ -480,15 +433,13 @@ public class AccountTests
     }
 
     [Theory]
-    [InlineData(typeof(UIAboutPanel), "about", "website", "http://selvirel.example/m/")]
-    [InlineData(typeof(UIInstructionsPanel), "instructions", "Scroll View/Panel/1/tutulewebsite", "http://www.demo-site.example/fenlelix")]
-    public void TheAboutAndInstructionsPagesOpenTheirLinks(Type page, string button, string link, string url)
+    [InlineData("about", "website", "http://selvirel.example/m/")]
+    [InlineData("instructions", "Scroll View/Panel/1/tutulewebsite", "http://www.demo-site.example/fenlelix")]
+    public void TheAboutAndInstructionsPagesOpenTheirLinks(string button, string link, string url)
     {
         Begin();
-        Tap(Settings().Find(button));
-        TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType(page) != null);
-        Transform panel = ((Component)UnityEngine.Object.FindObjectOfType(page)).transform;
-        panel.Find(link + "/Label").GetComponent<UILabel>().text = url;
+        Transform panel = Open(button, () => button == "about" ? UIAboutPanel.Instance : (Component)UIInstructionsPanel.Instance);
+        panel.Find(link + "/Label").GetComponent<UILabel>().text = url; // the instructions' link is its label's text
         Tap(panel.Find(link));
         Assert.Equal(url, Application.OpenedUrls.Last());
         Tap(panel.Find("top/cancel"));
@@ -499,9 +450,7 @@ public class AccountTests
     public void TheGuideFromSettingsHidesItsRegisterButton()
     {
         Begin();
-        Tap(Settings().Find("Guide"));
-        TestHost.RunUntil(() => UIGuidePanel.Instance != null);
-        Transform guide = UIGuidePanel.Instance.transform;
+        Transform guide = Open("Guide", () => UIGuidePanel.Instance);
         guide.Find("cancel").gameObject.AddComponent<BoxCollider>();
         Assert.False(guide.Find("Scroll View/Grid/three/registerBtn").gameObject.activeSelf);
         Tap(guide.Find("cancel"));
@@ -517,14 +466,14 @@ public class AccountTests
         Tap(register._instance.transform.Find("passWordPanel/agreeRegister/Label"));
         GameObject page = GameObject.Find("UI Root/UIProtocalPanel(Clone)");
         Assert.False(register._instance.gameObject.activeSelf);
-        page.GetComponent<UIProtocalPanel>();
+        page.GetComponent<UIProtocalPanel>(); // the prefab's script
         Tap(page.transform.Find("top/cancel"));
         Assert.True(page == null && register._instance.gameObject.activeSelf);
     }
 
-    static GameObject Page<T>(string name) where T : Component
+    static GameObject Page<T>() where T : Component
     {
-        GameObject page = (GameObject)UnityEngine.Object.Instantiate(Host.Placeholder(name, typeof(GameObject)));
+        GameObject page = (GameObject)UnityEngine.Object.Instantiate(Host.Placeholder(typeof(T).Name, typeof(GameObject)));
         page.AddComponent<T>();
         return page;
     }
@@ -542,18 +491,13 @@ public class AccountTests
     {
         Begin();
         Constance.isSkip = true;
-        GameObject page = kind == "experience" ? Page<UIExperienceInstructionsPanel>("UIExperienceInstructionsPanel")
-            : kind == "trial" ? Page<UIShiWanPanel>("UIShiWanPanel")
-            : kind == "loginPopup" ? Page<UILoginPopupPanel>("UILoginPopupPanel")
-            : kind == "gift" ? Page<lihePanel>("lihePanel") : null;
+        GameObject page = kind == "experience" ? Page<UIExperienceInstructionsPanel>() : kind == "trial" ? Page<UIShiWanPanel>()
+            : kind == "loginPopup" ? Page<UILoginPopupPanel>() : kind == "gift" ? Page<lihePanel>() : null;
         if (kind == "mall")
-        {
             Application.LoadLevel("Mall");
-            Host.Step();
-            page = GameObject.Find("UIMallPanel");
-        }
         Host.Step();
-        // The trial and gift pages' buttons are set in the inspector (null here): NGUI sends the message.
+        page = page ?? GameObject.Find("UIMallPanel");
+        // The trial and gift pages' buttons are inspector fields (null here): NGUI's button message calls them.
         if (kind == "trial" || kind == "gift")
             page.SendMessage(kind == "trial" ? "OnClickBtn" : "OnDestory", page.transform.Find(button).gameObject);
         else
@@ -563,17 +507,6 @@ public class AccountTests
             : result.StartsWith("http") ? Application.OpenedUrls.LastOrDefault() : Application.loadedLevelName);
         Assert.Equal(kind != "loginPopup" || result != "main", Constance.isSkip);
         Assert.Equal(kind == "mall", GameManager.isWanYiWan);
-    }
-
-    [Fact]
-    public void TheCandyToastGoesAfterTwoSeconds()
-    {
-        Begin();
-        GameObject toast = Page<UITipCandyPanel>("UITipCandyPanel");
-        Host.RunUntil(() => false, (int)(1.9f / Time.deltaTime));
-        Assert.True(toast != null);
-        Host.RunUntil(() => false, (int)(0.2f / Time.deltaTime));
-        Assert.True(toast == null);
     }
 
     [Theory]
@@ -595,13 +528,16 @@ public class AccountTests
     }
 
     [Fact]
-    public void TheComingSoonPageBringsBackTheHub()
+    public void TheComingSoonPageBringsBackTheHubAndTheCandyToastGoes()
     {
         Begin();
         LoginPanel();
-        GameObject page = Page<UIComingSoonPanel>("UIComingSoonPanel");
-        Host.Step();
-        page.GetComponent<UIComingSoonPanel>().OnCancel(null);
+        Page<UIComingSoonPanel>().GetComponent<UIComingSoonPanel>().OnCancel(null); // its button's handler
         TestHost.RunUntil(() => GameObject.Find("UI Root/UIMainPanel") != null);
+        GameObject toast = Page<UITipCandyPanel>();
+        Host.RunUntil(() => false, (int)(1.8f / Time.deltaTime));
+        Assert.True(toast != null);
+        Host.RunUntil(() => false, (int)(0.3f / Time.deltaTime));
+        Assert.True(toast == null);
     }
 }

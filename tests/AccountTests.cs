@@ -380,11 +380,14 @@ public class AccountTests
     public void TheVersionCheckShowsTheServersVersionAndItsLink(string version, string text, string url)
     {
         Begin();
+        Transform settings = Settings();
         string versions = Path.Combine(AppServer.FilesRoot, "appupdate", "versions.txt"), kept = File.ReadAllText(versions);
-        File.WriteAllText(versions, "CC幼儿园," + version + "," + url);
+        File.WriteAllText(versions, "CC幼儿园," + version + "," + url + "\n" + kept); // the server's newest release
         try
         {
-            Transform panel = Open("version", () => UIversionPanel.Instance);
+            Tap(settings.Find("version"));
+            TestHost.RunUntil(() => UIversionPanel.Instance != null);
+            Transform panel = UIversionPanel.Instance.transform;
             TestHost.RunUntil(() => Label(panel, "Des") != "");
             Assert.Equal(text, Label(panel, "Des"));
             Assert.Equal(url != null, panel.Find("updateBtn").gameObject.activeSelf);
@@ -520,7 +523,7 @@ public class AccountTests
         TestHost.RunUntil(() => UIPopUpWindow.Instance != null);
         if (close)
             Escape();
-        else
+        else // its buttons are inspector fields too: the button's message
             UIPopUpWindow.Instance.SendMessage("OnClickBtn", UIPopUpWindow.Instance.transform.Find("loginBtn").gameObject);
         Host.Step();
         Assert.True(UIPopUpWindow.Instance == null);

@@ -3,6 +3,7 @@
 // It listens on http://127.0.0.1:<port>/ for each port and answers the app's requests from
 // the `files` folder next to the executable: the app-version check (files/appupdate/versions.txt)
 // and the resource version lists and files under /HiCC/Android/ (files/HiCC/Android/).
+// The user server, the SMS code and the portrait upload keep their store in `store` beside `files`.
 // It runs until it is killed.
 using System;
 using System.IO;

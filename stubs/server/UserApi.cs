@@ -174,7 +174,9 @@ namespace StubServer
             Dictionary<string, string> form = Decrypt(AppServer.ReadForm(context.Request));
             string phone = Field(form, "phone");
             Dictionary<string, object> answer;
-            if (Field(form, "action") != "sendcode" || phone.Length == 0 || !SignOk(form, new[] { "action", "phone" }))
+            if (Field(form, "action") != "sendcode")
+                answer = Fail("-99", "不支持的请求");
+            else if (phone.Length == 0 || !SignOk(form, new[] { "action", "phone" }))
                 answer = Fail("1002", "签名错误");
             else
             {

@@ -376,7 +376,7 @@ public class AccountTests
 
     [Theory]
     [InlineData("2.0.0", "您的软件\n已经是最新版本", null)]
-    [InlineData("2.0.1", "软件有更新\n您是否更新", "http://www.selvirel.example/new.apk")]
+    [InlineData("2.0.1", "软件有更新\n您是否更新", "http://download.example/cc.apk")]
     public void TheVersionCheckShowsTheServersVersionAndItsLink(string version, string text, string url)
     {
         Begin();

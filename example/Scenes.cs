@@ -34,6 +34,7 @@ public static class Scenes
                 GameObject manager = Manager();
                 manager.AddComponent<SoundManage>();
                 manager.AddComponent<RegisterManager>();
+                Entry<TipsManager>("TipsManager");
                 GameObject gestures = new GameObject("FigerGestures_event");
                 gestures.AddComponent<TapRecognizer>();
                 gestures.AddComponent<DragRecognizer>();

@@ -23,6 +23,7 @@ public class UIMgr : MonoBehaviour
         { "UIScannerCodePanel", "uiprefabs/home/" },
         { "UIPopUpWindow", "uiprefabs/home/" },
         { "UIAccountInfo", "uiprefabs/setting/" },
+        { "UIFeedbackPanel", "uiprefabs/setting/" },
         { "UIInstructionsPanel", "uiprefabs/setting/" },
         { "UILeaderboardPanel", "uiprefabs/setting/" },
         { "UIModfiyPassWordPanel", "uiprefabs/setting/" },

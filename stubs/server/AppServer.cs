@@ -19,6 +19,10 @@ namespace StubServer
             new KeyValuePair<string, Action<HttpListenerContext>>("/App/IOS/", StaticFiles.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/cloudAR/android/", CloudARModels.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/Authentication", Authentication.Post),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/index.aspx", UserApi.Post),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/Index.aspx", UserApi.SendCode),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/UploadFile.aspx", UserApi.Upload),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/portrait/", UserApi.Portrait),
         };
 
         private static readonly object Gate = new object();

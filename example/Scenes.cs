@@ -35,6 +35,22 @@ public static class Scenes
                 manager.AddComponent<SoundManage>();
                 manager.AddComponent<RegisterManager>();
                 break;
+            case "ThreeCountry":
+                UiRoot();
+                Cameras();
+                foreach (string name in new[] { "mask", "mask1", "Model", "Lpos", "Rpos", "CardPlane", "videoGo", "GoParent" })
+                    new GameObject(name);
+                new GameObject("targetTex").AddComponent<UITexture>();
+                new GameObject("SanGuoUI").AddComponent<SanGuoUI>();
+                GameObject book = new GameObject("ThreeCountry");
+                book.AddComponent<AudioSource>();
+                book.AddComponent<GuoBaoFightController>();
+                book.AddComponent<GuoBaoLoadConfig>();
+                book.AddComponent<EasyAR.VideoPlayerBehaviour>().EnableAutoPlay = true; // nothing in code plays the opened video
+                book.AddComponent<GameAnimationController>()._modelPos = GameObject.Find("Model");
+                book.AddComponent<StartGuoBaoARGame>();
+                book.AddComponent<GuoBaoARInitAR>();
+                break;
         }
     }
 

@@ -313,6 +313,7 @@ public class GuoBaoARGameLogic : MonoBehaviour
                 changeLayer(g, 5);
                 Messenger.Broadcast<string>("videoFound", Fname);
             }
+            GuoBaoGameManager._currShowModel = g;
         }
         else
         {
@@ -357,6 +358,7 @@ public class GuoBaoARGameLogic : MonoBehaviour
                     }
 
                     Debug.Log(g.transform.localEulerAngles.ToString());
+                    g.SetActive(true);
                     GuoBaoGameManager._currShowModel = g;
                     return;
                 }
@@ -479,6 +481,7 @@ public class GuoBaoARGameLogic : MonoBehaviour
 
                 Debug.Log(g.transform.localEulerAngles.ToString());
 
+                g.SetActive(true);
                 GuoBaoGameManager._currShowModel = g;
             }
         }        

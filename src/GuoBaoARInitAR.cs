@@ -32,7 +32,7 @@ public class GuoBaoARInitAR : MonoBehaviour
         _sanGuoGameUI = GameObject.Find("SanGuoUI");
         _realityPlane = FindObjectOfType<RealityPlaneBehaviour>();
         //添加AR识别图组件
-        InitImageTargets(Application.persistentDataPath + "/ObmeDex/Res/ThreeCountry/targets.json");
+        InitImageTargets(Application.persistentDataPath + "/HiCC/Res/ThreeCountry/targets.json");
 
     }
 

@@ -15,7 +15,7 @@ public class GuoBaoVideoController : MonoBehaviour {
 		videoOpenScuess=new System.EventHandler(OnVideoReady);
 		videoPlayer = FindObjectOfType<VideoPlayerBaseBehaviour>();
 		videoPlayer.Storage = StorageType.Absolute;
-		videoPlayer.Path =Application.persistentDataPath + "/ObmeDex/Res/ThreeCountry/"+transform.parent.name+".mp4";
+		videoPlayer.Path =Application.persistentDataPath + "/HiCC/Res/ThreeCountry/"+transform.parent.name+".mp4";
 
 		Debug.Log(videoPlayer.Path);
 		videoPlayer.Open ();

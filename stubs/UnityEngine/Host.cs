@@ -25,6 +25,9 @@ namespace UnityEngine
         public static Action<string> SceneStart;
         /// <summary>Every line the engine logs (Debug.Log and the errors of scripts), with its kind.</summary>
         public static Action<LogType, string> LogHandler = (type, message) => Console.WriteLine("[" + type + "] " + message);
+        /// <summary>Called with each component a placeholder grows, before its Awake, as the engine sets a prefab script's fields first:
+        /// a test may give it the references the missing art would hold. Reset clears it.</summary>
+        public static Action<Component> Growing;
         public static bool QuitRequested { get; internal set; }
         public static int Frame { get; private set; }
         /// <summary>The folder under which the data paths lie.</summary>
@@ -39,7 +42,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in live.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
             live.Clear(); coroutines.Clear(); invocations.Clear(); pendingDestroy.Clear();
-            pendingScene = null; QuitRequested = false; Frame = 0;
+            pendingScene = null; QuitRequested = false; Frame = 0; Growing = null;
             DataRoot = dataRoot;
             Directory.CreateDirectory(dataRoot);
             Application.Reset();
@@ -107,11 +110,12 @@ namespace UnityEngine
             return o;
         }
 
-        internal static Component AddComponent(GameObject g, Type type)
+        internal static Component AddComponent(GameObject g, Type type, bool grown = false)
         {
             if (g.destroyed) return null;
             Component c = CreateComponent(type, g);
             g.components.Add(c);
+            if (grown) Growing?.Invoke(c);
             if (g.activeInHierarchy) Wake(c);
             return c;
         }

@@ -136,7 +136,7 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            if (placeholder && Host.CanGrow(type)) return AddComponent(type);
+            if (placeholder && Host.CanGrow(type)) return Host.AddComponent(this, type, true);
             return null;
         }
         public Component GetComponent(string type)
@@ -152,7 +152,7 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             Component found = GetComponentsInChildren(type, includeInactive).FirstOrDefault();
-            if (found == null && placeholder && Host.CanGrow(type)) found = AddComponent(type);
+            if (found == null && placeholder && Host.CanGrow(type)) found = Host.AddComponent(this, type, true);
             return found;
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

@@ -15,6 +15,7 @@ namespace StubServer
         {
             new KeyValuePair<string, Action<HttpListenerContext>>("/appupdate/update!get", AppUpdate.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/HiCC/Android/", ResourceFiles.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/test/Android/", BookConfigFiles.Get),
         };
 
         private static readonly object Gate = new object();

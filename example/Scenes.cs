@@ -172,6 +172,22 @@ public static class Scenes
                 Host.AddScript<QTZUIManager>(new GameObject("QTZUIManager"));
                 new GameObject("EasyAR").AddComponent<LANNOTROInitEasyAR>();
                 break;
+            case "ThreeCountry":
+                UiRoot();
+                Cameras();
+                foreach (string name in new[] { "mask", "mask1", "Model", "Lpos", "Rpos", "CardPlane", "videoGo", "GoParent" })
+                    new GameObject(name);
+                new GameObject("targetTex").AddComponent<UITexture>();
+                new GameObject("SanGuoUI").AddComponent<SanGuoUI>();
+                GameObject threeCountry = new GameObject("ThreeCountry");
+                threeCountry.AddComponent<AudioSource>();
+                threeCountry.AddComponent<GuoBaoFightController>();
+                threeCountry.AddComponent<GuoBaoLoadConfig>();
+                threeCountry.AddComponent<EasyAR.VideoPlayerBehaviour>().EnableAutoPlay = true; // nothing in code plays the opened video
+                threeCountry.AddComponent<GameAnimationController>()._modelPos = GameObject.Find("Model");
+                threeCountry.AddComponent<StartGuoBaoARGame>();
+                threeCountry.AddComponent<GuoBaoARInitAR>();
+                break;
         }
     }
 

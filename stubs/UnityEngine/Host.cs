@@ -28,6 +28,9 @@ namespace UnityEngine
         /// <summary>Stand-in only: called with each blank placeholder made for missing art, so a host can give it what the
         /// missing asset would hold (a prefab's renderers, colliders and its scripts' values, a texture's pixels).</summary>
         public static Action<Object> PlaceholderMade;
+        /// <summary>Called with each component a placeholder grows, before its Awake, as the engine sets a prefab script's fields first:
+        /// a test may give it the references the missing art would hold. Reset clears it.</summary>
+        public static Action<Component> Growing;
         public static bool QuitRequested { get; internal set; }
         public static int Frame { get; private set; }
         /// <summary>The folder under which the data paths lie.</summary>
@@ -44,6 +47,7 @@ namespace UnityEngine
             live.Clear(); coroutines.Clear(); invocations.Clear(); pendingDestroy.Clear();
             pendingScene = null; QuitRequested = false; Frame = 0;
             PlaceholderMade = null;
+            Growing = null;
             DataRoot = dataRoot;
             Directory.CreateDirectory(dataRoot);
             Application.Reset();
@@ -131,6 +135,7 @@ namespace UnityEngine
                 else if (f.FieldType == typeof(Transform)) f.SetValue(c, GrowChild(c.transform, f.Name));
                 else if (CanGrow(f.FieldType)) f.SetValue(c, AddComponent(GrowChild(c.transform, f.Name).gameObject, f.FieldType));
             }
+            Growing?.Invoke(c);
             if (g.activeInHierarchy) Wake(c);
             return c;
         }

@@ -23,6 +23,7 @@ namespace StubServer
             new KeyValuePair<string, Action<HttpListenerContext>>("/Index.aspx", UserApi.SendCode),
             new KeyValuePair<string, Action<HttpListenerContext>>("/UploadFile.aspx", UserApi.Upload),
             new KeyValuePair<string, Action<HttpListenerContext>>("/portrait/", UserApi.Portrait),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/test/Android/", BookConfigFiles.Get),
         };
 
         private static readonly object Gate = new object();

@@ -113,8 +113,8 @@ public class EasyARTests : IDisposable
     [InlineData(false, "CloudAR")]
     public void TheReturnButtonGoesBackToWhereTheScannerWasOpened(bool fromBookShelf, string scene)
     {
-        GameManager.isCloudAROrBookShelfEnter = fromBookShelf;
         OpenScanner();
+        GameManager.isCloudAROrBookShelfEnter = fromBookShelf;
         Click(UIScannerCodePanel.Instance.transform.Find("return").gameObject);
         Host.Step();
         Assert.Equal(scene, Application.loadedLevelName);

@@ -1,8 +1,11 @@
 // Helpers of the tests: the server stand-in once per run, a fresh engine and data folder per test,
 // and the start as the program joins it (the example's scene-start hook).
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,14 +19,31 @@ public static class TestHost
         StubServer.AppServer.Start(Path.Combine(AppContext.BaseDirectory, "files"), 8080, 8081, 8085, 80, 443);
     }
 
-    /// <summary>A fresh engine on a new data folder (or the given one, for a second run).</summary>
+    static List<(FieldInfo field, object value)> initialStatics;
+
+    /// <summary>A fresh engine on a new data folder (or the given one, for a second run), and the app's static
+    /// fields as a fresh process has them.</summary>
     public static string Reset(string dataFolder = null)
     {
         dataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "cc-test-" + Guid.NewGuid().ToString("N"));
         Host.Reset(dataFolder);
+        if (initialStatics == null)
+            initialStatics = typeof(GameManager).Assembly.GetTypes()
+                .Where(t => t.Namespace == null && !t.Name.StartsWith("<") && !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                .Where(f => !f.IsLiteral && !f.IsInitOnly)
+                .Select(f => (f, Copy(f.GetValue(null)))).ToList();
+        foreach (var (field, value) in initialStatics) field.SetValue(null, Copy(value));
         Host.SceneStart = Scenes.Start;
         Host.LogHandler = (type, message) => { };
         return dataFolder;
+    }
+
+    static object Copy(object value)
+    {
+        if (value is Array array) return array.Clone();
+        if (value is ICollection && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), value);
+        return value;
     }
 
     /// <summary>Starts the app and runs frames until the condition holds; fails if it never does.</summary>

@@ -129,7 +129,7 @@ public class ThreeCountryTests
         GameObject model = ShowModel("bookOne_TYJY_One");
         Wait(2.5f);
         Assert.Equal("_targetParent/bookOne_TYJY_One", model.transform.parent.parent.name + "/" + model.transform.parent.name);
-        Assert.Equal("BgScenes_bookOne_TYJY_One(Clone)", model.transform.GetChild(0).name);
+        Assert.Contains("BgScenes_bookOne_TYJY_One(Clone)", model.transform.Cast<Transform>().Select(t => t.name));
         Near(Vector3.one * 0.65f, model.transform.parent.localScale);
         Near(Vector3.zero, model.transform.localPosition);
         Assert.Equal("bookOne_TYJY_One", Narration().Played.Last().name);

@@ -122,18 +122,24 @@ namespace UnityEngine
         /// A placeholder grows its own scripts this way; the scene-start hook adds a scene's scripts this way.</summary>
         public static T AddScript<T>(GameObject g) where T : Component { return (T)Grow(g, typeof(T)); }
 
-        internal static Component Grow(GameObject g, Type type)
+        internal static Component Grow(GameObject g, Type type, List<Type> within = null)
         {
             if (g.destroyed) return null;
             Component c = CreateComponent(type, g);
             g.components.Add(c);
+            within = new List<Type>(within ?? new List<Type>()) { type };
             foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 bool serialized = f.IsPublic ? !f.IsDefined(typeof(HideInInspector)) && !f.IsNotSerialized : f.IsDefined(typeof(SerializeField));
                 if (!serialized || f.GetValue(c) != null) continue;
                 if (f.FieldType == typeof(GameObject)) f.SetValue(c, GrowChild(c.transform, f.Name).gameObject);
                 else if (f.FieldType == typeof(Transform)) f.SetValue(c, GrowChild(c.transform, f.Name));
-                else if (CanGrow(f.FieldType)) f.SetValue(c, AddComponent(GrowChild(c.transform, f.Name).gameObject, f.FieldType));
+                // A referenced part's script is grown the same way, with its own references, once along a chain of references.
+                else if (CanGrow(f.FieldType))
+                {
+                    GameObject part = GrowChild(c.transform, f.Name).gameObject;
+                    f.SetValue(c, within.Contains(f.FieldType) ? AddComponent(part, f.FieldType) : Grow(part, f.FieldType, within));
+                }
             }
             Growing?.Invoke(c);
             if (g.activeInHierarchy) Wake(c);

@@ -8,9 +8,9 @@ using Xunit;
 
 public class AccountTests
 {
-    const string Phone = "13812345678", Pwd = "secret1";
+    internal const string Phone = "13812345678", Pwd = "secret1";
 
-    static void Begin()
+    internal static void Begin()
     {
         UserStore.Folder = Path.Combine(TestHost.Reset(), "store");
         Constance.isSkip = false;
@@ -18,12 +18,12 @@ public class AccountTests
         GameManager.isWanYiWan = false;
     }
 
-    static void User(string pwd = Pwd, int candy = 0)
+    internal static void User(string pwd = Pwd, int candy = 0)
     {
         UserStore.Change(d => d.Users[Phone] = new UserRecord { Phone = Phone, Password = pwd, Candy = candy });
     }
 
-    static UserRecord Stored { get { return UserStore.Read().Users[Phone]; } }
+    internal static UserRecord Stored { get { return UserStore.Read().Users[Phone]; } }
     static string Label(Transform t, string path) { return t.Find(path).GetComponent<UILabel>().text; }
     static Texture Tex(Transform t, string path) { return t.Find(path).GetComponent<UITexture>().mainTexture; }
     static void Type(Transform t, string path, string text) { t.Find(path).GetComponent<UIInput>().value = text; }
@@ -54,7 +54,7 @@ public class AccountTests
         return UILoginPanel._instance.transform;
     }
 
-    static void LogIn(string phone = Phone, string pwd = Pwd)
+    internal static void LogIn(string phone = Phone, string pwd = Pwd)
     {
         Transform login = LoginPanel();
         Type(login, "telePhoneBG/phoneNumber", phone);

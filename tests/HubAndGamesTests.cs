@@ -1,9 +1,11 @@
 // The hub, the pet's home, the mini-games, the lessons, the AR park and the wrap lists as a player reaches
-// them, and the rules they rest on. Candy is played without an account (the stored counts).
+// them, and the rules they rest on. Candy is played without an account (the stored counts), except where a
+// test logs in (the server's user API).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using StubServer;
 using UnityEngine;
 using Xunit;
 using Obj = UnityEngine.Object;
@@ -96,11 +98,22 @@ public class HubAndGamesTests : IDisposable
         return script;
     }
 
-    // After the first run, offline, with the candy: a scene and its entry script, wired before it starts.
-    static T EnterScene<T>(string scene, int candy) where T : Component
+    // After the first run, offline, with the candy (or logged in, with the server's): a scene and its entry
+    // script, wired before it starts.
+    static T EnterScene<T>(string scene, int candy, bool loggedIn = false) where T : Component
     {
-        FirstRun();
-        Application.internetReachability = NetworkReachability.NotReachable;
+        if (loggedIn)
+        {
+            AccountTests.Begin();
+            AccountTests.User(candy: candy);
+            AccountTests.LogIn();
+            TestHost.RunUntil(() => PlayerPrefs.GetInt(Constance.CANDYCOUNT) == candy, 300);
+        }
+        else
+        {
+            FirstRun();
+            Application.internetReachability = NetworkReachability.NotReachable;
+        }
         PlayerPrefs.SetInt(Constance.CANDYCOUNT, candy);
         Application.LoadLevel(scene);
         TestHost.RunUntil(() => Obj.FindObjectOfType<T>() != null, 5);
@@ -117,6 +130,27 @@ public class HubAndGamesTests : IDisposable
         Assert.NotNull(Pet().GetComponent<PlayAnimal>());
         Assert.Equal("100", UIMainPanel._instance.transform.Find("tangguo/Label").GetComponent<UILabel>().text);
         Assert.Equal("Menu_CJ", GameObject.Find("3DCamera").GetComponent<AudioSource>().clip.name);
+    }
+
+    // Logged in, the hub's candy is the server's (not the stored 7), and the purchases recorded there unlock their books.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void LoggedInTheHubShowsTheServersCandyAndRestoresThePurchases(bool paid)
+    {
+        AccountTests.Begin();
+        AccountTests.User(candy: 40);
+        if (paid)
+            foreach (string item in new[] { "6", "7" }) UserStore.RecordPurchase(AccountTests.Phone, item, "book" + item);
+        PlayerPrefs.SetInt(Constance.CANDYCOUNT, 7);
+        string log = "";
+        Host.LogHandler = (type, message) => log += message;
+        AccountTests.LogIn();
+        UILabel candy = UIMainPanel._instance.transform.Find("tangguo/Label").GetComponent<UILabel>();
+        TestHost.RunUntil(() => candy.text == "40" && log.Contains("\"purchaseitem\""), 300);
+        Assert.Equal(40, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+        Assert.Equal(paid ? new[] { 1, 1, 0 } : new[] { 0, 0, 0 },
+            new[] { Constance.FenleLix_UnLock, Constance.MagicMat_UnLock, Constance.MagicZoo_UnLock }.Select(f => PlayerPrefs.GetInt(f)));
     }
 
     // A hub button plays its animation, whose event reaches ClickButtom on the button as the engine sends it.
@@ -288,6 +322,21 @@ public class HubAndGamesTests : IDisposable
         Assert.Equal(15 + prize, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
         Assert.Equal((15 + prize).ToString(), dial._candyTotal.text);
         Assert.Equal(prize - 5, PlayerPrefs.GetInt(Constance.RECORDCANDY));
+    }
+
+    // Logged in and online, the spin's cost and its six-candy prize reach the server as the wheel sends them.
+    [Fact]
+    public void LoggedInASpinsCostAndPrizeReachTheServer()
+    {
+        Dial dial = EnterScene<Dial>("dial", 20, true);
+        dial._winrestartBtn.name = "win_againBtn";
+        UnityEngine.Random.seed = 4;
+        Tap(dial._startBtn.transform);
+        TestHost.RunUntil(() => dial._selectGo.activeSelf, 400);
+        TestHost.RunUntil(() => AccountTests.Stored.Candy == 15, 300);
+        Tap(dial._winrestartBtn.transform);
+        TestHost.RunUntil(() => AccountTests.Stored.Candy == 21, 300);
+        Assert.Equal(21, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
     }
 
     [Fact]

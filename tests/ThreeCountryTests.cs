@@ -80,10 +80,8 @@ public class ThreeCountryTests
     public void StartUpFetchesTheServersBundlesRewritesTheConfigAndShowsTheMainPanel()
     {
         OpenBook();
-        TestHost.RunUntil(() => MainPanel() != null);
+        TestHost.RunUntil(() => MainPanel() != null && Panels.All(name => File.Exists(Bundle(name))));
         Assert.Equal(File.ReadAllText(Served("test", "Android", "GuoBaoARconfig.txt")), File.ReadAllText(Config()));
-        foreach (string name in Panels)
-            Assert.True(File.Exists(Bundle(name)), name);
         Assert.True(MainPanel().activeSelf);
         Assert.Equal("UI Root", MainPanel().transform.parent.name);
     }

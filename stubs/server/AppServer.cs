@@ -15,15 +15,15 @@ namespace StubServer
         {
             new KeyValuePair<string, Action<HttpListenerContext>>("/appupdate/update!get", AppUpdate.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/HiCC/Android/", ResourceFiles.Get),
-            new KeyValuePair<string, Action<HttpListenerContext>>("/android/", StaticFiles.Get),
-            new KeyValuePair<string, Action<HttpListenerContext>>("/App/IOS/", StaticFiles.Get),
-            new KeyValuePair<string, Action<HttpListenerContext>>("/cloudAR/android/", CloudARModels.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/android/", ResourceFiles.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/App/IOS/", ResourceFiles.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/cloudAR/android/", ResourceFiles.Get),
             new KeyValuePair<string, Action<HttpListenerContext>>("/Authentication", Authentication.Post),
             new KeyValuePair<string, Action<HttpListenerContext>>("/index.aspx", UserApi.Post),
             new KeyValuePair<string, Action<HttpListenerContext>>("/Index.aspx", UserApi.SendCode),
             new KeyValuePair<string, Action<HttpListenerContext>>("/UploadFile.aspx", UserApi.Upload),
             new KeyValuePair<string, Action<HttpListenerContext>>("/portrait/", UserApi.Portrait),
-            new KeyValuePair<string, Action<HttpListenerContext>>("/test/Android/", BookConfigFiles.Get),
+            new KeyValuePair<string, Action<HttpListenerContext>>("/test/Android/", ResourceFiles.Get),
         };
 
         private static readonly object Gate = new object();

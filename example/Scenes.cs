@@ -193,13 +193,14 @@ public static class Scenes
 
     /// <summary>
     /// An entry script on its scene object. That object and what it holds are the scene's art, missing
-    /// here: a blank placeholder that grows the children and components the script asks of it.
+    /// here: a blank placeholder that grows the children and components the script asks of it; the script
+    /// comes with its inspector references.
     /// </summary>
     static T Entry<T>(string name) where T : Component
     {
         GameObject go = (GameObject)Object.Instantiate(Host.Placeholder(name, null));
         go.name = name;
-        return go.AddComponent<T>();
+        return Host.AddScript<T>(go);
     }
 
     static GameObject UiRoot()

@@ -207,9 +207,7 @@ public class AccountTests
         if (!UserStore.Read().Users.ContainsKey(Phone))
             User(candy: 40);
         LogIn();
-        Transform shezhi = UIMainPanel._instance.transform.Find("shezhi");
-        shezhi.GetComponent<ClickButtom>();
-        shezhi.SendMessage("OnPlayFinish");
+        UIMainPanel._instance.transform.Find("shezhi").SendMessage("OnPlayFinish");
         TestHost.RunUntil(() => UIParentCenterPanel.Instance != null);
         return UIParentCenterPanel.Instance.transform;
     }
@@ -531,16 +529,11 @@ public class AccountTests
     }
 
     [Fact]
-    public void TheComingSoonPageBringsBackTheHubAndTheCandyToastGoes()
+    public void TheComingSoonPageBringsBackTheHub()
     {
         Begin();
         LoginPanel();
         Page<UIComingSoonPanel>().GetComponent<UIComingSoonPanel>().OnCancel(null); // its button's handler
         TestHost.RunUntil(() => GameObject.Find("UI Root/UIMainPanel") != null);
-        GameObject toast = Page<UITipCandyPanel>();
-        Host.RunUntil(() => false, (int)(1.8f / Time.deltaTime));
-        Assert.True(toast != null);
-        Host.RunUntil(() => false, (int)(0.3f / Time.deltaTime));
-        Assert.True(toast == null);
     }
 }

@@ -179,7 +179,6 @@ public class EasyARTests : IDisposable
         Assert.Equal(1.1f, fruit.localScale.x, 2);
 
         Transform word = Child(fruit, "WORD_a(Clone)");
-        word.gameObject.AddComponent<WordsTarget>();
         Camera.main.transform.rotation = Quaternion.Euler(0, 90, 0);
         Host.RunUntil(() => false, 2);
         Assert.Equal(Camera.main.transform.rotation, word.rotation);

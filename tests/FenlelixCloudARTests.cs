@@ -31,7 +31,7 @@ public class FenlelixCloudARTests
                 if (File.Exists(Path.Combine(server, name))) File.Copy(Path.Combine(server, name), to);
                 else File.WriteAllBytes(to, new byte[0]);
             }
-        Host.PlaceholderMade = Art;
+        Host.PlaceholderMade += Art;
     }
 
     // What the missing prefabs hold: the panel's tip and mask start hidden; a model has a colouring
@@ -243,7 +243,7 @@ public class FenlelixCloudARTests
     public void TheWatermarkReplacesOpaquePixelsAndFadesHalfClearOnes(AssetType book, string logo)
     {
         Fresh();
-        Host.PlaceholderMade = o =>
+        Host.PlaceholderMade += o =>
         {
             if (!(o is Texture2D t) || t.name != logo) return;
             t.Resize(3, 1);
@@ -262,29 +262,27 @@ public class FenlelixCloudARTests
     public void TheModelsAnimationEventsDriveItsHelpers()
     {
         FenlelixMainScenesLogic panel = Coloring();
-        Action<Object> art = Host.PlaceholderMade;
-        Host.PlaceholderMade = o =>
-        {
-            art(o);
-            if (o.name != "fenlelix_huoche") return;
-            foreach (Type helper in new[] { typeof(fenlelix_StopAnimator), typeof(fenlelix_kuaiting), typeof(fenlelix_move), typeof(fenlelix_QingwaAnimator), typeof(fenlelix_playYumiEffect) })
-                ((GameObject)o).AddComponent(helper);
-        };
-        GameObject model = Found("huoche")._modelGo;
-        Animator animator = model.GetComponent<Animator>();
+        fenlelix_imageTarget card = Found("laohu");
+        Animator animator = card._modelGo.GetComponent<Animator>();
+        Tap(card._modelGo);
         Assert.Equal(1, animator.GetInteger("actId"));
-        model.SendMessage("stopAnimator");
-        model.SendMessage("hideDiaosheng");
-        model.SendMessage("qingwaHide");
-        model.SendMessage("speedUp");
-        model.SendMessage("playEffect");
-        model.SendMessage("playSoundByName", "huoche_chufa");
+        card._modelGo.SendMessage("stopAnimator");
+        card._bgScene.SendMessage("qingwaHide");
         Assert.Equal(0, animator.GetInteger("actId"));
+        Assert.False(card._bgScene.transform.Find("lddw_qingwa").gameObject.activeSelf);
+
+        GameObject model = Found("huoche")._modelGo;
+        model.SendMessage("hideDiaosheng");
+        model.SendMessage("playSoundByName", "huoche_chufa");
         Assert.False(model.transform.Find("diaogou").gameObject.activeSelf);
-        Assert.False(model.transform.Find("lddw_qingwa").gameObject.activeSelf);
-        Assert.Equal(-10f, model.GetComponent<fenlelix_move>().m_SpeedU);
-        Assert.Equal(Vector3.one * 1.5f, model.transform.Find("YumiEffect(Clone)").localScale);
         Assert.Equal("fenlelix_huoche_chufa", Played(panel.GetComponents<AudioSource>()[1]).Last());
+
+        card = Found("kuaiting");
+        card._modelGo.SendMessage("speedUp");
+        Assert.Equal(-10f, card._bgScene.GetComponent<fenlelix_move>().m_SpeedU);
+        model = Found("yumi")._modelGo;
+        model.SendMessage("playEffect");
+        Assert.Equal(Vector3.one * 1.5f, model.transform.Find("YumiEffect(Clone)").localScale);
     }
 
     static CloudARLogic CloudAR()

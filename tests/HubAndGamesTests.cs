@@ -52,8 +52,8 @@ public class HubAndGamesTests : IDisposable
         TestHost.StartUntil(() => UIGuidePanel.Instance != null);
     }
 
-    // First run, the guide's register, the login's skip: the hub. Its panel, pet and scene are art: the test
-    // gives them what they hold before they start (buttons, the model's tag, gift-box slots).
+    // First run, the guide's register, the login's skip: the hub. Its pet and scene are art: the test
+    // gives them what they hold before they start (the model's tag, gift-box slots).
     static void EnterHub()
     {
         FirstRun();
@@ -63,8 +63,6 @@ public class HubAndGamesTests : IDisposable
         TestHost.RunUntil(() => UILoginPanel._instance != null);
         Tap(UILoginPanel._instance.transform.Find("Anchor_bottomright/skipBtn"));
         TestHost.RunUntil(() => UIMainPanel._instance != null);
-        foreach (string name in new[] { "shezhi", "wanyiwanBtn", "bookShelfBtn", "kaoyikaoBtn", "tangguo", "shiwan" })
-            UIMainPanel._instance.transform.Find(name + "/Label");
         for (int i = 0; i < 3; i++) new GameObject("slot").transform.parent = GameObject.Find("lihePosition").transform;
         Pet().tag = "Player";
         TestHost.RunUntil(() => PlayerController.Instance != null && PlayerController.Instance._aniPlayer != null);
@@ -74,9 +72,7 @@ public class HubAndGamesTests : IDisposable
 
     static GameObject HubButton(string name)
     {
-        GameObject button = UIMainPanel._instance.transform.Find(name).gameObject;
-        button.GetComponent<ClickButtom>();
-        return button;
+        return UIMainPanel._instance.transform.Find(name).gameObject;
     }
 
     static bool Playing(GameObject go, string state) { return go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state); }
@@ -98,8 +94,7 @@ public class HubAndGamesTests : IDisposable
         return script;
     }
 
-    // After the first run, offline, with the candy (or logged in, with the server's): a scene and its entry
-    // script, wired before it starts.
+    // After the first run, offline, with the candy (or logged in, with the server's): a scene and its entry script.
     static T EnterScene<T>(string scene, int candy, bool loggedIn = false) where T : Component
     {
         if (loggedIn)
@@ -117,7 +112,7 @@ public class HubAndGamesTests : IDisposable
         PlayerPrefs.SetInt(Constance.CANDYCOUNT, candy);
         Application.LoadLevel(scene);
         TestHost.RunUntil(() => Obj.FindObjectOfType<T>() != null, 5);
-        return Wire(Obj.FindObjectOfType<T>());
+        return Obj.FindObjectOfType<T>();
     }
 
     [Fact]
@@ -340,14 +335,15 @@ public class HubAndGamesTests : IDisposable
     }
 
     [Fact]
-    public void WithLessThanFiveCandyTheWheelShowsTheCandyTipAndDoesNotTurn()
+    public void WithLessThanFiveCandyTheWheelShowsTheCandyTipForTwoSecondsAndDoesNotTurn()
     {
         Dial dial = EnterScene<Dial>("dial", 4);
         Tap(dial._startBtn.transform);
         Host.Step();
-        Assert.NotNull(dial.transform.Find("UITipCandyPanel(Clone)"));
+        Assert.Equal(dial.transform, Obj.FindObjectOfType<UITipCandyPanel>().transform.parent);
         Assert.Empty(dial._zhuanpan.GetComponents<TweenRotation>());
         Assert.Equal(4, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+        TestHost.RunUntil(() => Obj.FindObjectOfType<UITipCandyPanel>() == null, 70);
     }
 
     // The bubble scene: its panel prefab carries the game, PaopaoLogic, with its references.
@@ -355,7 +351,7 @@ public class HubAndGamesTests : IDisposable
     {
         EnterScene<LoadBubblePanel>("paopao", candy);
         TestHost.RunUntil(() => GameObject.Find("UI Root/BubblePanel(Clone)") != null, 5);
-        PaopaoLogic game = Wire(GameObject.Find("UI Root/BubblePanel(Clone)").GetComponent<PaopaoLogic>());
+        PaopaoLogic game = Obj.FindObjectOfType<PaopaoLogic>();
         Host.Step();
         return game;
     }
@@ -466,7 +462,6 @@ public class HubAndGamesTests : IDisposable
         park.m_UIGrid = view.Find("Grid").GetComponent<UIGrid>();
         park.m_CenterOnChild = park.m_UIGrid.GetComponent<UICenterOnChild>();
         foreach (string book in new[] { "fenlelix", "didian", "magiczoo" }) park.m_UIGrid.transform.Find(book + "/book").tag = book;
-        Wire(park);
         Host.Step();
         return park;
     }

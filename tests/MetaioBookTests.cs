@@ -56,6 +56,7 @@ public class MetaioBookTests : IDisposable
 
     static GameObject Hud(string path) { return GameObject.Find("UI Root/mainPanel(Clone)" + (path.Length > 0 ? "/" + path : "")); }
     static string Label(string path) { return Hud(path).GetComponent<UILabel>().text; }
+    static CameraChange Switch() { return Hud("").GetComponentsInChildren<CameraChange>(true).Single(); } // the HUD's camera button, hidden
     static string[] Played(GameObject go) { return go.GetComponent<AudioSource>().Played.Select(c => c.name).ToArray(); }
     static void Seconds(float s) { for (float end = Time.time + s; Time.time < end;) Host.Step(); }
     static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
@@ -209,7 +210,7 @@ public class MetaioBookTests : IDisposable
     public void FrontCameraTipComesBeforeTheSwitchUntilTickedAway()
     {
         EnterBook(AssetType.MAGICZOO);
-        CameraChange change = new GameObject("switch").AddComponent<CameraChange>();
+        CameraChange change = Switch();
         int before = MetaioSDKUnity.runningCamera;
         change.ChangeClick();
         Host.Step();
@@ -234,7 +235,7 @@ public class MetaioBookTests : IDisposable
     public void MagicMatRefusesTheCameraSwitch()
     {
         EnterBook(AssetType.MAGICMAT);
-        new GameObject("switch").AddComponent<CameraChange>().ChangeClick();
+        Switch().ChangeClick();
         Assert.Equal("地垫不支持相机切换功能。", TestHost.Tip());
         Assert.False(GameManager.IsFrontCamera);
     }

@@ -1,5 +1,5 @@
 // Helpers of the tests: the server stand-in once per run, a fresh engine and data folder per test,
-// and the start as the program joins it (the example's scene-start hook).
+// and the start as the program joins it (the example's scene-start and prefab hooks).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,6 +35,7 @@ public static class TestHost
                 .Select(f => (f, Copy(f.GetValue(null)))).ToList();
         foreach (var (field, value) in initialStatics) field.SetValue(null, Copy(value));
         Host.SceneStart = Scenes.Start;
+        Prefabs.Install();
         Host.LogHandler = (type, message) => { };
         return dataFolder;
     }

@@ -213,9 +213,7 @@ public class ThreeCountryTests
     {
         OpenBook();
         GameObject model = ShowModel("bookOne_Video");
-        GameObject player = new GameObject("bookOne_Video"); // the video model's own script
-        player.transform.parent = model.transform;
-        player.AddComponent<GuoBaoVideoController>();
+        GuoBaoVideoController player = Object.FindObjectOfType<GuoBaoVideoController>();
         VideoPlayerBaseBehaviour video = Object.FindObjectOfType<VideoPlayerBaseBehaviour>();
         TestHost.RunUntil(() => video.Duration() > 0);
         Assert.Equal(Path.Combine(TestHost.ResFolder, "ThreeCountry", "bookOne_Video.mp4"), video.Path);
@@ -360,15 +358,18 @@ public class ThreeCountryTests
         BookOne_P26 swing = about.GetComponentInChildren<BookOne_P26>();
         Assert.True(swing._animator1.GetBool("anim") && swing._animator2.GetBool("anim"));
 
-        GameObject flags = new GameObject("flags");
-        foreach (int i in Enumerable.Range(1, 4))
-            new GameObject("qizi" + i).transform.parent = flags.transform;
-        flags.transform.Cast<Transform>().ToList().ForEach(t => t.gameObject.SetActive(false));
-        flags.AddComponent<BookOne_qizi>(); // the page's own script
+        Host.PlaceholderMade += o => // the map's flags start hidden
+        {
+            if (o.name == "bookOne_Map") foreach (int i in Enumerable.Range(1, 4)) ((GameObject)o).transform.Find("qizi" + i).gameObject.SetActive(false);
+        };
+        Found("bookOne_Map");
+        TestHost.RunUntil(() => GuoBaoGameManager._currShowModel != null && GuoBaoGameManager._currShowModel.name == "bookOne_Map");
+        Transform map = GuoBaoGameManager._currShowModel.transform;
+        Transform[] flags = Enumerable.Range(1, 4).Select(i => map.Find("qizi" + i)).ToArray();
         Wait(1.5f);
-        Assert.Equal(2, flags.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+        Assert.Equal(2, flags.Count(t => t.gameObject.activeSelf));
         Wait(3);
-        Assert.All(flags.transform.Cast<Transform>(), t => Assert.True(t.gameObject.activeSelf));
+        Assert.All(flags, t => Assert.True(t.gameObject.activeSelf));
     }
 
     [Theory]

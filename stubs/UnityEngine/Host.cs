@@ -118,15 +118,19 @@ namespace UnityEngine
         }
 
         /// <summary>Adds a script as a scene or a prefab carries it, with its inspector references: each null public
-        /// (or [SerializeField]) field of a GameObject or component type gets a blank child named after the field.
+        /// (or [SerializeField]) field of a GameObject or component type gets a blank child named after the field, and
+        /// the script's own list and array fields an empty one, as Unity's serializer gives them (a script grown for a
+        /// reference keeps them unset: it may be a scene's script that the prefab cannot hold, as DropItem's CCEat).
         /// A placeholder grows its own scripts this way; the scene-start hook adds a scene's scripts this way.</summary>
         public static T AddScript<T>(GameObject g) where T : Component { return (T)Grow(g, typeof(T)); }
+        public static Component AddScript(GameObject g, Type type) { return Grow(g, type); }
 
         internal static Component Grow(GameObject g, Type type, List<Type> within = null)
         {
             if (g.destroyed) return null;
             Component c = CreateComponent(type, g);
             g.components.Add(c);
+            bool own = within == null; // the script itself, not a script grown for one of its references
             within = new List<Type>(within ?? new List<Type>()) { type };
             foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
@@ -134,6 +138,8 @@ namespace UnityEngine
                 if (!serialized || f.GetValue(c) != null) continue;
                 if (f.FieldType == typeof(GameObject)) f.SetValue(c, GrowChild(c.transform, f.Name).gameObject);
                 else if (f.FieldType == typeof(Transform)) f.SetValue(c, GrowChild(c.transform, f.Name));
+                else if (own && f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                else if (own && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
                 // A referenced part's script is grown the same way, with its own references, once along a chain of references.
                 else if (CanGrow(f.FieldType))
                 {

@@ -26,6 +26,12 @@ public class FigerGestures_event : MonoBehaviour
         Messenger.AddListener(DefineMessageID.CloseBookShelf.ToString(), OnCloseBookShelf);
     }
 
+    // The filter goes with this scene's object, so the next scene's gestures are not filtered by it.
+    private void OnDestroy()
+    {
+        FingerGestures.GlobalTouchFilter = null;
+    }
+
 
     public void OnOpenBookShelf()
     {

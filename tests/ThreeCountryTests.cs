@@ -166,9 +166,10 @@ public class ThreeCountryTests
     }
 
     [Fact]
-    public void PinchScalesWithinItsLimitsDragTurnsAndATapPlaysByTag()
+    public void AfterTheHubPinchScalesWithinItsLimitsDragTurnsAndATapPlaysByTag()
     {
-        OpenBook();
+        // Entered as a user does, through the hub ("main"), whose gesture filter must not stay behind.
+        OpenBook(() => TestHost.StartUntil(() => UIGuidePanel.Instance != null));
         GameObject model = ShowModel("bookOne_TYJY_One");
         Gesture((100, 0), (200, 300));
         Assert.Equal(0.65f + 0.2f, model.transform.localScale.x, 3);

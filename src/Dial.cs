@@ -401,17 +401,8 @@ public class Dial : MonoBehaviour
         allCandyCount = allCandyCount > 0 ? allCandyCount : 0;
         if (allCandyCount >=0 )
         {
-            if (allCandyCount != 0)
-            {
-                // The local balance and its label change only when the stored balance is at least
-                // 5. For example, a stored 12 with count -5 becomes 7, while a stored 3 is left as
-                // it is.
-                if (allCandyCount >= 5)
-                {
-                    _candyTotal.text = (allCandyCount + count).ToString();
-                    Util.SetInt(Constance.CANDYCOUNT, (allCandyCount + count));
-                }
-            }
+            _candyTotal.text = (allCandyCount + count).ToString();
+            Util.SetInt(Constance.CANDYCOUNT, (allCandyCount + count));
             // Costs and wins are both sent to the server as a signed change. With no network, the
             // change is added to RECORDCANDY instead.
             if (Application.internetReachability != NetworkReachability.NotReachable)

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Login prompt. Confirm clears Constance.isSkip and returns to the main scene; close only removes
-/// the popup.
+/// Login prompt. Confirm clears Constance.isSkip and GameManager.isWanYiWan and returns to the main
+/// scene, whose start shows the login; close only removes the popup.
 /// </summary>
 public class UILoginPopupPanel : MonoBehaviour {
 	
@@ -25,6 +25,7 @@ public class UILoginPopupPanel : MonoBehaviour {
 	void OnClickSureBtn(GameObject go)
 	{
 		Constance.isSkip = false;
+		GameManager.isWanYiWan = false;
 		Application.LoadLevel(SceneName.Main);
 	}
 

@@ -62,6 +62,7 @@ public class UIRegisterPanel : MonoBehaviour {
 	}
 	public void OnLoginBtn(GameObject go){
 		OnHide ();
+		Messenger.Broadcast(DefineMessageID.Login.ToString());
 
 	}
 	// Update is called once per frame

@@ -242,7 +242,8 @@ public class register : MonoBehaviour
             }
             else
             {
-             UILoginPanel._instance.OnShow();
+             if (UILoginPanel._instance) UILoginPanel._instance.OnShow();
+             else UIRegisterPanel._instance.OnShow(); // opened from the chooser: the login panel is gone
             }
             OnShowHideGameObject(VerificationCodePanel.gameObject, passwordPanel.gameObject);
             OnHide();

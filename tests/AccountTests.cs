@@ -166,6 +166,26 @@ public class AccountTests
         Assert.Equal(100, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
     }
 
+    // From the chooser, its login button brings the login panel; its register panel's cancel, the chooser again.
+    [Theory]
+    [InlineData("loginBtn")]
+    [InlineData("registerBtn")]
+    public void TheChoosersLoginAndRegisterButtonsLeadOnAndBack(string button)
+    {
+        Begin();
+        LoginPanel();
+        Escape();
+        TestHost.RunUntil(() => UIRegisterPanel._instance != null);
+        Tap(UIRegisterPanel._instance.transform.Find(button));
+        if (button == "registerBtn")
+        {
+            TestHost.RunUntil(() => register._instance != null);
+            Tap(register._instance.transform.Find("top/cancelBtn"));
+        }
+        TestHost.RunUntil(() => button == "loginBtn" ? UILoginPanel._instance != null
+            : register._instance == null && UIRegisterPanel._instance.gameObject.activeSelf, 300);
+    }
+
     [Fact]
     public void AForgottenPasswordIsResetAndTheNewOneLogsIn()
     {
@@ -510,6 +530,22 @@ public class AccountTests
             : result.StartsWith("http") ? Application.OpenedUrls.LastOrDefault() : Application.loadedLevelName);
         Assert.Equal(kind != "loginPopup" || result != "main", Constance.isSkip);
         Assert.Equal(kind == "mall", GameManager.isWanYiWan);
+    }
+
+    // Skipped, back from the mall (which marks the return to the hub), the login pop-up's ok goes to the login.
+    [Fact]
+    public void TheLoginPopUpAfterTheMallLeadsToTheLoginPanel()
+    {
+        Begin();
+        Tap(LoginPanel().Find("Anchor_bottomright/skipBtn"));
+        TestHost.RunUntil(() => UIMainPanel._instance != null);
+        Application.LoadLevel("Mall");
+        Host.Step();
+        Tap(GameObject.Find("UIMallPanel").transform.Find("Anchor/closeBtn"));
+        TestHost.RunUntil(() => UIMainPanel._instance != null);
+        Tap(Page<UILoginPopupPanel>().transform.Find("okBtn"));
+        TestHost.RunUntil(() => UILoginPanel._instance != null, 300);
+        Assert.True(UIMainPanel._instance == null);
     }
 
     [Theory]

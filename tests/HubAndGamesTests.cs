@@ -339,6 +339,23 @@ public class HubAndGamesTests : IDisposable
         Assert.Equal(21, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
     }
 
+    // Left with less than five candy by the spin's cost, the six-candy prize still reaches the label and the count.
+    [Theory]
+    [InlineData(8)]
+    [InlineData(5)]
+    public void ASpinLeavingLessThanFiveCandyStillShowsItsPrize(int candy)
+    {
+        Dial dial = EnterScene<Dial>("dial", candy);
+        dial._winrestartBtn.name = "win_againBtn";
+        UnityEngine.Random.seed = 4;
+        Tap(dial._startBtn.transform);
+        TestHost.RunUntil(() => dial._selectGo.activeSelf, 400);
+        Tap(dial._winrestartBtn.transform);
+        TestHost.RunUntil(() => !dial._winBg.activeSelf, 200);
+        Assert.Equal((candy + 1).ToString(), dial._candyTotal.text);
+        Assert.Equal(candy + 1, PlayerPrefs.GetInt(Constance.CANDYCOUNT));
+    }
+
     [Fact]
     public void WithLessThanFiveCandyTheWheelShowsTheCandyTipAndDoesNotTurn()
     {

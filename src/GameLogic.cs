@@ -394,6 +394,7 @@ public class GameLogic : metaioCallback
                 if (_trackObjs.ContainsKey(trackName))
                 {
                     gameObj = _trackObjs[trackName];
+                    _staticObjName = null;
                     setModel(gameObj);
                 }
                 else

@@ -470,7 +470,7 @@ public class GameMainUI : MonoBehaviour
 			{	GameManager.gameAtlas.Unload(false);
 			}
 			Resources.UnloadUnusedAssets();
-			if(GameManager.assetType == AssetType.MAGICZOO){
+			if(GameManager.assetType == AssetType.FENLELIX){
                 FenlelixGameManager.isStaticAnimal = true;
 			    Messenger.Broadcast("playSound");
 			    GameManager._isAnyUIshow = false;

@@ -278,6 +278,7 @@ public class MagicDinosaurGameLogic : metaioCallback
                 if (_trackObjs.ContainsKey(_name))
                 {
                     go = _trackObjs[_name];
+                    _staticObjName = null;
                     setModel(go);
                 }
                 else

@@ -154,13 +154,14 @@ public class RainDropGameMainUI : MonoBehaviour {
                     {
 
                         _controller.CloseVideo();
+                        RainyDropGameManager.Inst.lastTarget = string.Empty;
                         _broder.SetActive(false);
                         _pauseBtn.SetActive(false);
                         if (_imageTrackerBehaviour != null)
                         {
                             _imageTrackerBehaviour.StopTrack();
-                            // Tracking is stopped and restarted so that the page can be recognised
-                            // again.
+                            // Tracking is stopped and restarted, and the last page forgotten above, so
+                            // that the page can be recognised again.
                             _imageTrackerBehaviour.StartTrack();
                         }
 

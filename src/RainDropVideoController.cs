@@ -27,6 +27,8 @@ public class RainDropVideoController : MonoBehaviour
 
     void Update()
     {
+        if (_mainUI != null && videoPlayer != null)
+            _mainUI.updateVideoSlider(videoPlayer.CurPosition() + "/" + videoPlayer.Duration());
         // Every frame past videoEndTime pauses playback and marks a replay, so the next press of
         // the pause button seeks back to videoStartTime.
         if (_mainUI !=null && videoPlayer != null && videoPlayer.CurPosition() >= RainyDropGameManager.Inst.videoEndTime)

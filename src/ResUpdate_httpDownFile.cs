@@ -653,6 +653,12 @@ public class UIDownLoadPanel : MonoBehaviour
 			} else {
 				Destroy (gameObject);
 			}
+		} else if (GameManager.assetType == AssetType.MAGICMAT) {
+			if (PlayerPrefs.GetInt (Constance.MagicMat_FinishDownload) == 1) {
+				Application.LoadLevel (SceneName.Recognition);
+			} else {
+				Destroy (gameObject);
+			}
 		} else if (GameManager.assetType == AssetType.MAGICFRUITSENGLISH) {
 			if (PlayerPrefs.GetInt (Constance.MagicFruitsEnglish_FinishDownload) == 1) {
 				Application.LoadLevel (SceneName.MagicFruitsEnglish);

@@ -121,18 +121,20 @@ public class BookShelfTests : IDisposable
     }
 
     [Theory]
-    [InlineData(1, "MagicFruitsEnglish")]
-    [InlineData(0, "bookShelf")]
-    public void NoOnTheDownloadPromptOpensTheBookOnlyIfItWasDownloaded(int downloaded, string scene)
+    [InlineData("MagicFruitsEnglish", 1, "MagicFruitsEnglish")]
+    [InlineData("MagicFruitsEnglish", 0, "bookShelf")]
+    [InlineData("MagicMat", 1, "recognition")]
+    [InlineData("MagicMat", 0, "bookShelf")]
+    public void NoOnTheDownloadPromptOpensTheBookOnlyIfItWasDownloaded(string book, int downloaded, string scene)
     {
-        FirstRun(Constance.MagicFruitsEnglish_Unlock);
-        PlayerPrefs.SetInt(Constance.MagicFruitsEnglish_FinishDownload, downloaded);
+        FirstRun(book == "MagicMat" ? Constance.MagicMat_UnLock : Constance.MagicFruitsEnglish_Unlock);
+        PlayerPrefs.SetInt(book + "_FinishDownload", downloaded);
         Tap(OpenShelf().Find(Slot1));
         Transform prompt = Prompt();
         Tap(prompt.Find("noBtn"));
         TestHost.RunUntil(() => prompt == null || Application.loadedLevelName != SceneName.BookShelft);
         Assert.Equal(scene, Application.loadedLevelName);
-        Assert.False(File.Exists(Book("MagicFruitsEnglish", "version.txt")));
+        Assert.False(File.Exists(Book(book, "version.txt")));
     }
 
     [Theory]

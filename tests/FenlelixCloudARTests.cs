@@ -215,6 +215,19 @@ public class FenlelixCloudARTests
         Assert.False(card._modelGo.GetComponent<TapRecognizer>().enabled);
     }
 
+    [Fact]
+    public void TheRetakeClosesThePhotoAndTheModelMovesAndTakesTapsAgain()
+    {
+        FenlelixMainScenesLogic panel = Coloring();
+        GameManager.assetType = AssetType.FENLELIX; // as the bookshelf's tap sets it
+        GameObject model = Found("laohu")._modelGo;
+        Click(Photo(panel), "bottom/retake_btn");
+        Host.Step();
+        Assert.Null(Object.FindObjectOfType<GamePhotoUI>());
+        Assert.Equal(1f, model.GetComponent<Animator>().speed);
+        Assert.True(model.GetComponent<TapRecognizer>().enabled);
+    }
+
     [Theory]
     [InlineData(false, true, true, "bottom/wechat", "恭喜你，分享成功")]
     [InlineData(false, true, false, "bottom/cricle", "分享失败!请稍后重试！")]

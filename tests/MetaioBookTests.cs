@@ -84,6 +84,22 @@ public class MetaioBookTests : IDisposable
         Assert.True(GameManager.isStaticAnimal);
     }
 
+    [Theory]
+    [InlineData(AssetType.MAGICZOO, "laohu1", "laohu", "zhu1", "zhu")]
+    [InlineData(AssetType.MAGICMAT, "laohu1", "laohu", "zhu1", "zhu")]
+    [InlineData(AssetType.MAGICDINOSAUR, "bawang1", "bawang", "cc1", "cc")]
+    public void AStaticModelWhoseCardIsFoundAgainStaysWhenAnotherCardIsFound(AssetType book, string card, string model, string other, string otherModel)
+    {
+        EnterBook(book);
+        GameObject first = Found(card, model);
+        Lost(card);
+        Assert.Equal("StaticObjs", first.transform.parent.name);
+        Found(card, model);
+        Found(other, otherModel);
+        Assert.True(first != null);
+        Assert.StartsWith("metaioTracker", first.transform.parent.name);
+    }
+
     [Fact]
     public void TappingAZooModelPlaysItsAnimationAndVoice()
     {

@@ -104,10 +104,8 @@ public class VideoBookTests : IDisposable
         for (int i = 0; i < 10; i++) Host.Step();
         Assert.InRange(Position(), 9000, 9040);
         if (scene == "GalsaRio")
-        {
             Assert.Equal("3Akuang", Hud("broder").GetComponent<UITexture>().mainTexture.name);
-            Assert.Equal(Position() + "/300000", Hud("broder/Label").GetComponent<UILabel>().text);
-        }
+        Assert.Equal(Position() + "/300000", Hud(scene == "GalsaRio" ? "broder/Label" : "broder/VideoSlider").GetComponent<UILabel>().text);
         Show(next);
         TestHost.RunUntil(() => Player() != null && Position() >= 12000);
         Assert.InRange(Position(), 12000, 12040);
@@ -189,16 +187,16 @@ public class VideoBookTests : IDisposable
     }
 
     [Fact]
-    public void RainDropCloseEndsTheClipAndTracksAgainThenWithNoClipQuits()
+    public void RainDropCloseEndsTheClipAndTheSamePagePlaysItAgainThenWithNoClipQuits()
     {
         Open("RainDrop");
         Show("p1_rain");
         TestHost.RunUntil(() => Player() != null && Position() > 0);
         Click(Hud("closeBtn"));
         Assert.Null(Player());
-        Show("p2_cloud");
+        Show("p1_rain");
         TestHost.RunUntil(() => Player() != null && Position() > 0);
-        Assert.InRange(Position(), 12000, 12100);
+        Assert.InRange(Position(), 3000, 3100);
         Click(Hud("closeBtn"));
         Click(Hud("closeBtn"));
         Assert.True(Host.QuitRequested);

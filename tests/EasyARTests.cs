@@ -21,18 +21,6 @@ public class EasyARTests : IDisposable
         ConfigureManager.Instance.ClearData();
     }
 
-    /// <summary>Files as ResUpdate leaves them in the data folder: the server's data, or empty art.</summary>
-    static void Downloaded(params string[] files)
-    {
-        foreach (string file in files)
-        {
-            string from = Path.Combine(AppContext.BaseDirectory, "files", "HiCC", "Android", file);
-            string to = Path.Combine(TestHost.ResFolder, file);
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            if (File.Exists(from)) File.Copy(from, to, true); else File.WriteAllBytes(to, new byte[0]);
-        }
-    }
-
     /// <summary>Fingers go down at from, move by their step each frame, and lift at the last frame.</summary>
     static void Touches(Vector2[] from, Vector2[] step, int frames)
     {
@@ -57,7 +45,7 @@ public class EasyARTests : IDisposable
     static void OpenScanner()
     {
         TestHost.Reset();
-        Downloaded("uiprefabs/home/UIScannerCodePanel.assetbundle");
+        TestHost.StartUntil(() => UIGuidePanel.Instance != null);
         Application.LoadLevel(SceneName.BarCodeScanner);
         TestHost.RunUntil(() => UIScannerCodePanel.Instance != null, 30);
         Host.Step();
@@ -122,15 +110,12 @@ public class EasyARTests : IDisposable
 
     // ---------- MagicFruitsEnglish cards ----------
 
-    /// <summary>The book as the bookshelf opens it once downloaded; the cards' model bundles are art.</summary>
-    static void OpenFruitBook(params string[] bundles)
+    /// <summary>The book as the bookshelf downloads and opens it; the cards' model bundles are art.</summary>
+    static void OpenFruitBook()
     {
         TestHost.Reset();
+        TestHost.Download(AssetType.MAGICFRUITSENGLISH, SceneName.MagicFruitsEnglish);
         GameManager.assetType = AssetType.MAGICFRUITSENGLISH;
-        Downloaded("uiprefabs/game/mainPanel.assetbundle", "uiprefabs/game/gameAtlas.assetbundle", "uiprefabs/game/cardLinkPanel.assetbundle",
-            "uiprefabs/game/gestureGuidePanel.assetbundle", "uiprefabs/game/photoPanel.assetbundle", "MagicFruitsEnglish/targets.json",
-            "MagicFruitsEnglish/Sound.assetbundle");
-        Downloaded(bundles.Select(b => "MagicFruitsEnglish/" + b + ".assetbundle").ToArray());
         Application.LoadLevel(SceneName.MagicFruitsEnglish);
         TestHost.RunUntil(() => ImageTrackerBaseBehaviour.IsLoaded("zhusun") && GameObject.Find("mainPanel(Clone)") != null, 30);
         Host.Step();
@@ -153,19 +138,22 @@ public class EasyARTests : IDisposable
     [InlineData("Scene_song2", "Scene_song", typeof(SceneSongGamestate), "/")]
     public void ACardInViewLoadsItsModelOntoTheCardWithItsState(string card, string model, Type state, string names)
     {
-        OpenFruitBook(model, "animation_" + model);
+        OpenFruitBook();
         GameObject shown = Show(card);
         Assert.Equal(model, shown.name);
         Assert.Equal(card, shown.transform.parent.name);
         Assert.NotNull(shown.GetComponent(state));
         Func<string, string> label = n => GameObject.Find("UI Root/mainPanel(Clone)/contentPanel/" + n).GetComponent<UILabel>().text;
         Assert.Equal(names, label("chinese_name") + "/" + label("english_name"));
+        Host.RunUntil(() => false, 60); // the name is said after 1 s, English first
+        string[] said = GameObject.Find("UI Root/mainPanel(Clone)/contentPanel/chinese_name").GetComponent<AudioSource>().Played.Select(c => c.name).ToArray();
+        Assert.Equal(names == "/" ? new string[0] : new[] { "E_" + model, "C_" + model }, said);
     }
 
     [Fact]
     public void ATapOnALetterShowsItsFruitWithTheWordAndTheNextTapTheLetterAgain()
     {
-        OpenFruitBook("a", "pingguo", "WORD_a");
+        OpenFruitBook();
         GameObject letterCard = Show("a");
         TestHost.RunUntil(() => Child(letterCard.transform, "pingguo(Clone)") != null, 30);
         Transform fruit = Child(letterCard.transform, "pingguo(Clone)");
@@ -177,6 +165,7 @@ public class EasyARTests : IDisposable
         Assert.True(fruit.gameObject.activeSelf);
         Assert.False(letter.activeSelf);
         Assert.Equal(1.1f, fruit.localScale.x, 2);
+        Assert.Equal("Cn_a", fruit.GetComponent<AudioSource>().Played.Last().name);
 
         Transform word = Child(fruit, "WORD_a(Clone)");
         word.gameObject.AddComponent<WordsTarget>();
@@ -187,6 +176,7 @@ public class EasyARTests : IDisposable
         Tap();
         TestHost.RunUntil(() => letter.activeSelf, 30);
         Assert.False(fruit.gameObject.activeSelf);
+        Assert.Equal("C_a", letter.GetComponent<AudioSource>().Played.Last().name);
         Host.Step();
         Assert.True(word == null);
     }
@@ -194,7 +184,7 @@ public class EasyARTests : IDisposable
     [Fact]
     public void ATapOnANumberShowsItsChineseWordOnTheNumber()
     {
-        OpenFruitBook("one", "Cn_one");
+        OpenFruitBook();
         GameObject numberCard = Show("one");
         Host.Step();
         Tap();
@@ -209,12 +199,13 @@ public class EasyARTests : IDisposable
     [Fact]
     public void ASceneCardPlaysItsAnimationThenItsIntroAndATapReplaysIt()
     {
-        OpenFruitBook("Scene_hi", "animation_Scene_hi", "miniScene_hi");
+        OpenFruitBook();
         GameObject scene = Show("Scene_hi");
         TestHost.RunUntil(() => Child(scene.transform, "miniScene_hi(Clone)") != null, 30);
         Animator cc = scene.transform.Find("CC_model").GetComponent<Animator>();
         Assert.True(cc.GetBool("hi"));
         TestHost.RunUntil(() => !cc.GetBool("hi"), 120);
+        Assert.Equal("Cn_hi", scene.GetComponent<AudioSource>().Played.Last().name);
         Tap();
         Assert.True(cc.GetBool("hi"));
     }
@@ -222,11 +213,12 @@ public class EasyARTests : IDisposable
     [Fact]
     public void TheSongCardSingsUntilAPanelOpensAndFindsAreIgnoredMeanwhile()
     {
-        OpenFruitBook("Scene_song", "animation_Scene_song", "pingguo");
+        OpenFruitBook();
         GameObject song = Show("Scene_song1");
         Host.Step();
         Animator cc = song.transform.Find("CC_model").GetComponent<Animator>();
         Assert.True(cc.GetBool("before"));
+        Assert.Equal("CC_Scene_song", cc.GetComponent<AudioSource>().Played[0].name);
 
         Click(GameObject.Find("UI Root/mainPanel(Clone)/contentPanel/camera"));
         TestHost.RunUntil(() => GameObject.Find("UI Root/photoPanel(Clone)") != null, 30);
@@ -241,7 +233,7 @@ public class EasyARTests : IDisposable
     [Fact]
     public void ACardOutOfViewKeepsItsModelTurnedToTheFixedView()
     {
-        OpenFruitBook("pingguo");
+        OpenFruitBook();
         GameObject fruit = Show("pingguo");
         Assert.Equal(1, ImageTrackerBaseBehaviour.ReportLost("pingguo"));
         Host.Step();
@@ -262,10 +254,8 @@ public class EasyARTests : IDisposable
     static void OpenFlashCards()
     {
         TestHost.Reset();
+        TestHost.Download(AssetType.QITIANZHEN, SceneName.QiTianZhen);
         GameManager.assetType = AssetType.QITIANZHEN;
-        Downloaded("QiTianZhen/targets.json", "QiTianZhen/res/Model.assetbundle", "QiTianZhen/res/Window.assetbundle", "QiTianZhen/res/Music.assetbundle",
-            "QiTianZhen/res/Explosion.assetbundle", "QiTianZhen/res/shanka_animal/laohu.assetbundle", "QiTianZhen/res/shanka_buildings/helanfengche.assetbundle",
-            "uiprefabs/game/gameAtlas.assetbundle", "uiprefabs/game/photoPanel.assetbundle");
         Application.LoadLevel(SceneName.QiTianZhen);
         TestHost.RunUntil(() => ImageTrackerBaseBehaviour.IsLoaded("helanfengche") && !UILoadingPanel._instance.gameObject.activeSelf, 30);
         Assert.Equal("66%", UILoadingPanel._instance.TextPer.text);

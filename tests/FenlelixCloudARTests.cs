@@ -16,21 +16,13 @@ public class FenlelixCloudARTests
     static void Fresh()
     {
         TestHost.Reset();
+        TestHost.Download(AssetType.FENLELIX, SceneName.Fenlelix);
         Messenger.Cleanup();
         GameManager._isAnyUIshow = GameManager.isCloudAROrBookShelfEnter = false;
         FenlelixGameManager.isTakePhotos = FenlelixGameManager.isLostBg = false;
         Constance._bookType = BookType.None;
         FenlelixGameLogic._DictSounds.Clear();
         CloudARLogic._ObjectPoolList.Clear();
-        string server = Path.Combine(AppContext.BaseDirectory, "files", "HiCC", "Android");
-        foreach (string list in new[] { "version.txt", "MagicFenleLix/version.txt" })
-            foreach (string line in File.ReadAllLines(Path.Combine(server, list)))
-            {
-                string name = Path.Combine(Path.GetDirectoryName(list), line.Split(',')[0]), to = Path.Combine(TestHost.ResFolder, name);
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                if (File.Exists(Path.Combine(server, name))) File.Copy(Path.Combine(server, name), to);
-                else File.WriteAllBytes(to, new byte[0]);
-            }
         Host.PlaceholderMade = Art;
     }
 

@@ -176,6 +176,8 @@ public class MetaioBookTests : IDisposable
         Transform tree = rex.transform.Find("changjing/tree");
         Assert.Equal(Vector3.one * NameUtils.getTreeTransformScale("bawang"), tree.localScale);
         Assert.Equal("霸王龙", Label("contentPanel/chinese_name"));
+        Seconds(1.1f); // the name is said after 1 s, over the music
+        Assert.Equal(new[] { "C_bawang", "bgSound" }, Played(Hud("contentPanel/chinese_name")).Concat(Played(Hud(""))));
 
         // The art carries the dinosaur's collider, tagged "body", on its model child, not on the blank root.
         typeof(GameObject).GetField("placeholder", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rex, false);

@@ -60,6 +60,19 @@ public static class TestHost
 
     public static string ResFolder { get { return Path.Combine(Application.persistentDataPath, "HiCC", "Res"); } }
 
+    /// <summary>After Reset: the base resources and a book's files as the first run and the shelf's download leave
+    /// them (the download scene, where the shelf's tap sends a new user; the book's scene is not made), then a fresh
+    /// start on that data folder.</summary>
+    public static void Download(AssetType book, string scene)
+    {
+        StartUntil(() => UIGuidePanel.Instance != null);
+        GameManager.assetType = book;
+        Host.SceneStart = s => { if (s != scene) Scenes.Start(s); };
+        Application.LoadLevel(SceneName.DownLoad);
+        RunUntil(() => Application.loadedLevelName == scene);
+        Reset(Host.DataRoot);
+    }
+
     /// <summary>The text of the tip panel that UIManager shows, or null.</summary>
     public static string Tip()
     {

@@ -18,13 +18,7 @@ public class ThreeCountryTests
     static void OpenBook(Action before = null)
     {
         TestHost.Reset();
-        string book = Path.Combine(TestHost.ResFolder, "ThreeCountry");
-        Directory.CreateDirectory(book);
-        foreach (string line in File.ReadAllLines(Book("version.txt")))
-        {
-            string name = line.Split(',')[0], from = Book(name);
-            File.WriteAllBytes(Path.Combine(book, name), File.Exists(from) ? File.ReadAllBytes(from) : new byte[0]);
-        }
+        TestHost.Download(AssetType.THREECOUNTRY, SceneName.ThreeCountry);
         // A fresh process: no listeners left from an earlier run of the book.
         typeof(GuoBaoARconfigFileManager).GetField("getResult", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         typeof(GuoBaoARABManager).GetField("baseLoad4assets", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);

@@ -16,21 +16,13 @@ public class FenlelixCloudARTests
     static void Fresh()
     {
         TestHost.Reset();
+        TestHost.Download(AssetType.FENLELIX, SceneName.Fenlelix);
         Messenger.Cleanup();
         GameManager._isAnyUIshow = GameManager.isCloudAROrBookShelfEnter = false;
         FenlelixGameManager.isTakePhotos = FenlelixGameManager.isLostBg = false;
         Constance._bookType = BookType.None;
         FenlelixGameLogic._DictSounds.Clear();
         CloudARLogic._ObjectPoolList.Clear();
-        string server = Path.Combine(AppContext.BaseDirectory, "files", "HiCC", "Android");
-        foreach (string list in new[] { "version.txt", "MagicFenleLix/version.txt" })
-            foreach (string line in File.ReadAllLines(Path.Combine(server, list)))
-            {
-                string name = Path.Combine(Path.GetDirectoryName(list), line.Split(',')[0]), to = Path.Combine(TestHost.ResFolder, name);
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                if (File.Exists(Path.Combine(server, name))) File.Copy(Path.Combine(server, name), to);
-                else File.WriteAllBytes(to, new byte[0]);
-            }
         Host.PlaceholderMade += Art;
     }
 
@@ -215,6 +207,19 @@ public class FenlelixCloudARTests
         Assert.False(card._modelGo.GetComponent<TapRecognizer>().enabled);
     }
 
+    [Fact]
+    public void TheRetakeClosesThePhotoAndTheModelMovesAndTakesTapsAgain()
+    {
+        FenlelixMainScenesLogic panel = Coloring();
+        GameManager.assetType = AssetType.FENLELIX; // as the bookshelf's tap sets it
+        GameObject model = Found("laohu")._modelGo;
+        Click(Photo(panel), "bottom/retake_btn");
+        Host.Step();
+        Assert.Null(Object.FindObjectOfType<GamePhotoUI>());
+        Assert.Equal(1f, model.GetComponent<Animator>().speed);
+        Assert.True(model.GetComponent<TapRecognizer>().enabled);
+    }
+
     [Theory]
     [InlineData(false, true, true, "bottom/wechat", "恭喜你，分享成功")]
     [InlineData(false, true, false, "bottom/cricle", "分享失败!请稍后重试！")]
@@ -279,7 +284,7 @@ public class FenlelixCloudARTests
 
         card = Found("kuaiting");
         card._modelGo.SendMessage("speedUp");
-        Assert.Equal(-10f, card._bgScene.GetComponent<fenlelix_move>().m_SpeedU);
+        Assert.Equal(-10f, card._modelGo.GetComponent<fenlelix_move>().m_SpeedU);
         model = Found("yumi")._modelGo;
         model.SendMessage("playEffect");
         Assert.Equal(Vector3.one * 1.5f, model.transform.Find("YumiEffect(Clone)").localScale);

@@ -85,6 +85,22 @@ public class MetaioBookTests : IDisposable
         Assert.True(GameManager.isStaticAnimal);
     }
 
+    [Theory]
+    [InlineData(AssetType.MAGICZOO, "laohu1", "laohu", "zhu1", "zhu")]
+    [InlineData(AssetType.MAGICMAT, "laohu1", "laohu", "zhu1", "zhu")]
+    [InlineData(AssetType.MAGICDINOSAUR, "bawang1", "bawang", "cc1", "cc")]
+    public void AStaticModelWhoseCardIsFoundAgainStaysWhenAnotherCardIsFound(AssetType book, string card, string model, string other, string otherModel)
+    {
+        EnterBook(book);
+        GameObject first = Found(card, model);
+        Lost(card);
+        Assert.Equal("StaticObjs", first.transform.parent.name);
+        Found(card, model);
+        Found(other, otherModel);
+        Assert.True(first != null);
+        Assert.StartsWith("metaioTracker", first.transform.parent.name);
+    }
+
     [Fact]
     public void TappingAZooModelPlaysItsAnimationAndVoice()
     {
@@ -177,6 +193,8 @@ public class MetaioBookTests : IDisposable
         Transform tree = rex.transform.Find("changjing/tree");
         Assert.Equal(Vector3.one * NameUtils.getTreeTransformScale("bawang"), tree.localScale);
         Assert.Equal("霸王龙", Label("contentPanel/chinese_name"));
+        Seconds(1.1f); // the name is said after 1 s, over the music
+        Assert.Equal(new[] { "C_bawang", "bgSound" }, Played(Hud("contentPanel/chinese_name")).Concat(Played(Hud(""))));
 
         // The art carries the dinosaur's collider, tagged "body", on its model child, not on the blank root.
         typeof(GameObject).GetField("placeholder", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rex, false);

@@ -77,23 +77,6 @@ public class HubAndGamesTests : IDisposable
 
     static bool Playing(GameObject go, string state) { return go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state); }
 
-    // A script's inspector references, held by its scene or prefab (art, missing here): each unset one becomes
-    // a blank child named after the field, lists start empty. References to app scripts stay unset.
-    static T Wire<T>(T script) where T : Component
-    {
-        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-        {
-            Type t = f.FieldType;
-            if (f.GetValue(script) != null) continue;
-            if (t == typeof(GameObject)) f.SetValue(script, script.transform.Find(f.Name).gameObject);
-            else if (typeof(Component).IsAssignableFrom(t) && t != typeof(CCEat) && !typeof(UIWrapContent).IsAssignableFrom(t))
-                f.SetValue(script, script.transform.Find(f.Name).GetComponent(t));
-            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(script, Activator.CreateInstance(t));
-            else if (t.IsArray) f.SetValue(script, Array.CreateInstance(t.GetElementType(), 0));
-        }
-        return script;
-    }
-
     // After the first run, offline, with the candy (or logged in, with the server's): a scene and its entry script.
     static T EnterScene<T>(string scene, int candy, bool loggedIn = false) where T : Component
     {
@@ -221,7 +204,7 @@ public class HubAndGamesTests : IDisposable
         TestHost.RunUntil(() => Application.loadedLevelName == "dial", 60);
     }
 
-    // The feeding with the hunger and plates stored; its plate prefab holds a wired DropItem.
+    // The feeding with the hunger and plates stored.
     static CCEat EnterFeeding(int hunger, string plates, int candy)
     {
         CCEat eat = EnterScene<CCEat>("cceat", candy);
@@ -229,10 +212,16 @@ public class HubAndGamesTests : IDisposable
         PlayerPrefs.SetString("RecordFood", plates);
         FieldInfo plate = typeof(CCEat).GetField("_plateObj", BindingFlags.NonPublic | BindingFlags.Instance);
         TestHost.RunUntil(() => plate.GetValue(eat) != null);
-        Wire(((GameObject)plate.GetValue(eat)).transform.Find("Container/item0").GetComponent<DropItem>());
         TestHost.RunUntil(() => eat._shopGrid.transform.childCount > 0);
         Host.Step();
         return eat;
+    }
+
+    // The candy tip's prefab, which the game loads from its bundle after it starts.
+    static void TipLoaded(Component game)
+    {
+        FieldInfo tip = game.GetType().GetField("_tipCandy", BindingFlags.NonPublic | BindingFlags.Instance);
+        TestHost.RunUntil(() => tip.GetValue(game) != null);
     }
 
     static void BuyFood(CCEat eat) { Tap(eat._shopGrid.transform.GetChild(0).Find("0")); }
@@ -273,8 +262,9 @@ public class HubAndGamesTests : IDisposable
     public void BuyingFoodWithTooLittleCandyShowsTheCandyTip()
     {
         CCEat eat = EnterFeeding(0, "", 0);
+        TipLoaded(eat);
         BuyFood(eat);
-        Assert.NotNull(eat.transform.Find("UITipCandyPanel(Clone)"));
+        Assert.Equal(eat.transform, Obj.FindObjectOfType<UITipCandyPanel>().transform.parent);
         Assert.Equal(3, eat._dropItemList.Count);
         Assert.Equal(0, PlayerPrefs.GetInt(Constance.RECORDCANDY));
     }
@@ -355,6 +345,7 @@ public class HubAndGamesTests : IDisposable
     public void WithLessThanFiveCandyTheWheelShowsTheCandyTipForTwoSecondsAndDoesNotTurn()
     {
         Dial dial = EnterScene<Dial>("dial", 4);
+        TipLoaded(dial);
         Tap(dial._startBtn.transform);
         Host.Step();
         Assert.Equal(dial.transform, Obj.FindObjectOfType<UITipCandyPanel>().transform.parent);

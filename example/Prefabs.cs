@@ -21,6 +21,8 @@ public static class Prefabs
         ("fenlelix_animal_changjing", typeof(fenlelix_QingwaAnimator)),
         ("fenlelix_yumi", typeof(fenlelix_playYumiEffect)),
         ("mainPanel/contentPanel/cameraChange", typeof(CameraChange)),
+        ("UIProtocalPanel", typeof(UIProtocalPanel)),
+        ("cardLinkPanel", typeof(GameCardLinkUI)),
     };
 
     /// <summary>Adds the prefabs' scripts to the engine's placeholder hook (after Host.Reset, beside the scene-start hook).</summary>

@@ -60,7 +60,13 @@ public static class Scenes
                 parkEasyAR.transform.parent = new GameObject("easyar").transform;
                 parkEasyAR.SetActive(false);
                 Manager().AddComponent<SoundManage>();
-                Entry<UIARLeYuanPanel>("UIARLeYuanPanel");
+                UIARLeYuanPanel park = Entry<UIARLeYuanPanel>("UIARLeYuanPanel");
+                // The carousel is one hierarchy: the scroll view (with its panel) holds the grid, which is centred on.
+                Transform view = park.transform.Find("Scroll View");
+                view.gameObject.AddComponent<UIPanel>();
+                park.m_UIScrollView = view.gameObject.AddComponent<UIScrollView>();
+                park.m_UIGrid = view.Find("Grid").gameObject.AddComponent<UIGrid>();
+                park.m_CenterOnChild = park.m_UIGrid.gameObject.AddComponent<UICenterOnChild>();
                 break;
             case "Mall":
                 Entry<UIMallPanel>("UIMallPanel");

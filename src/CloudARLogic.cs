@@ -122,6 +122,7 @@ public class CloudARLogic : MonoBehaviour
         if (name.Equals("magicpainting") || name.Equals("magicpainting1"))
         {
             isCloudARToAssetsGame = true;
+            GameManager.assetType = AssetType.FENLELIX;
             Constance._bookType = BookType.All;
             GameManager.isCloudAROrBookShelfEnter = false;
             ARBuilder.Instance.CameraDeviceBehaviours[0].Close();

@@ -487,7 +487,6 @@ public class AccountTests
         Tap(register._instance.transform.Find("passWordPanel/agreeRegister/Label"));
         GameObject page = GameObject.Find("UI Root/UIProtocalPanel(Clone)");
         Assert.False(register._instance.gameObject.activeSelf);
-        page.GetComponent<UIProtocalPanel>(); // the prefab's script
         Tap(page.transform.Find("top/cancel"));
         Assert.True(page == null && register._instance.gameObject.activeSelf);
     }

@@ -48,6 +48,12 @@ public class FenlelixCloudARTests
     {
         Fresh();
         Host.LoadFirstScene(SceneName.Fenlelix);
+        return Opened();
+    }
+
+    // The book's scene once its cards, its panel and its first sound are loaded.
+    static FenlelixMainScenesLogic Opened()
+    {
         TestHost.RunUntil(() => ImageTrackerBaseBehaviour.IsLoaded("zixingche") && Object.FindObjectOfType<FenlelixMainScenesLogic>() != null
             && FenlelixGameLogic._DictSounds.ContainsKey("chuchang"), 300);
         Host.Step();
@@ -210,8 +216,10 @@ public class FenlelixCloudARTests
     [Fact]
     public void TheRetakeClosesThePhotoAndTheModelMovesAndTakesTapsAgain()
     {
-        FenlelixMainScenesLogic panel = Coloring();
-        GameManager.assetType = AssetType.FENLELIX; // as the bookshelf's tap sets it
+        CloudAR();
+        PlayerPrefs.SetInt(Constance.FenleLix_UnLock, 1);
+        Page("magicpainting", false); // the book entered from its cover page
+        FenlelixMainScenesLogic panel = Opened();
         GameObject model = Found("laohu")._modelGo;
         Click(Photo(panel), "bottom/retake_btn");
         Host.Step();

@@ -454,21 +454,16 @@ public class HubAndGamesTests : IDisposable
         TestHost.RunUntil(() => UILessionsPanel._instance != null && UILessionsPanel._instance.transform.Find("lessions_table/Grid").childCount == 16, 300);
     }
 
-    // The AR park; its carousel (scene art) holds a tile for each book, its "book" tagged with it.
+    // The AR park, entered from the hub by the pet's event; its carousel (scene art) holds a tile for each book, its "book" tagged with it.
     static UIARLeYuanPanel EnterARPark(bool loggedIn, params string[] flags)
     {
-        FirstRun();
+        EnterHub();
         Application.internetReachability = NetworkReachability.NotReachable;
         PlayerPrefs.SetString("isLogin", loggedIn ? "1" : "");
         foreach (string flag in flags) PlayerPrefs.SetInt(flag, 1);
-        Application.LoadLevel("arleyuan");
+        Pet().SendMessage("EnterLuYuan"); // the animation event that ends the pet's flight to the park
         TestHost.RunUntil(() => Obj.FindObjectOfType<UIARLeYuanPanel>() != null, 5);
         UIARLeYuanPanel park = Obj.FindObjectOfType<UIARLeYuanPanel>();
-        Transform view = park.transform.Find("Scroll View");
-        view.GetComponent<UIPanel>();
-        park.m_UIScrollView = view.GetComponent<UIScrollView>();
-        park.m_UIGrid = view.Find("Grid").GetComponent<UIGrid>();
-        park.m_CenterOnChild = park.m_UIGrid.GetComponent<UICenterOnChild>();
         foreach (string book in new[] { "fenlelix", "didian", "magiczoo" }) park.m_UIGrid.transform.Find(book + "/book").tag = book;
         Host.Step();
         return park;

@@ -177,7 +177,7 @@ public class MetaioBookTests : IDisposable
         EnterBook(AssetType.MAGICZOO);
         TestHost.RunUntil(() => GameObject.Find("UI Root/cardLinkPanel(Clone)") != null, 30);
         Application.internetReachability = network;
-        GameObject.Find("UI Root/cardLinkPanel(Clone)").AddComponent<GameCardLinkUI>().openWebsite();
+        GameObject.Find("UI Root/cardLinkPanel(Clone)").SendMessage("openWebsite"); // its button's message
         Assert.Equal(tip, TestHost.Tip());
         Assert.Equal(opened, Application.OpenedUrls.Count);
     }

@@ -16,6 +16,13 @@ public class CloudARGestureOperation : MonoBehaviour {
 
 	  }
 
+    // The filter goes with this object, unless another object's filter has taken its place.
+    void OnDestroy()
+    {
+        if (FingerGestures.GlobalTouchFilter == new FingerGestures.GlobalTouchFilterDelegate(FingerGesturesGlobalFilter))
+            FingerGestures.GlobalTouchFilter = null;
+    }
+
     private bool FingerGesturesGlobalFilter(int fingerIndex, Vector2 position)
     {
         if (NGUICamera != null)

@@ -21,6 +21,13 @@ public class GestureOperation : MonoBehaviour
         //Use a global touch filter
         FingerGestures.GlobalTouchFilter = FingerGesturesGlobalFilter;
     }
+
+    // The filter goes with this object, unless another object's filter has taken its place.
+    void OnDestroy()
+    {
+        if (FingerGestures.GlobalTouchFilter == (FingerGestures.GlobalTouchFilterDelegate)FingerGesturesGlobalFilter)
+            FingerGestures.GlobalTouchFilter = null;
+    }
 	
 	// Update is called once per frame
 	void Update ()

@@ -13,6 +13,13 @@ public class MagicFruitsEnglishGestureOperation : MonoBehaviour
 		FingerGestures.GlobalTouchFilter = FingerGesturesGlobalFilter;
 	}
 
+	// The filter goes with this object, unless another object's filter has taken its place.
+	void OnDestroy()
+	{
+		if (FingerGestures.GlobalTouchFilter == (FingerGestures.GlobalTouchFilterDelegate)FingerGesturesGlobalFilter)
+			FingerGestures.GlobalTouchFilter = null;
+	}
+
     void Update()
     {
 

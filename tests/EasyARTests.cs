@@ -250,12 +250,18 @@ public class EasyARTests : IDisposable
     static QTZUIManager Toolbar { get { return UnityEngine.Object.FindObjectOfType<QTZUIManager>(); } }
     static string[] Voices(int source) { return Camera.main.GetComponents<AudioSource>()[source].Played.Select(c => c.name).ToArray(); }
 
-    static void OpenFlashCards()
+    /// <summary>The book as the bookshelf downloads and opens it, after what the given step does in the
+    /// same run (it may open the book itself).</summary>
+    static void OpenFlashCards(Action before = null)
     {
         TestHost.Reset();
         TestHost.Download(AssetType.QITIANZHEN, SceneName.QiTianZhen);
-        GameManager.assetType = AssetType.QITIANZHEN;
-        Application.LoadLevel(SceneName.QiTianZhen);
+        if (before != null) before();
+        if (Application.loadedLevelName != SceneName.QiTianZhen)
+        {
+            GameManager.assetType = AssetType.QITIANZHEN;
+            Application.LoadLevel(SceneName.QiTianZhen);
+        }
         TestHost.RunUntil(() => ImageTrackerBaseBehaviour.IsLoaded("helanfengche") && !UILoadingPanel._instance.gameObject.activeSelf, 30);
         Assert.Equal("66%", UILoadingPanel._instance.TextPer.text);
     }
@@ -309,6 +315,51 @@ public class EasyARTests : IDisposable
         Quaternion before = tiger.transform.localRotation;
         Touches(new[] { new Vector2(300, 500) }, new[] { new Vector2(20, 0) }, 4);
         Assert.Equal(before * Quaternion.Euler(0, -60 * 0.6f, 0), tiger.transform.localRotation);
+    }
+
+    /// <summary>After the start, a card book with its model shown is left as a user leaves it for the flash
+    /// cards: the HUD's back button to the shelf, which opens them; from CloudAR, their cover page. The card
+    /// book's gesture filter goes with its model.</summary>
+    [Theory]
+    [InlineData(AssetType.MAGICZOO)]
+    [InlineData(AssetType.MAGICFRUITSENGLISH)]
+    [InlineData(AssetType.NONE)] // CloudAR
+    public void AfterACardBooksModelAPinchStillScalesTheFlashCardModel(AssetType book)
+    {
+        OpenFlashCards(() =>
+        {
+            TestHost.StartUntil(() => UIGuidePanel.Instance != null);
+            PlayerPrefs.SetInt(Constance.QiTianZhen_Unlock, 1);
+            if (book == AssetType.NONE)
+            {
+                Host.PlaceholderMade += FenlelixCloudARTests.Art; // the page model's poses, art
+                Application.LoadLevel(SceneName.CloudAR);
+                TestHost.RunUntil(() => UICloudMainPanel.Instance != null, 30);
+                FenlelixCloudARTests.Page("readboy");
+                ImageTrackerBaseBehaviour.ReportLost("readboy"); // the model stays on screen and its gestures start
+                Host.Step();
+                Host.Step();
+                FenlelixCloudARTests.Page("QiTianZhen", false);
+                Host.Step();
+                return;
+            }
+            GameManager.assetType = book; // the shelf's tap: the book's download, then its scene
+            Application.LoadLevel(SceneName.DownLoad);
+            TestHost.RunUntil(() => UnityEngine.Object.FindObjectOfType<GameMainUI>() != null
+                && (book == AssetType.MAGICZOO || ImageTrackerBaseBehaviour.IsLoaded("pingguo")));
+            Host.Step();
+            if (book == AssetType.MAGICZOO)
+                metaio.metaioCallback.ReportTracking("laohu1", true);
+            else
+                Assert.Equal(1, ImageTrackerBaseBehaviour.ReportFound("pingguo"));
+            TestHost.RunUntil(() => GameManager._currObject != null, 100);
+            Host.Step();
+            Click(GameObject.Find("UI Root/mainPanel(Clone)/returnPanel/return"));
+            TestHost.RunUntil(() => Application.loadedLevelName == SceneName.BookShelft, 60);
+        });
+        GameObject tiger = ShowCard("laohu");
+        Touches(new[] { new Vector2(300, 500), new Vector2(400, 500) }, new[] { new Vector2(-5, 0), new Vector2(5, 0) }, 4);
+        Assert.Equal(1f + 0.01f * 40, tiger.transform.localScale.y, 3);
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public class FenlelixCloudARTests
 
     // What the missing prefabs hold: the panel's tip and mask start hidden; a model has a colouring
     // material, an animator in idle, a body collider and (CloudAR) its page poses.
-    static void Art(Object o)
+    internal static void Art(Object o)
     {
         GameObject g = o as GameObject;
         if (g != null && g.name == "UIFenlelixMainPanel")
@@ -307,7 +307,7 @@ public class FenlelixCloudARTests
     }
 
     // The cloud recognises the page, the tracker places it in front of the camera and finds it.
-    static GameObject Page(string name, bool withModel = true)
+    internal static GameObject Page(string name, bool withModel = true)
     {
         CloudRecognizerBaseBehaviour.ReportRecognized(name, new Vector2(2, 1.5f));
         TestHost.RunUntil(() => ImageTrackerBaseBehaviour.IsLoaded(name), 5);

@@ -60,7 +60,8 @@ public class AccountTests
         Type(login, "telePhoneBG/phoneNumber", phone);
         Type(login, "passWordBG/passWord", pwd);
         Tap(login.Find("loginBtn"));
-        TestHost.RunUntil(() => UIMainPanel._instance != null || TestHost.Tip() != null || register._instance != null, 300);
+        // The success tip shows as the hub's panel starts to load: then the hub is waited for.
+        TestHost.RunUntil(() => UIMainPanel._instance != null || TestHost.Tip() != null && TestHost.Tip() != "恭喜登录成功" || register._instance != null, 300);
     }
 
     // Registers (or resets the password) from the login panel as far as the inputs go; the tip or message it ends on.

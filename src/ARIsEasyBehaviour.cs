@@ -62,6 +62,7 @@ public class ARIsEasyBehaviour : SingletonMonoBase<ARIsEasyBehaviour>,UIMgr.ILoa
 		if(getData.error != null)
 		{
 			Log.Debug("链接出错 。。。" + getData.error);
+			barcodeTemp = string.Empty;
 			UIManager.getInstance().showTextTips("连接服务器出错，请稍后重试", 5f);
 		}else{
 			Debug.Log ("链接成功");
@@ -154,6 +155,7 @@ public class ARIsEasyBehaviour : SingletonMonoBase<ARIsEasyBehaviour>,UIMgr.ILoa
 						}
 					}else{
 						UIManager.getInstance().showTextTips("绘本类图书仅限在ipad下使用。", 5f);
+						yield break;
 					}
 					
 					
@@ -172,6 +174,7 @@ public class ARIsEasyBehaviour : SingletonMonoBase<ARIsEasyBehaviour>,UIMgr.ILoa
 						}
 					}else{
 						UIManager.getInstance().showTextTips("绘本类图书仅限在ipad下使用。", 5f);
+						yield break;
 					}
 					
 					
@@ -182,6 +185,8 @@ public class ARIsEasyBehaviour : SingletonMonoBase<ARIsEasyBehaviour>,UIMgr.ILoa
 					
 					StartCoroutine(ConnectionToolPro.OnRecordQrcode("recorduserqrcode", PlayerPrefs.GetString(Constance.TELEPHONE),"7", code));
 					Application.LoadLevel(SceneName.DownLoad);
+				}else{
+					yield break;
 				}
 				UIManager.getInstance().showTextTips("恭喜您！解锁成功！", 3f);
 				

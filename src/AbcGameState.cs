@@ -76,7 +76,7 @@ public class AbcGameState : MonoBehaviour {
                     NameUtils.resetWordsOutModelTransform(_outModel);
                     _outModelAudioSource = _outModel.gameObject.AddComponent<AudioSource>();
                     // Until this download finishes, _outModel and _outModelAudioSource stay null,
-                    // so a tap before then fails in OnWordHideComplete.
+                    // so OnPlayAnimation ignores a tap before then.
                     if(_outModel != null) {
                         _outModel.SetActive(false);
                     }
@@ -188,6 +188,9 @@ public class AbcGameState : MonoBehaviour {
     /// already holds the new mode when the sound call reads it.
     /// </summary>
     public void OnPlayAnimation(GameObject g) {
+        if(_outModel == null) {
+            return;
+        }
         if(_isAbc) {
             Hashtable table = new Hashtable();
             table.Add("scale",Vector3.one * 0.01f);

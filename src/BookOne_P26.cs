@@ -35,7 +35,7 @@ public class BookOne_P26 : MonoBehaviour {
             }
         }
 
-        if (!_animator2.GetCurrentAnimatorStateInfo(0).IsName("idle"))
+        if (_animator2 != null && !_animator2.GetCurrentAnimatorStateInfo(0).IsName("idle"))
         {
             if (_animator2.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.9f)
             {
@@ -102,7 +102,7 @@ public class BookOne_P26 : MonoBehaviour {
     {
         // Reads _isIdle before the caller updates it, so a switch to animation plays forward and a
         // return to idle plays in reverse.
-        if (!_isIdle)
+        if (_isIdle)
         {
             _tweenRotation.PlayForward();
             Debug.Log("PlayForward");
@@ -116,7 +116,7 @@ public class BookOne_P26 : MonoBehaviour {
     }
 
     /// <summary>
-    /// Either animator may be unassigned here, although Update reads both without checking.
+    /// Either animator may be unassigned here, although Update reads animator one without checking.
     /// </summary>
     public void click()
     {

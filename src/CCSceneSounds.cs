@@ -72,12 +72,14 @@ public class CCSceneSounds : MonoBehaviour {
                 if (FirstCount < 4) {
                     continue;
                 }
-                FirstCount = 0;
 
                 _animator.SetBool("after",true);
                 _animator.SetBool("song",false);
 
             }
+        }
+        if (FirstCount >= 4) {
+            FirstCount = 0;
         }
      }
 
@@ -109,20 +111,23 @@ public class CCSceneSounds : MonoBehaviour {
         Animator[] _animators = gameObject.GetComponentsInChildren<Animator>();
 
         Debug.LogError("secondCount ===="+SecondCount);
+        bool backToSong = SecondCount >= 15;
+        if (backToSong) {
+            SecondCount = 0;
+            AnimationControllerSongOver();
+        }
         foreach (Animator _animator in _animators)
         {
             if (_animator.name.StartsWith("CC_"))
             {  
                 // The first 14 calls leave the CC_ animators in "after"; the 15th resets the count
                 // and sends them back to "song".
-                if (SecondCount < 15)
+                if (!backToSong)
                 {
                    
                     _animator.SetBool("after", true);
                 }
                 else {
-                    SecondCount = 0;
-                    AnimationControllerSongOver();
                     _animator.SetBool("after",false);
                     _animator.SetBool("song",true);
                 }

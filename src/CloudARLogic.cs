@@ -74,6 +74,10 @@ public class CloudARLogic : MonoBehaviour
         int number = OnGetNameNumber(ref name);
         
         Transform temp = go.transform.FindChild(name);
+        if (temp == null)
+        {
+            return;
+        }
         Log.Debug("OnLostModel:  "+temp.name);
         CloudARTransforms _cloudARTransforms = temp.GetComponent<CloudARTransforms>();
         temp.parent = _LostModelParent;
@@ -622,6 +626,12 @@ public class CloudARLogic : MonoBehaviour
                 temp.AddComponent<CloudARColoring3D>().playFoundEffect();
                 temp.AddComponent<fenlelix_playSound>();
             } 
+        }
+        else
+        {
+            UILoadingPanel.OnInstance().OnHide();
+            downfile.Dispose();
+            downfile = null;
         }
     }
     void playSound(WWW downfile)

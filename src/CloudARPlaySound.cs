@@ -36,6 +36,7 @@ public class CloudARPlaySound : MonoBehaviour {
     /// </summary>
     void OnStopSound()
     {
+        StopAllCoroutines();
         _audioSource.Stop();
     }
 	// Update is called once per frame

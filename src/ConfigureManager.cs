@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -89,7 +90,7 @@ public class ConfigureManager
                 if (!string.IsNullOrEmpty(pos))
                 {
                     string[] tempInfo = pos.Split('|');
-                    config.Positon = new Vector3(float.Parse(tempInfo[0]), float.Parse(tempInfo[1]), float.Parse(tempInfo[2]));
+                    config.Positon = new Vector3(float.Parse(tempInfo[0], CultureInfo.InvariantCulture), float.Parse(tempInfo[1], CultureInfo.InvariantCulture), float.Parse(tempInfo[2], CultureInfo.InvariantCulture));
                 }
                 // 旋转
                 string rotation = temp[index++];
@@ -100,7 +101,7 @@ public class ConfigureManager
                 else
                 {
                     string[] tempInfo = rotation.Split('|');
-                    config.Rotation = new Vector3(float.Parse(tempInfo[0]), float.Parse(tempInfo[1]), float.Parse(tempInfo[2]));
+                    config.Rotation = new Vector3(float.Parse(tempInfo[0], CultureInfo.InvariantCulture), float.Parse(tempInfo[1], CultureInfo.InvariantCulture), float.Parse(tempInfo[2], CultureInfo.InvariantCulture));
                 }
                 // 模型动态与否
                 string isStatic = temp[index++];

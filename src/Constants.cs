@@ -189,7 +189,7 @@ public class UIPanelName {
 
 public class Constants {
     //服务器的信息
-    public const string UPDATE_SERVER_IP = "hhttp://203.0.113.10";
+    public const string UPDATE_SERVER_IP = "http://203.0.113.10";
     public const string UNLOCK_SERVER_IP = "http://203.0.113.10";
 
     //应用程序的包名

@@ -26,7 +26,7 @@ public class DragDropItem : UIDragDropItem {
     }
 
     protected override void OnDragDropRelease(GameObject surface) {
-        if (surface.name.Equals(_strRightName)) {
+        if (surface != null && surface.name.Equals(_strRightName)) {
             GuoBaoMusicManager.Instance.PlayMusic(MusicName.Succeed);
 
             // Without a custom handler, both the item and its target are hidden and the item is

@@ -122,6 +122,7 @@ public class EasyImageTargetBehaviour : ImageTargetBaseBehaviour
             }
             else
             {
+                staticAnimation.Unload(false);
                 StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicFruitsEnglish/" + _objName + ".assetbundle", HandleFinishDownload1));
             }
         }
@@ -134,6 +135,10 @@ public class EasyImageTargetBehaviour : ImageTargetBaseBehaviour
             Destroy(_staticObj);
         }
         GameObject staticObj = null;
+        if (!string.IsNullOrEmpty(serverVersion.error))
+        {
+            return;
+        }
         AssetBundle animation = serverVersion.assetBundle;
         UnityEngine.Object objectPrefab = animation.Load(_objName, typeof(GameObject));
         if (objectPrefab != null)

@@ -106,6 +106,11 @@ public class FenlelixMainScenesLogic : MonoBehaviour ,UIMgr.ILoadUIListener{
         
 	}
 
+    private void OnDestroy()
+    {
+        Disable();
+    }
+
     private void Disable()
     {
         Messenger.RemoveListener<bool>("NOTALLSHOW", setTips);

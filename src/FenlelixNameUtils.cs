@@ -55,7 +55,7 @@ public class FenlelixNameUtils : MonoBehaviour
             {
                 FenlelixGameLogic._DictSounds.TryGetValue(path, out clip03);
             }
-            timelong = clip02.length + 0.5f;
+            timelong = clip02 != null ? clip02.length + 0.5f : 0f;
             if (clip03 != null)
             {
                 timelong += clip03.length;
@@ -114,15 +114,21 @@ public class FenlelixNameUtils : MonoBehaviour
         // 6.5 and 8.5 s.
         if (clipThree != null)
         {
-            // The wait is measured from clipTwo, so clipTwo must be set whenever clipThree is.
-            yield return new WaitForSeconds(clipTwo.length + 0.5f);
+            // The wait is measured from clipTwo; a null clipTwo adds no wait.
+            if (clipTwo != null)
+            {
+                yield return new WaitForSeconds(clipTwo.length + 0.5f);
+            }
             audio.clip = clipThree;
             audio.Play();
         }
         if (clipFour !=null)
         {
-            // Likewise clipThree must be set whenever clipFour is given.
-            yield return new WaitForSeconds(clipThree.length + 0.5f);
+            // Likewise a null clipThree adds no wait.
+            if (clipThree != null)
+            {
+                yield return new WaitForSeconds(clipThree.length + 0.5f);
+            }
             audio.clip = clipFour;
             audio.Play();
         }

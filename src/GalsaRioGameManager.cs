@@ -24,7 +24,7 @@ public class GalsaRioGameManager
 	public static bool isreplay = false;
 
 	/// <summary>
-	/// Loading bar counters: TotalNum is the number of targets in the list, CurrNum the number
+	/// Loading bar counters: TotalNum is the number of valid targets in the list, CurrNum the number
 	/// loaded so far.
 	/// </summary>
 	public static int TotalNum = 0;

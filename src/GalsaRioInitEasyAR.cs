@@ -37,9 +37,8 @@ public class GalsaRioInitEasyAR : MonoBehaviour
         GalsaRioImageTarget imageTarget;
         var beh = EasyAR.ImageTarget.LoadListFromJsonFile(Application.persistentDataPath + "/HiCC/Res/GalsaRio/targets.json", EasyAR.StorageType.DATAROOT);
 
-        // Counts every entry, valid or not, so an invalid one keeps CurrNum from reaching TotalNum
-        // and tracking never starts.
-        GalsaRioGameManager.TotalNum = beh.Count;
+        // Counts only the valid entries, matching the targets created below.
+        GalsaRioGameManager.TotalNum = (from t in beh where t.IsValid select t).OfType<EasyAR.ImageTarget>().Count();
 
         foreach (var target in (from t in beh where t.IsValid select t).OfType<EasyAR.ImageTarget>())
         {
@@ -113,7 +112,7 @@ public class GalsaRioInitEasyAR : MonoBehaviour
         StartCoroutine(DownLoad(fileUrl + Application.persistentDataPath + "/HiCC/Res/GalsaRio/videotimelist.txt", (WWW download) =>
         {
             // One "name value" pair per line, split on a single space. A blank or one-word line
-            // throws, and a repeated name throws in Add. A trailing '\r' from Windows line endings
+            // is skipped, and a repeated name throws in Add. A trailing '\r' from Windows line endings
             // stays in the value.
             string[] arr = download.text.Split('\n');
 
@@ -121,6 +120,8 @@ public class GalsaRioInitEasyAR : MonoBehaviour
             for (int i = 0; i < arr.Length; i++)
             {
                 string[] ss = arr[i].Split(' ');
+                if (ss.Length < 2)
+                    continue;
 
                 GalsaRioGameManager.VideoTimeDictionary.Add(ss[0], ss[1]);
                 Debug.Log(ss[0] + "====================" + ss[1]);

@@ -366,6 +366,8 @@ public class GameMainUI : MonoBehaviour
 		if (str != null && str.Equals ("game/" + UIPanelName.ScanCodePanel)) {
 			if (GameManager.assetType == AssetType.MAGICDINOSAUR) {
 				_magicDinosaurGameLogic.goBack();
+			}else if(GameManager.assetType == AssetType.MAGICFRUITSENGLISH){
+				_magicFruitsEnglishGameLogic.goBack();
 			}else{
 				_gameLogic.goBack();
 			}

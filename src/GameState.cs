@@ -49,7 +49,9 @@ public class GameState : MonoBehaviour {
 			if (_animator.GetCurrentAnimatorStateInfo(0).IsName ("zou")) {
 				if (_animator.GetCurrentAnimatorStateInfo (0).normalizedTime >= 1) {
 					_animator.SetBool ("zou",false);
-					shiwulongs.SetActive(false);
+					if (shiwulongs != null) {
+						shiwulongs.SetActive(false);
+					}
 				}
 			} 
 		}

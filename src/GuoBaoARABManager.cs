@@ -56,6 +56,7 @@ public class GuoBaoARABManager : MonoBehaviour
 
             TextAsset txt = m_Download.assetBundle.Load(panelName, typeof(TextAsset)) as TextAsset;
             byte[] data = txt.bytes;
+            m_Download.assetBundle.Unload(false);
 
             byte[] decryptedData = Decryption(data);
 

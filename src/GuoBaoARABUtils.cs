@@ -73,8 +73,7 @@ public class GuoBaoARABUtils : MonoBehaviour
 	}
 
 	/// <summary>
-	/// On iOS this reads under "/Raw/", but getConfigFielWritePath always writes to the
-	/// persistentDataPath root.
+	/// Reads from the persistentDataPath root, where getConfigFielWritePath writes.
 	/// </summary>
 	public static string getConfigFileReadPath()
 	{
@@ -84,7 +83,7 @@ public class GuoBaoARABUtils : MonoBehaviour
 		} else if (Application.platform == RuntimePlatform.Android) {
 			path = Application.persistentDataPath + "/GuoBaoARconfig.txt";
 		} else if (Application.platform == RuntimePlatform.IPhonePlayer) {
-			path = Application.persistentDataPath + "/Raw/GuoBaoARconfig.txt";
+			path = Application.persistentDataPath + "/GuoBaoARconfig.txt";
 		}
 		return path;
 	}

@@ -118,6 +118,10 @@ public class GuoBaoARGameMain : MonoBehaviour
         UIEventListener.Get(_videolContainer).onClick = onCLickVideoBg;
         UIEventListener.Get(_closeBtn).onClick = OnClickCloseBtn;
         _uimanager = GuoBaoARGameUIManager.getInstance();
+    }
+
+    void OnEnable()
+    {
         Messenger.AddListener<string, string>("STARTFIGHT", startFight);
         Messenger.AddListener("FIGHT", Fight);
 
@@ -127,7 +131,7 @@ public class GuoBaoARGameMain : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes every Messenger listener added in Start, so a disabled panel no longer gets fight,
+    /// Removes every Messenger listener added in OnEnable, so a disabled panel no longer gets fight,
     /// guide or video messages.
     /// </summary>
     void OnDisable()

@@ -45,7 +45,7 @@ public class GuoBaoARInitAR : MonoBehaviour
 
         GuoBaoARImageTargetBehavior targetBehavior;
         //将json字符串中的值实例化成object类型
-        List<Target> targets = ImageTarget.LoadListFromJsonFile(path, StorageType.Assets);
+        List<Target> targets = ImageTarget.LoadListFromJsonFile(path, StorageType.Absolute);
 
         // Invalid entries and entries that are not ImageTarget are skipped without any message.
         foreach (var imageTarget in targets.Where(t => t.IsValid).OfType<ImageTarget>())

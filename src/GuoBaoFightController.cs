@@ -120,6 +120,11 @@ public class GuoBaoFightController : MonoBehaviour
 			go.transform.localScale=Vector3.one;
 			// Layer 31 and this object's tag are applied to the whole hierarchy.
 			changeLayer(go,31);
+			if(_leftModel!=null&&_rightModel!=null)
+			{
+				Destroy(go);
+				return;
+			}
 			modelComeOn(go);
 			if(_leftModel==null)
 			{

@@ -17,6 +17,7 @@ public class GuoBaoLoadConfig: MonoBehaviour{
 		// Rows are split on '\r', and the '\n' left at the start of each row is stripped from the
 		// first field only. The header row and the last piece are skipped.
 		string[] str = text.text.Split ('\r');
+		_CardData.Clear();
 		// Fields must not contain commas, and each row needs 5 fields here and 7 in the fight
 		// table.
 		for (int i = 1; i < str.Length-1; i++) {
@@ -27,6 +28,7 @@ public class GuoBaoLoadConfig: MonoBehaviour{
 
 		text1 = Resources.Load ("Cardconfig1")as TextAsset;
 		string[] str1 = text1.text.Split ('\r');
+		_FightCardData.Clear();
 		for (int i = 1; i < str1.Length-1; i++) {
 			string[] _tempStr = str1[i].Split(',');
 			// Columns 3 and 4 go in as combat then star, the reverse of the field order in the

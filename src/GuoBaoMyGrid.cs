@@ -59,11 +59,11 @@ public class GuoBaoMyGrid : MonoBehaviour {
 			int _y = (Mathf.CeilToInt((float)(i + 1) / ColumnLimit)) - 1;
 			//格子所在列数
 			int _X = i % ColumnLimit;
-			// With an odd child count, the last child is centred at x = 0 when there is more than
-			// one row or it is the only child.
+			// With an odd child count, the last child is centred at x = 0 when it sits alone in its
+			// row, either below other rows or as the only child.
 			if (i == transform.childCount - 1 && transform.childCount % 2 != 0)
 			{
-				if (_curYColumnCount != 1 || transform.childCount == 1)
+				if ((_curYColumnCount != 1 && _X == 0) || transform.childCount == 1)
 				{
 					transform.GetChild(i).localPosition = new Vector2(0, - _y * CellHeight);
 				}

@@ -43,6 +43,10 @@ public class GuoBaoVideoTargetBehavior :ImageTargetBehaviour {
 		// The video object is built when GuoBaoARGameUIManager raises LoadVideoSuccess.
 		GuoBaoARGameUIManager.LoadVideoSuccess+=LoadVideo;
 	}
+	void OnDisable()
+	{
+		GuoBaoARGameUIManager.LoadVideoSuccess-=LoadVideo;
+	}
 	public void LoadVideo(AssetBundle ab)
 	{
 		

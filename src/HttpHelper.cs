@@ -100,6 +100,8 @@ public class HttpHelper
             if (response.StatusCode != HttpStatusCode.OK)
             {
                 response.Close();
+                if (downLoadError != null)
+                    downLoadError("ResponseCallback downLoadError:" + response.StatusCode);
                 return;
             }
 
@@ -131,15 +133,17 @@ public class HttpHelper
         catch (Exception e)
         {
             Debug.Log("ResponseCallback :" + e.Message);
+            if (downLoadError != null)
+                downLoadError("ResponseCallback downLoadError:" + e.Message);
         }
     }
 
 
     private void ReadDataCallback(IAsyncResult ar)
     {
+        WebReqState state = ar.AsyncState as WebReqState;
         try
         {
-            WebReqState state = ar.AsyncState as WebReqState;
             int nRead = state.OrginalStream.EndRead(ar);
             // A read of 0 bytes means end of stream. Completion is then reported before the file,
             // stream and response are closed.
@@ -179,6 +183,21 @@ public class HttpHelper
         catch (Exception ex)
         {
             Debug.Log("ReadDataCallback :" + ex.Message);
+            if (downLoadError != null)
+                downLoadError("ReadDataCallback downLoadError:" + ex.Message);
+            if (state != null)
+            {
+                try
+                {
+                    if (state.OrginalStream != null) state.OrginalStream.Close();
+                    if (state.WebResponse != null) state.WebResponse.Close();
+                    if (state.fs != null) state.fs.Close();
+                }
+                catch (Exception closeEx)
+                {
+                    Debug.Log("ReadDataCallback close :" + closeEx.Message);
+                }
+            }
         }
     }
 
@@ -200,6 +219,7 @@ public class HttpHelper
             request.Proxy = null;
             HttpWebResponse webResponse = (HttpWebResponse) request.GetResponse();
             long fileSize = webResponse.ContentLength;
+            webResponse.Close();
             return fileSize;
         }
         catch (Exception ex)

@@ -53,13 +53,13 @@ public class LANNOTROGestureOperation : MonoBehaviour
 
 		
 		float tcY = __model.transform.localScale.y;
-		// Only the Y component is checked; if it leaves half to double DefaultScale, the scale is
+		// Only the Y component is checked; if it leaves half to double start scale times DefaultScale, the scale is
 		// clamped to start scale times that limit.
-		if(tcY > DefaultScale*2)
+		if(tcY > LANNOTROGameManager.Instance.ModelStartScale.y*DefaultScale*2)
 		{
 			__model.transform.localScale = LANNOTROGameManager.Instance.ModelStartScale*DefaultScale*2;
 		}
-		else if(tcY < DefaultScale/2)
+		else if(tcY < LANNOTROGameManager.Instance.ModelStartScale.y*DefaultScale/2)
 		{
 			__model.transform.localScale = LANNOTROGameManager.Instance.ModelStartScale*DefaultScale/2;
 		}

@@ -24,6 +24,7 @@ public class LANNOTROMusicManager : MonoBehaviour
     private MyAssetBundle _assetBundle;
     private AudioSource _nameAudio;
     private AudioSource _otherAudio;
+    private Coroutine _otherLoopRoutine;
     private Dictionary<string, AudioClip> _musicDc = new Dictionary<string, AudioClip>();
     private List<string> _musicNameList = new List<string>();  //储存已加载的动物声音名称
     /// <summary>
@@ -36,7 +37,7 @@ public class LANNOTROMusicManager : MonoBehaviour
     {
         _nameAudio = gameObject.AddComponent<AudioSource>();
         _otherAudio = gameObject.AddComponent<AudioSource>();
-        // Loading is asynchronous; until the callback runs _assetBundle is null and any Play call
+        // Loading is asynchronous; until the callback runs _assetBundle is null and any other Play call
         // that misses the cache dereferences it.
         MyAssetBundle.Load("Music", (ab) => { _assetBundle = ab; });
     }
@@ -54,6 +55,7 @@ public class LANNOTROMusicManager : MonoBehaviour
         }
         else
         {
+            if (_assetBundle == null) { StartCoroutine(playWhenLoaded(musicPath)); return; }
             audio = _assetBundle.Load<AudioClip>(musicPath);
             // A clip missing from the bundle leaves the current voice stopped and plays nothing.
             if (audio == null) return;
@@ -127,7 +129,7 @@ public class LANNOTROMusicManager : MonoBehaviour
             _musicDc.Add(musicPath, audio);
         }
 
-        StopAllCoroutines();
+        if (_otherLoopRoutine != null) StopCoroutine(_otherLoopRoutine);
         _otherAudio.loop = isLoop;
         _otherAudio.clip = audio;
         _otherAudio.Play();
@@ -135,7 +137,7 @@ public class LANNOTROMusicManager : MonoBehaviour
         if (isLoop)
         {
             // A looping sound is cut off after 5 seconds and looping is turned off.
-            StartCoroutine(waitToEnd(() => { _otherAudio.Stop(); _otherAudio.loop = false; }, 5, false));
+            _otherLoopRoutine = StartCoroutine(waitToEnd(() => { _otherAudio.Stop(); _otherAudio.loop = false; }, 5, false));
         }
     }
 
@@ -166,6 +168,12 @@ public class LANNOTROMusicManager : MonoBehaviour
     public bool IsNameVoicePlaying()
     {
         return _nameAudio.isPlaying;
+    }
+
+    private IEnumerator playWhenLoaded(string musicPath)
+    {
+        while (_assetBundle == null) yield return null;
+        PlayMusic(musicPath);
     }
 
     IEnumerator waitToEnd(System.Action callback, float time, bool isAgain)

@@ -135,7 +135,9 @@ public class LoadingAssetBundle : MonoBehaviour
         // Only when exactly 20 models are loaded does the bar speed up and the bundle unload; any
         // other count leaves the bar at its slow speed.
         if (GameManager.assetbunldList.Count == 20) {
-            fSpeed = 0.5f;
+            if (fSpeed > 0) {
+                fSpeed = 0.5f;
+            }
             bundle.Unload(false);
         }
     }

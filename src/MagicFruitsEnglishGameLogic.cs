@@ -21,6 +21,7 @@ public class MagicFruitsEnglishGameLogic : MonoBehaviour {
     void Awake()
     {
         _tracker = GameObject.FindObjectOfType<ImageTrackerBehaviour>();
+        _barcodeScanner = GameObject.FindObjectOfType<BarCodeScannerBehaviour>();
         GameManager.initNameList();
     }
 
@@ -208,7 +209,11 @@ public class MagicFruitsEnglishGameLogic : MonoBehaviour {
 
     void showCardLinkPanel(WWW loadFile) {
 
-        GameManager.gameAtlas = loadFile.assetBundle;
+        AssetBundle atlas = loadFile.assetBundle;
+        if (atlas != null)
+        {
+            GameManager.gameAtlas = atlas;
+        }
         StartCoroutine(ComUtil.LoadResoures(Util.DataPath + "uiprefabs/game/cardLinkPanel.assetbundle", (loadFile1) =>
         {
             AssetBundle assetBunlde = loadFile1.assetBundle;
@@ -221,7 +226,11 @@ public class MagicFruitsEnglishGameLogic : MonoBehaviour {
 
     
     void showGestureGuidePanel(WWW loadFile) {
-        GameManager.gameAtlas = loadFile.assetBundle;
+        AssetBundle atlas = loadFile.assetBundle;
+        if (atlas != null)
+        {
+            GameManager.gameAtlas = atlas;
+        }
         StartCoroutine(ComUtil.LoadResoures(Util.DataPath + "uiprefabs/game/gestureGuidePanel.assetbundle", (loadFile1) =>
         {
             AssetBundle assetBunlde = loadFile1.assetBundle;

@@ -58,8 +58,9 @@ public class MagicFruitsEnglishGestureOperation : MonoBehaviour
 	{
 		if (GameManager.isStaticAnimal)
 		{
-            Vector2 m = gesture.Move;
-            gameObject.transform.localPosition += new Vector3(m.x, m.y, 0);
+            Vector2 m = gesture.Move / 200;
+            Vector3 p = gameObject.transform.localPosition + new Vector3(m.x, m.y, 0);
+            gameObject.transform.localPosition = new Vector3(Mathf.Clamp(p.x, -0.3f, 0.3f), Mathf.Clamp(p.y, -0.9f, 0.6f), p.z);
 		}
 		
 	}

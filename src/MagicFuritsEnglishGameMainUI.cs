@@ -22,6 +22,7 @@ public class MagicFuritsEnglishGameMainUI : MonoBehaviour
 
     private string _curObjName;
     private string _curObjType;
+    private int _introduceToken;
 
     private bool _enablePlayNameSound;
     private bool _enablePlayIntroduceSound;
@@ -78,6 +79,7 @@ public class MagicFuritsEnglishGameMainUI : MonoBehaviour
         // The letter light is shown only for letter and number cards.
         _abcLight.SetActive("Abc".Equals(_curObjType) || "Number".Equals(_curObjType));
         stopIntroduceSound();
+        _introduceToken++;
         _curObjName = name;
         //水果蔬菜类 播放介绍语音、播放名称语音
         if (_curObjType.Equals("Fruit") || _curObjType.Equals("Vegetable"))
@@ -167,9 +169,10 @@ public class MagicFuritsEnglishGameMainUI : MonoBehaviour
     {
         // An extra 0.6 seconds is added as a gap after the name clip; if the name is still playing
         // by then, the introduction is dropped rather than overlapping.
+        int token = _introduceToken;
         yield return new WaitForSeconds(t+0.6f);
         Debug.LogError("_audioName.isPlaying===="+_audioName.isPlaying);
-        if (_audioName.isPlaying)
+        if (_audioName.isPlaying || token != _introduceToken)
         {
             yield break;
         }

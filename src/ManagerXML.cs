@@ -16,8 +16,8 @@ public class ManagerXML : MonoBehaviour {
 	/// </summary>
 	public static string configfilePath = string.Concat(Application.persistentDataPath, "/configfile/AnimalVersion.xml");
 	/// <summary>
-	/// Entries that CreateXMLFile writes out. ReadXMLFile and OnSaveXml only ever append to this
-	/// list; nothing here clears it.
+	/// Entries that CreateXMLFile writes out. ReadXMLFile refills this list from the local version
+	/// file; OnSaveXml appends to it.
 	/// </summary>
 	private List<AnimalCategory> updateXml=new List<AnimalCategory>();
 	public static string savePath;
@@ -132,7 +132,7 @@ public class ManagerXML : MonoBehaviour {
 
 	/// <summary>
 	/// Returns null, not an empty list, when the file is missing. Non-element children such as
-	/// comments and whitespace are skipped. Each entry read is also appended to updateXml.
+	/// comments and whitespace are skipped. When reading configfilePath, updateXml is refilled with the entries read.
 	/// </summary>
 	public  List<AnimalCategory> ReadXMLFile(string fileNamePath)
 	{
@@ -144,6 +144,9 @@ public class ManagerXML : MonoBehaviour {
 		}
 		XmlDocument xmlDoc = new XmlDocument();
 		xmlDoc.Load(fileNamePath);
+		if (fileNamePath == configfilePath) {
+			updateXml.Clear();
+		}
 		XmlElement xmlRoot = xmlDoc.DocumentElement;
 		int i = 0;
 		foreach(XmlNode xn in xmlRoot.ChildNodes)
@@ -157,7 +160,9 @@ public class ManagerXML : MonoBehaviour {
 			t.versionID = (xn as XmlElement).GetAttribute("versionID");
 			t.DownUrl = (xn as XmlElement).GetAttribute("DownUrl");
 			tListData.Add(t);
-			updateXml.Add(t);
+			if (fileNamePath == configfilePath) {
+				updateXml.Add(t);
+			}
 			i++;
 		}
 		xmlRoot = null;
@@ -277,7 +282,7 @@ public class ManagerXML : MonoBehaviour {
 			}
 		}
 		Debug.Log (i + "   " + serverDateList.Count);
-		if (XmlDataList.Count != serverDateList.Count) {
+		if (serverDateList.Count != 0) {
 			i = 0;
 			if (serverDateList.Count != 0) {
 				for (; i < serverDateList.Count; i++) {
@@ -325,7 +330,7 @@ public class ManagerXML : MonoBehaviour {
 			byte[] downloadBytes = downfile.bytes;
 			int length = downloadBytes.Length;
 			Debug.Log (length);
-			StartCoroutine(SaveLocalAssetBundle(configfilePath, "land.assetbundle", downfile.bytes, downfile.bytes.Length));
+			StartCoroutine(SaveLocalAssetBundle(configfilePath.Substring(0, configfilePath.LastIndexOf("/")+1), assetbundleName + ".assetbundle", downfile.bytes, downfile.bytes.Length));
 			Debug.Log("download success");
 			// StartCoroutine runs SaveLocalAssetBundle up to its first yield, so the write
 			// finishes before Dispose.

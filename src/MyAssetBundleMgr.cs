@@ -7,6 +7,7 @@ public class MyAssetBundleMgr : MonoBehaviour {
 
     public Dictionary<string, MyAssetBundle> AlreadyHadAssetBundle_DC = new Dictionary<string, MyAssetBundle>();
     public Dictionary<string, int> ReferenceCount_DC = new Dictionary<string, int>();
+    internal Dictionary<string, MyAssetBundle> Loading_DC = new Dictionary<string, MyAssetBundle>();
 
     private static MyAssetBundleMgr _inst;
     /// <summary>
@@ -70,6 +71,7 @@ public class MyAssetBundle
     }
 
     event Action<MyAssetBundle> _callback;
+    int _refCount = 1;
 
     void register(string path, Action<MyAssetBundle> callback)
     {
@@ -87,10 +89,20 @@ public class MyAssetBundle
         //就算该资源已经下载但是在下载过程中此时进入该if语句也要返回，如果为null就会进去在次加载资源，导致资源错乱
         else
         {
+            MyAssetBundle pending;
+            if (MyAssetBundleMgr.init().Loading_DC.TryGetValue(_assetBundleName, out pending))
+            {
+                // A Load made while the same name is still downloading joins that download.
+                pending._refCount++;
+                if (callback != null)
+                {
+                    pending._callback += callback;
+                }
+                return;
+            }
+
             if (callback != null)
             {
-                // Two Load calls for the same name made before the first finishes each start their
-                // own download, and the second Add on the same key throws.
                 _callback += callback;
             }
 
@@ -98,6 +110,7 @@ public class MyAssetBundle
             // "Music" becomes ".../res/Music.assetbundle".
             path = "file:///" + Application.persistentDataPath + "/HiCC/Res/QiTianZhen/res/" + path + ".assetbundle";
 
+            MyAssetBundleMgr.init().Loading_DC.Add(_assetBundleName, this);
             MyAssetBundleMgr.init().StartCoroutine(loadAsset(path));
         }
     }
@@ -112,8 +125,9 @@ public class MyAssetBundle
 
         // Registration happens only after the download completes, so a failed download still gets
         // stored with a null bundle.
+        MyAssetBundleMgr.init().Loading_DC.Remove(_assetBundleName);
         MyAssetBundleMgr.init().AlreadyHadAssetBundle_DC.Add(_assetBundleName, this);
-        MyAssetBundleMgr.init().ReferenceCount_DC.Add(_assetBundleName, 1);
+        MyAssetBundleMgr.init().ReferenceCount_DC.Add(_assetBundleName, _refCount);
         if (_callback != null)
         {
             _callback(this);

@@ -144,14 +144,14 @@ public partial class NameUtils:MonoBehaviour{
 		if(clipTwo!=null){
 			// Example: a 1.2 s "C_" clip and a 0.8 s "E_" clip give 1.2 + 0.5 + 0.8 = 2.5 s. The
 			// 0.5 s matches the gap waited in playSound.
-			duration=clipOne.length + 0.5f;
+			duration=(clipOne!=null ? clipOne.length : 0) + 0.5f;
 		}else{
 			duration=0;
 		}
 		if(clipTwo!=null){
 			duration+=clipTwo.length;
 		}else   
-			duration=0;
+			duration=(clipOne!=null) ? clipOne.length : 0;
 		// The "E_" clip goes in the first slot, so the English name is heard first and the "C_"
 		// name follows.
 		behaviour.StartCoroutine(playSound(audio, clipTwo, clipOne));

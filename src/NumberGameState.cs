@@ -14,6 +14,7 @@ public class NumberGameState : MonoBehaviour {
     AudioSource _outwordAudiosource;
     bool _isNumber = true;
     bool _isClickAble = true;
+    bool _isDownloading = false;
 
     void Start()
     {
@@ -84,8 +85,14 @@ public class NumberGameState : MonoBehaviour {
         // existing instance.
         if (_outword == null)
         {
+            if (_isDownloading)
+            {
+                return;
+            }
+            _isDownloading = true;
             FenlelixGameManager.HandleFinishDownload handler = delegate(WWW serverVersion)
             {
+                _isDownloading = false;
                 AssetBundle assetBundle = serverVersion.assetBundle;
                 // The object's name must be a key in _outMap, or the lookup throws.
                 UnityEngine.Object obj = assetBundle.Load(_outMap[gameObject.name], typeof(GameObject));

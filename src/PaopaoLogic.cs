@@ -148,6 +148,7 @@ public class PaopaoLogic : MonoBehaviour {
         }
         if(!_timeStop)
         {
+            float lastTime = _time;
             _time = _time + Time.deltaTime;
             
             if(_numberFlag)
@@ -163,10 +164,9 @@ public class PaopaoLogic : MonoBehaviour {
                 _numberTimeRandom = _numberTimeRandom + _numberTime;
             }
 
-            // The flag rerolls the offset when the whole second after _time divides by the
-            // interval; with a 1.5 interval an integer is never a multiple, so numbers and letters
-            // keep their first offset.
-            if((int)(_time+1)%_numberTime==0)
+            // The flag rerolls the offset once, in the frame where the whole second after _time
+            // turns to a multiple of the interval.
+            if((int)(_time+1)!=(int)(lastTime+1) && (int)(_time+1)%_numberTime==0)
             {
                 _numberFlag = true;
             }
@@ -184,7 +184,7 @@ public class PaopaoLogic : MonoBehaviour {
                 _BoomTimeRandom = _BoomTimeRandom + _boomTime;
             }
 
-            if ((int)(_time + 1) % _boomTime == 0)
+            if ((int)(_time + 1) != (int)(lastTime + 1) && (int)(_time + 1) % _boomTime == 0)
             {
                 _boomFlag = true;
             }
@@ -200,7 +200,7 @@ public class PaopaoLogic : MonoBehaviour {
                 createBubble(bubbleType.zimu);
                 _zimuTimeRandom = _zimuTimeRandom + _zimuTime;
             }
-            if ((int)(_time + 1) % _zimuTime == 0)
+            if ((int)(_time + 1) != (int)(lastTime + 1) && (int)(_time + 1) % _zimuTime == 0)
             {
                 _zimuFlag = true;
             }
@@ -215,7 +215,7 @@ public class PaopaoLogic : MonoBehaviour {
                 createBubble(bubbleType.candy);
                 _candyTimeRandom = _candyTimeRandom + _candyTime;
             }
-            if ((int)(_time + 1) % _candyTime == 0)
+            if ((int)(_time + 1) != (int)(lastTime + 1) && (int)(_time + 1) % _candyTime == 0)
             {
                 _candyFlag = true;
             }
@@ -232,7 +232,7 @@ public class PaopaoLogic : MonoBehaviour {
                 createBubble(bubbleType.empty);
                 _emptyTimeRandom = _emptyTimeRandom + _emptyTime;
             }
-            if ((int)(_time + 1) % _emptyTime == 0)
+            if ((int)(_time + 1) != (int)(lastTime + 1) && (int)(_time + 1) % _emptyTime == 0)
             {
                 _emptyFlag = true;
             }

@@ -14,6 +14,9 @@ public class RainDropAssetBundle
     //ab包
     AssetBundle _assetBundle;
 
+    // Further Load calls made for this bundle while its download was running.
+    int _waiting;
+
 
     /// <summary>
     /// Private so that instances are only created through Load.
@@ -67,6 +70,18 @@ public class RainDropAssetBundle
             return;
         }
 
+        RainDropAssetBundle pending;
+        if (RainDropAssetBundleMgr.init().Loading_DC.TryGetValue(_assetBundleName, out pending))
+        {
+            pending._waiting++;
+            if (callback != null)
+            {
+                pending._callback += callback;
+            }
+            return;
+        }
+        RainDropAssetBundleMgr.init().Loading_DC.Add(_assetBundleName, this);
+
         if (callback != null)
         {
             _callback += callback;
@@ -88,12 +103,13 @@ public class RainDropAssetBundle
         WWW load = new WWW(path);
 
         yield return load;
+        RainDropAssetBundleMgr.init().Loading_DC.Remove(_assetBundleName);
         loadIt(load.assetBundle);
 
-        // The bundle joins the cache only after the download has finished, and its first owner
-        // starts the count at one.
+        // The bundle joins the cache only after the download has finished, and the count starts
+        // at one for its first owner plus one for each Load made while it was downloading.
         RainDropAssetBundleMgr.init().AlreadyHadAssetBundle_DC.Add(_assetBundleName, this);
-        RainDropAssetBundleMgr.init().ReferenceCount_DC.Add(_assetBundleName, 1);
+        RainDropAssetBundleMgr.init().ReferenceCount_DC.Add(_assetBundleName, 1 + _waiting);
 
 
         if (_callback != null)

@@ -24,6 +24,9 @@ public class RainDropAssetBundleMgr : MonoBehaviour
     /// </summary>
     public Dictionary<string, int> ReferenceCount_DC = new Dictionary<string, int>();
 
+    // Bundles whose download is still running, by name.
+    internal Dictionary<string, RainDropAssetBundle> Loading_DC = new Dictionary<string, RainDropAssetBundle>();
+
 
 
 

@@ -57,7 +57,7 @@ public class RainDropGameMainUI : MonoBehaviour {
         EventDelegate.Add(Watch.transform.Find("listen").GetComponent<UIButton>().onClick, ChangeListenState);
 	}
 
-    void Destory()
+    void OnDestroy()
     {
         removeListen();
     }

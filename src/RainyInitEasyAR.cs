@@ -62,9 +62,9 @@ public class RainyInitEasyAR : MonoBehaviour {
         _GuoBaoARTracker = FindObjectOfType<ImageTrackerBaseBehaviour>();
 
 
-        targetList = ImageTarget.LoadListFromJsonFile(path, StorageType.Assets);
+        targetList = ImageTarget.LoadListFromJsonFile(path, StorageType.Absolute);
         // TotalNum is the divisor for the loading progress in RainyDropImageTarget.OnTargetLoad.
-        RainyDropGameManager.Inst.TotalNum = targetList.Count;
+        RainyDropGameManager.Inst.TotalNum = targetList.Where(t => t.IsValid).OfType<ImageTarget>().Count();
         Debug.Log(RainyDropGameManager.Inst.TotalNum);
         // Only valid image targets get a GameObject, named after the target and placed under
         // _targetParent.

@@ -80,7 +80,7 @@ public class ResUpdate : MonoBehaviour
 			serverResPath = "MagicFruitsEnglish/";
 			break;
 		case AssetType.TIYANGUAN: 
-			serverResPath = "MagicExperience";
+			serverResPath = "MagicExperience/";
 			break;
 		case AssetType.QITIANZHEN: 
 			serverResPath = "QiTianZhen/";
@@ -520,6 +520,10 @@ public class ResUpdate : MonoBehaviour
 		#region
 		Destroy(go.transform.parent.gameObject);
 		
+		if (NeedDownFiles.Count == 0) {
+			Start ();
+			return;
+		}
 		string file = NeedDownFiles [0];
 		StartCoroutine (DownLoad (SERVER_RES_URL + file, (WWW w) => {
 			NeedDownFiles.RemoveAt(0);

@@ -111,7 +111,7 @@ public class ResUpdate_httpDownFile : MonoBehaviour
 			assestName = "MagicDinosaur/";
 			break;
 		case AssetType.MAGICMAT:
-			assestName = "MagicMat";
+			assestName = "MagicMat/";
 			break;
 		case AssetType.FENLELIX:
 			assestName = "MagicFenleLix/";
@@ -120,7 +120,7 @@ public class ResUpdate_httpDownFile : MonoBehaviour
 			assestName = "MagicFruitsEnglish/";
 			break;
 		case AssetType.TIYANGUAN:
-			assestName = "MagicExperience";
+			assestName = "MagicExperience/";
 			break;
 		case AssetType.QITIANZHEN:
 			assestName = "QiTianZhen/";

@@ -25,6 +25,11 @@ public class StartGuoBaoARGame : MonoBehaviour
     
 		}
 
+		void OnDisable ()
+		{
+				GuoBaoARconfigFileManager.getResult -= baseLoadConfigCallBack;
+		}
+
 		public void baseLoadConfigCallBack (List<string> resultList)
 		{
 				Debug.Log ("配置文件匹配结果：" + resultList.Count);

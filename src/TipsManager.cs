@@ -32,9 +32,9 @@ public class TipsManager : MonoBehaviour {
     public void OnsetTips( string message,string  spriteName,float delay)
     {
         gameObject.SetActive(true);
-        _instance.messageLabe.text = message;
-        _instance.messageTexture.spriteName = spriteName;
-        _instance.messageTexture.MakePixelPerfect();
+        messageLabe.text = message;
+        messageTexture.spriteName = spriteName;
+        messageTexture.MakePixelPerfect();
         StartCoroutine(setDelay(delay));
     }
 	void Start () {

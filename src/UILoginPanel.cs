@@ -118,6 +118,8 @@ public class UILoginPanel : MonoBehaviour
                     RegisterManager.findPassWordGame.SetActive(false);
                 }
 
+                DestroyImmediate(game);
+                register._instance = RegisterManager.registerGame.GetComponent<register>();
                 RegisterManager.registerGame.SetActive(true);
             }
             OnHide();

@@ -225,8 +225,8 @@ public class UIManager : MonoBehaviour
                 destroyPanel(_existPanelPaths.Last.Value);
             }
         }
-        // Dictionary.Add throws if this path is already open lower in the stack, because only the
-        // top entry is checked above.
+        // A path already open lower in the stack is closed first, so it is reopened on top.
+        destroyPanel(path);
         _existPanels.Add(path, obj);
         _existPanelPaths.AddLast(path);
         return obj;

@@ -72,6 +72,6 @@ public class UIMyWrapContent: UIWrapContent {
 
 	protected override void UpdateItem(Transform item, int index)
 	{
-		Log.Debug("UpdateItem........."+mTrans.GetChild(index)+"......."+(index+1));
+		Log.Debug("UpdateItem........."+item+"......."+(index+1));
 	}
 }

@@ -59,7 +59,7 @@ public class UISettingPanel : SingletonMonoBase<UISettingPanel>, UIMgr.ILoadUILi
 		guideSprite = transform.FindChild ("Guide").GetComponent<UISprite> ();
 		activateProduct = transform.FindChild("ActivateProduct").GetComponent<UISprite>();
 		aboutSprite = transform.FindChild ("about").GetComponent<UISprite> ();
-		versionSprite = transform.FindChild ("version").GetComponent<UISprite> ();
+		versionSprite = transform.FindChild ("version") != null ? transform.FindChild ("version").GetComponent<UISprite> () : null;
 
 		// The version row is optional. When present, its label shows a fixed version text and
 		// tapping it checks the server.

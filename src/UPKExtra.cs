@@ -20,7 +20,7 @@ public class UPKExtra
         m_allFileInfoDic.Clear();
         int filelength = 0;
         //开始读取
-        using (FileStream fs = new FileStream(upkfilepath, FileMode.Open))
+        using (FileStream fs = new FileStream(upkfilepath, FileMode.Open, FileAccess.Read))
         {
             //设置初始坐标
             fs.Seek(0, SeekOrigin.Begin);

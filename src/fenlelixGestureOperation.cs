@@ -201,7 +201,7 @@ public class fenlelixGestureOperation : MonoBehaviour {
 						yunAnimator.SetInteger("actId", actId);
 						yunAnimator2.SetInteger("actId", actId);
 						}
-						if(!cube.name.Equals("feiji"))
+						if(!cube.name.Equals("feiji") && actlist!=null)
 						{
 						string aName="fenlelix_"+cube.name+"_"+actlist[actId]._name;
 						}

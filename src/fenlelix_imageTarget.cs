@@ -252,7 +252,7 @@ public class fenlelix_imageTarget : ImageTargetBehaviour, IResLoadListener
 			    _modelGo.AddComponent<PinchRecognizer>();
 				if (_bgScene != null && _modelGo != null)
 				{
-                    string typeScene = FenlelixNameUtils.getAnimalType(_target.Name);
+                    string typeScene = FenlelixNameUtils.getAnimalType(_modelGo.name);
                     // A fruit's background travels with the model. Other backgrounds are hidden
                     // but stay in loadScenesList for reuse by setBgScenes.
                     if (typeScene == "fruit")
@@ -274,11 +274,11 @@ public class fenlelix_imageTarget : ImageTargetBehaviour, IResLoadListener
 				}
                 if (GameManager.IsFrontCamera)
                 {
-                    FenlelixGameManager.setFrontCameraStaticTransform(_modelGo, _target.Name);
+                    FenlelixGameManager.setFrontCameraStaticTransform(_modelGo, _modelGo.name);
                 }
                 else
                 {
-                    FenlelixGameManager.setLostPos(_target.Name, _modelGo.transform);
+                    FenlelixGameManager.setLostPos(_modelGo.name, _modelGo.transform);
                 }
 			}
 			GameManager._currObject = _modelGo;
@@ -609,10 +609,12 @@ public class fenlelix_imageTarget : ImageTargetBehaviour, IResLoadListener
                 {
                     lastTarget._coloring.removeListener();
                 }
+                _directionalLight.transform.parent = this.transform;
                 // Unlike LoadModel, this path also destroys the previous target's background.
                 Destroy(lastTarget._modelGo);
                 if (lastTarget._bgScene != null)
                 {
+                    lastTarget.loadScenesList.Remove(lastTarget._bgScene);
                     Destroy(lastTarget._bgScene);
                 }
             }

@@ -21,7 +21,7 @@ public class httpDownFile : MonoBehaviour
     string rootPath;
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         rootPath = Application.persistentDataPath;
 
@@ -73,7 +73,7 @@ public class httpDownFile : MonoBehaviour
     //异步下载file
     private void DownAsset(object file)
     {
-        HttpHelper downfile = new HttpHelper(Application.persistentDataPath);
+        HttpHelper downfile = new HttpHelper(rootPath);
         downfile.myDelegate += new HttpHelper.MyDelegate(myFunciton1);
         downfile.downLoadProgress += new HttpHelper.DownloadPorgress(downloadProgress);
         downfile.AsyDownLoad("https://203.0.113.10/App/IOS/" + file);

@@ -39,7 +39,7 @@ public class initEasyAR : MonoBehaviour
         Log.Debug(Application.persistentDataPath);
         List<Target> targetList = new List<Target>();
 
-        targetList = ImageTarget.LoadListFromJsonFile(Application.persistentDataPath + "/HiCC/Res/MagicFruitsEnglish/targets.json", StorageType.Assets);
+        targetList = ImageTarget.LoadListFromJsonFile(Application.persistentDataPath + "/HiCC/Res/MagicFruitsEnglish/targets.json", StorageType.Absolute);
 
         Debug.Log("targetList-----------------------" + targetList.Count);
         // Invalid entries are skipped, and only ImageTarget entries get a GameObject. An empty

@@ -117,6 +117,7 @@ public class test : SingletonMonoBase<test>, UIMgr.ILoadUIListener {
 
 	void OnReturn(GameObject go)
 	{
+		Messenger.RemoveListener (DefineMessageID.KaoKaoNiPlaySound.ToString (), playSound);
 		Destroy (gameObject);
 		UILessionsPanel._instance.gameObject.SetActive (true);
 	}
@@ -300,6 +301,7 @@ public class test : SingletonMonoBase<test>, UIMgr.ILoadUIListener {
 	public void OnClickReturn(GameObject go)
 	{
 		UILessionsPanel._instance.gameObject.SetActive (true);
+		Messenger.RemoveListener (DefineMessageID.KaoKaoNiPlaySound.ToString (), playSound);
 		Destroy (gameObject);
 	}
 
@@ -314,6 +316,7 @@ public class test : SingletonMonoBase<test>, UIMgr.ILoadUIListener {
 			audio.clip=null;
 		}
 		isSoundPlaying = false;
+		Messenger.RemoveListener (DefineMessageID.KaoKaoNiPlaySound.ToString (), playSound);
 		Destroy (gameObject);
 	}
 

@@ -50,9 +50,9 @@ public class RainDropGestureOperation : MonoBehaviour {
     {
         if (RainyDropGameManager.Inst.isStaticAnimal)
         {
-            // Swipe moves the model by the raw gesture movement, with no scaling or clamping,
-            // unlike drag.
-            gameObject.transform.localPosition += new Vector3(gesture.Move.x, gesture.Move.y, 0);
+            // Swipe moves the model as drag does: 1/200 local unit per pixel, within the same limits.
+            Vector3 p = gameObject.transform.localPosition + new Vector3(gesture.Move.x / 200, gesture.Move.y / 200, 0);
+            gameObject.transform.localPosition = new Vector3(Mathf.Clamp(p.x, -3.0f, 3.0f), Mathf.Clamp(p.y, -9.0f, 6f), p.z);
         }
        
     }

@@ -53,8 +53,9 @@ public class fenlelixGestureOperation : MonoBehaviour {
 	}
 	void OnSwipe( SwipeGesture gesture ) {
 		if (FenlelixGameManager.isStaticAnimal) {
-			Vector2 move=gesture.Move;
-			gameObject.transform.localPosition +=new Vector3(move.x,move.y,0);
+			Vector2 move=gesture.Move/200;
+			Vector3 p=gameObject.transform.localPosition+new Vector3(move.x,move.y,0);
+			gameObject.transform.localPosition=new Vector3(Mathf.Clamp(p.x,-1.5f,1.5f),Mathf.Clamp(p.y,-1.2f,1f),p.z);
 			Debug.Log("x :"+move.x+"y:"+move.y);
 		}
 	}

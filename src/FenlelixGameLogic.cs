@@ -36,7 +36,7 @@ public class FenlelixGameLogic : MonoBehaviour
         List<Target> targets = null;
         if (jsonFileName != null)
         {
-            targets = ImageTarget.LoadListFromJsonFile(Application.persistentDataPath + "/HiCC/Res/MagicFenleLix/" + jsonFileName, StorageType.Assets);//所有图片卡片的数据类
+            targets = ImageTarget.LoadListFromJsonFile(Application.persistentDataPath + "/HiCC/Res/MagicFenleLix/" + jsonFileName, StorageType.Absolute);//所有图片卡片的数据类
         }
         _targetsParent = new GameObject();
         _targetsParent.transform.localPosition = Vector3.zero;

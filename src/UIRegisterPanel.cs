@@ -47,6 +47,8 @@ public class UIRegisterPanel : MonoBehaviour {
 					if(RegisterManager.findPassWordGame!=null){
 			      	 	RegisterManager.findPassWordGame.SetActive(false);
 					}
+					DestroyImmediate(uiLoadRegister);
+					register._instance = RegisterManager.registerGame.GetComponent<register> ();
 					RegisterManager.registerGame.SetActive (true);
 				}
 				OnHide ();

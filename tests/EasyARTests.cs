@@ -96,6 +96,26 @@ public class EasyARTests : IDisposable
         Assert.Equal(tip, TestHost.Tip());
     }
 
+    [Fact]
+    public void AfterAnUnreachableServerTheSameCodeCanBeScannedAgain()
+    {
+        OpenScanner();
+        Environment.SetEnvironmentVariable("APP_SERVER", "http://127.0.0.2");
+        try
+        {
+            AugmenterBaseBehaviour.ReportText("CC-2016-0001");
+            TestHost.RunUntil(() => TestHost.Tip() != null, 150);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("APP_SERVER", "http://127.0.0.1");
+        }
+        TestHost.RunUntil(() => TestHost.Tip() == null, 400);
+        AugmenterBaseBehaviour.ReportText("CC-2016-0001");
+        TestHost.RunUntil(() => TestHost.Tip() != null, 300);
+        Assert.Equal("激活码无效", TestHost.Tip());
+    }
+
     [Theory]
     [InlineData(true, "bookShelf")]
     [InlineData(false, "CloudAR")]
@@ -282,6 +302,16 @@ public class EasyARTests : IDisposable
         Assert.Equal("Targets/laohu", tiger.transform.parent.parent.name + "/" + tiger.transform.parent.name);
         Assert.Equal("老虎", Toolbar.LbName.text);
         Assert.True(Toolbar.GoName.activeSelf);
+        TestHost.RunUntil(() => Voices(1).Length == 3, 90);
+        Assert.Equal(new[] { "laohu_c", "laohu_e", "laohu_j" }, Voices(1));
+    }
+
+    [Fact]
+    public void ATapWhileTheNameIsSaidLeavesTheWholeNameToBeSaid()
+    {
+        OpenFlashCards();
+        ShowCard("laohu");
+        Click(Toolbar.BtBg.gameObject);
         TestHost.RunUntil(() => Voices(1).Length == 3, 90);
         Assert.Equal(new[] { "laohu_c", "laohu_e", "laohu_j" }, Voices(1));
     }

@@ -330,6 +330,15 @@ public class FenlelixCloudARTests
         Assert.Equal(new[] { "C_readboy", "Cn_readboy" }, Played(audio));
     }
 
+    [Fact]
+    public void APageWhoseModelTheServerLacksHidesTheLoadingPanelAgain()
+    {
+        CloudAR();
+        Page("nosuchpage", false);
+        TestHost.RunUntil(() => UILoadingPanel._instance != null && UILoadingPanel._instance.gameObject.activeSelf, 5);
+        TestHost.RunUntil(() => !UILoadingPanel._instance.gameObject.activeSelf, 100);
+    }
+
     [Theory]
     [InlineData("magicpainting", 0, "BarCodeScanner")]
     [InlineData("magicpainting1", 1, "Coloring3D")]

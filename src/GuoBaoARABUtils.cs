@@ -111,8 +111,8 @@ public class GuoBaoARABUtils : MonoBehaviour
 		StreamReader reader = File.OpenText(path);
 		string line = string.Empty;
 		while ((line = reader.ReadLine()) != null) {
-			string key = line.ToString().Split(',')[0].ToString();
-			string value = line.ToString().Split(',')[1].ToString();
+			string key = line.Split(',')[0];
+			string value = line.Split(',')[1];
 			configDic.Add(key, value);
 		}
 		reader.Close();

@@ -62,7 +62,7 @@ namespace EasyAR
                 StartCoroutine(ComUtil.LoadResoures(Util.DataPath + "ThreeCountry/ChooseRight.assetbundle",
                 (loadFile) =>
                 {
-                    AssetBundle bundle = (AssetBundle)loadFile.assetBundle;
+                    AssetBundle bundle = loadFile.assetBundle;
                     _choose = Instantiate(bundle.Load("ChooseRight", typeof(GameObject))) as GameObject;
                     bundle.Unload(false);
                     // Without the UI root the game is not registered, so HadPrefb stays false and

@@ -64,7 +64,7 @@ namespace EasyAR
                 StartCoroutine(ComUtil.LoadResoures(Util.DataPath + "ThreeCountry/ChooseRight.assetbundle",
                 (loadFile) =>
                 {
-                    AssetBundle bundle = (AssetBundle)loadFile.assetBundle;
+                    AssetBundle bundle = loadFile.assetBundle;
                     _choose = Instantiate(bundle.Load("ChooseRight", typeof(GameObject))) as GameObject;
                     // Stops earlier narration once the game object exists, before this page's
                     // narration starts.

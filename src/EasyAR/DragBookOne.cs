@@ -73,7 +73,7 @@ namespace EasyAR
                 StartCoroutine(ComUtil.LoadResoures(Util.DataPath + "ThreeCountry/DragDrop.assetbundle",
                 (loadFile) =>
                 {
-                    AssetBundle bundle = (AssetBundle)loadFile.assetBundle;
+                    AssetBundle bundle = loadFile.assetBundle;
                     // Instantiate runs before the uiRoot check, so a missing root leaves an
                     // unparented copy in the scene.
                     _drag = Instantiate(bundle.Load("DragDrop", typeof(GameObject))) as GameObject;

@@ -62,7 +62,7 @@ namespace EasyAR
                 StartCoroutine(ComUtil.LoadResoures(Util.DataPath + "ThreeCountry/DragDrop.assetbundle",
                 (loadFile) =>
                 {
-                    AssetBundle bundle = (AssetBundle)loadFile.assetBundle;
+                    AssetBundle bundle = loadFile.assetBundle;
                     _drag = Instantiate(bundle.Load("DragDrop", typeof(GameObject))) as GameObject;
                     // Here the bundle is unloaded before music stops; the order has no effect on
                     // the loaded object.

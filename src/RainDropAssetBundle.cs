@@ -14,8 +14,8 @@ public class RainDropAssetBundle
     //ab包
     AssetBundle _assetBundle;
 
-    // Further Load calls made for this bundle while its download was running.
-    int _waiting;
+    // Owners of this bundle: its first Load and each Load made while its download was running.
+    int _refCount = 1;
 
 
     /// <summary>
@@ -73,7 +73,7 @@ public class RainDropAssetBundle
         RainDropAssetBundle pending;
         if (RainDropAssetBundleMgr.init().Loading_DC.TryGetValue(_assetBundleName, out pending))
         {
-            pending._waiting++;
+            pending._refCount++;
             if (callback != null)
             {
                 pending._callback += callback;
@@ -106,10 +106,10 @@ public class RainDropAssetBundle
         RainDropAssetBundleMgr.init().Loading_DC.Remove(_assetBundleName);
         loadIt(load.assetBundle);
 
-        // The bundle joins the cache only after the download has finished, and the count starts
-        // at one for its first owner plus one for each Load made while it was downloading.
+        // The bundle joins the cache only after the download has finished, counted once for each
+        // owner.
         RainDropAssetBundleMgr.init().AlreadyHadAssetBundle_DC.Add(_assetBundleName, this);
-        RainDropAssetBundleMgr.init().ReferenceCount_DC.Add(_assetBundleName, 1 + _waiting);
+        RainDropAssetBundleMgr.init().ReferenceCount_DC.Add(_assetBundleName, _refCount);
 
 
         if (_callback != null)

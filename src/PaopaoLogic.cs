@@ -148,7 +148,7 @@ public class PaopaoLogic : MonoBehaviour {
         }
         if(!_timeStop)
         {
-            float lastTime = _time;
+            bool newSecond = (int)(_time + 1) != (int)(_time + Time.deltaTime + 1);
             _time = _time + Time.deltaTime;
             
             if(_numberFlag)
@@ -166,7 +166,7 @@ public class PaopaoLogic : MonoBehaviour {
 
             // The flag rerolls the offset once, in the frame where the whole second after _time
             // turns to a multiple of the interval.
-            if((int)(_time+1)!=(int)(lastTime+1) && (int)(_time+1)%_numberTime==0)
+            if(newSecond && (int)(_time+1)%_numberTime==0)
             {
                 _numberFlag = true;
             }
@@ -184,7 +184,7 @@ public class PaopaoLogic : MonoBehaviour {
                 _BoomTimeRandom = _BoomTimeRandom + _boomTime;
             }
 
-            if ((int)(_time + 1) != (int)(lastTime + 1) && (int)(_time + 1) % _boomTime == 0)
+            if (newSecond && (int)(_time + 1) % _boomTime == 0)
             {
                 _boomFlag = true;
             }
@@ -200,7 +200,7 @@ public class PaopaoLogic : MonoBehaviour {
                 createBubble(bubbleType.zimu);
                 _zimuTimeRandom = _zimuTimeRandom + _zimuTime;
             }
-            if ((int)(_time + 1) != (int)(lastTime + 1) && (int)(_time + 1) % _zimuTime == 0)
+            if (newSecond && (int)(_time + 1) % _zimuTime == 0)
             {
                 _zimuFlag = true;
             }
@@ -215,7 +215,7 @@ public class PaopaoLogic : MonoBehaviour {
                 createBubble(bubbleType.candy);
                 _candyTimeRandom = _candyTimeRandom + _candyTime;
             }
-            if ((int)(_time + 1) != (int)(lastTime + 1) && (int)(_time + 1) % _candyTime == 0)
+            if (newSecond && (int)(_time + 1) % _candyTime == 0)
             {
                 _candyFlag = true;
             }
@@ -232,7 +232,7 @@ public class PaopaoLogic : MonoBehaviour {
                 createBubble(bubbleType.empty);
                 _emptyTimeRandom = _emptyTimeRandom + _emptyTime;
             }
-            if ((int)(_time + 1) != (int)(lastTime + 1) && (int)(_time + 1) % _emptyTime == 0)
+            if (newSecond && (int)(_time + 1) % _emptyTime == 0)
             {
                 _emptyFlag = true;
             }

@@ -367,6 +367,7 @@ public class GameLogic : metaioCallback
 
         }
 
+        _lostNames.Remove(trackName);
         if (_staticObjName != null && !_staticObjName.Equals(trackName))
         {
             DestroyStaticObj();
@@ -395,18 +396,20 @@ public class GameLogic : metaioCallback
                 {
                     gameObj = _trackObjs[trackName];
                     _staticObjName = null;
+                    _currentIndex = i;
                     setModel(gameObj);
+                    break;
                 }
                 else
                 {
                     _currentIndex = i;
                     if (GameManager.assetType == AssetType.MAGICZOO)
                     {
-                        StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicZoo/" + trackName + ".assetbundle", HandleFinishDownload));
+                        StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicZoo/" + trackName + ".assetbundle", www => { GameManager.s_AnimalName = trackName; HandleFinishDownload(www); }));
                     }
                     else if (GameManager.assetType == AssetType.MAGICMAT)
                     {
-                        StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicMat/" + trackName + ".assetbundle", HandleFinishDownload));
+                        StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicMat/" + trackName + ".assetbundle", www => { GameManager.s_AnimalName = trackName; HandleFinishDownload(www); }));
                     }
                     break;
                 }
@@ -437,8 +440,8 @@ public class GameLogic : metaioCallback
                     _trackObjs.Add(GameManager.s_AnimalName, gameObj);
                 }
                 setModel(gameObj);
-                bundle.Unload(false);
             }
+            bundle.Unload(false);
         }
     }
 
@@ -522,7 +525,7 @@ public class GameLogic : metaioCallback
             }
             if (_lostNames.Contains(key))
             {
-                if (existNum == 1)
+                if (existNum == 1 && go != null)
                 {
                     GameManager.isStaticAnimal = true;
                     //静态物体转化为静态物体处理

@@ -254,6 +254,7 @@ public class MagicDinosaurGameLogic : metaioCallback
         // Strips the trailing card digits so every card of one dinosaur maps to a single key, e.g.
         // "bawang2" and "bawang1" both become "bawang".
         string _name = trackingValue.cosName.TrimEnd(new char[] { '1', '2', '3' });
+        _lostNames.Remove(_name);
         // Only one model stays on screen after its card is lost, so finding a different dinosaur
         // removes the one left behind; finding the same dinosaur keeps and re-parents it.
         if (_staticObjName != null && !_staticObjName.Equals(_name))
@@ -265,9 +266,8 @@ public class MagicDinosaurGameLogic : metaioCallback
         GameManager.s_AnimalName = _name;
         GameManager.s_AnimalCategroy = "Dinosaur";
         GameManager.isStaticAnimal = false;
-        // Only trackers with no child are free. An already loaded model is re-parented to each
-        // free tracker in turn, ending on the last one, while a new download claims the first free
-        // tracker and stops the loop.
+        // Only trackers with no child are free. An already loaded model is re-parented to the first
+        // free tracker, and a new download claims it; either stops the loop.
         for (int i = 0; i < _trackerList.Count; i++)
         {
             if (_trackerList[i].transform.childCount == 0)
@@ -279,14 +279,20 @@ public class MagicDinosaurGameLogic : metaioCallback
                 {
                     go = _trackObjs[_name];
                     _staticObjName = null;
+                    _currentIndex = i;
                     setModel(go);
+                    break;
                 }
                 else
                 {
                     // The download callback reads this index to pick the tracker, so a second find
                     // before the download ends moves the model to the later tracker.
                     _currentIndex = i;
-                    StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicDinosaur/" + _name + ".assetbundle", HandleFinishDownload));
+                    StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicDinosaur/" + _name + ".assetbundle", delegate(WWW www)
+                    {
+                        GameManager.s_AnimalName = _name;
+                        HandleFinishDownload(www);
+                    }));
                     break;
                 }
             }
@@ -301,8 +307,8 @@ public class MagicDinosaurGameLogic : metaioCallback
         {
 
             AssetBundle assetBundle = serverVersion.assetBundle;
-            // The asset inside the bundle is looked up by the current animal name, which may
-            // change between the request and this callback if another card is found.
+            // The asset inside the bundle is looked up by the animal name it was requested for, which
+            // the download's callback sets again in case another card was found meanwhile.
             UnityEngine.Object objAnimal = assetBundle.Load(GameManager.s_AnimalName, typeof(GameObject));
 
             if (objAnimal != null)
@@ -320,8 +326,8 @@ public class MagicDinosaurGameLogic : metaioCallback
                     _trackObjs.Add(GameManager.s_AnimalName, go);
                 }
                 setModel(go);
-                assetBundle.Unload(false);
             }
+            assetBundle.Unload(false);
         }
     }
 
@@ -393,8 +399,7 @@ public class MagicDinosaurGameLogic : metaioCallback
         foreach (string name in _trackObjs.Keys)
         {
             GameObject animalObj = _trackObjs[name];
-            // A destroyed model is marked lost so it gets removed. If it is the last entry, the
-            // static branch dereferences it.
+            // A destroyed model is marked lost so it gets removed, even as the last entry.
             if (animalObj == null)
             {
                 _lostNames.Add(name);
@@ -402,7 +407,7 @@ public class MagicDinosaurGameLogic : metaioCallback
             }
             if (_lostNames.Contains(name))
             {
-                if (count == 1)
+                if (count == 1 && animalObj != null)
                 {
                     GameManager.isStaticAnimal = true;
                     _staticObjName = name;

@@ -99,6 +99,21 @@ public class MetaioBookTests : IDisposable
         Found(other, otherModel);
         Assert.True(first != null);
         Assert.StartsWith("metaioTracker", first.transform.parent.name);
+
+        // Found again, its card no longer counts as lost: losing the other card leaves it on its tracker.
+        Lost(other);
+        Assert.True(first != null);
+        Assert.Equal("metaioTracker1", first.transform.parent.name);
+        // Lost and found once more, it goes back to the free tracker that took its card.
+        Lost(card);
+        Found(card, model);
+        Assert.Equal("metaioTracker1", first.transform.parent.name);
+
+        // Two cards found in one frame, before either model has come: each model comes from its own bundle.
+        Lost(card);
+        metaioCallback.ReportTracking(other, true);
+        metaioCallback.ReportTracking(card, true);
+        TestHost.RunUntil(() => GameObject.Find(model) != null && GameObject.Find(otherModel) != null, 100);
     }
 
     [Fact]

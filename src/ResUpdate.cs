@@ -381,6 +381,16 @@ public class ResUpdate : MonoBehaviour
 				Application.LoadLevel (SceneName.BookShelft);
 			}
 				break;
+			case AssetType.TIYANGUAN: 
+		if(!isStopDownload){
+			PlayerPrefs.SetInt(Constance.downBookFinish + 5, 1);
+		}
+				if (PlayerPrefs.GetInt (Constance.downBookFinish + 5) == 1) {
+					Application.LoadLevel (SceneName.Recognition);
+				} else {
+					Application.LoadLevel (SceneName.BookShelft);
+				}
+				break;
 			case AssetType.MAGICMAT: 
 		if(!isStopDownload){
 			PlayerPrefs.SetInt(Constance.MagicMat_FinishDownload, 1);

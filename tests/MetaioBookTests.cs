@@ -117,6 +117,13 @@ public class MetaioBookTests : IDisposable
     }
 
     [Fact]
+    public void TheExperienceBookOpensInTheRecognitionSceneOnceDownloaded()
+    {
+        EnterBook(AssetType.TIYANGUAN);
+        Assert.Equal(SceneName.Recognition, Application.loadedLevelName);
+    }
+
+    [Fact]
     public void TappingAZooModelPlaysItsAnimationAndVoice()
     {
         EnterBook(AssetType.MAGICZOO);

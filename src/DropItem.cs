@@ -92,16 +92,14 @@ public class DropItem : UIDragDropItem
 		if (_ccEat._dropItemList.Count > 3) {
 			_ccEat._moveGridPosition.enabled = false;
 		}
-		// On the last unit the row is blanked right away (id -1, count 0), before the drop result
-		// is known.
+		// On the last unit the row is shown empty while the unit is held; its data is emptied only
+		// when the unit is eaten.
 		if (_fruitCount <= 1) {
 			SetOneFruit();
 		}
 	}
 	//将一行只有一个食物的食物变成空格子
 	private void SetOneFruit() {
-		_oneItem.itemId = -1;
-		_oneItem.itemcount = 0;
 		_container.SetActive(true);
 		_fruitCountLbl.gameObject.SetActive(false);
 		_start.gameObject.SetActive(false);
@@ -144,6 +142,7 @@ public class DropItem : UIDragDropItem
 				if (_fruitCount <= 0) {
 					_eatUp = true;//判断是否全部吃完
 					Debug.Log("吃完");
+					_oneItem.itemId = -1;
 					eatUp();
 					_fruitCount = 0;
 				}

@@ -226,13 +226,13 @@ public class HubAndGamesTests : IDisposable
 
     static void BuyFood(CCEat eat) { Tap(eat._shopGrid.transform.GetChild(0).Find("0")); }
 
-    // Drags the food into the pet's bowl, as NGUI reports the touch.
-    static DropItem Feed(CCEat eat, int id)
+    // Drags the food into the pet's bowl (or lets it go beside it), as NGUI reports the touch.
+    static DropItem Feed(CCEat eat, int id, bool intoBowl = true)
     {
         DropItem food = eat._dropItemList.Single(d => d._oneItem.itemId == id);
         foreach (string message in new[] { "OnPress", "OnDragStart", "OnDrag", "OnDragEnd" })
         {
-            UICamera.hoveredObject = eat._ccMouse.GetComponent<UIDragDropContainer>().gameObject;
+            UICamera.hoveredObject = intoBowl ? eat._ccMouse.GetComponent<UIDragDropContainer>().gameObject : null;
             UICamera.Notify(food.gameObject, message, message == "OnPress" ? true : message == "OnDrag" ? new Vector2(0, 200) : null);
         }
         Host.Step();
@@ -247,6 +247,8 @@ public class HubAndGamesTests : IDisposable
         Assert.Equal(3, eat._dropItemList.Count);
         Assert.Equal(1, Feed(eat, 5)._oneItem.itemcount);
         Assert.Equal(4, PlayerPrefs.GetInt(Constance.RECORD_EAT_COUNT));
+        Feed(eat, 5, false); // the last one, let go beside the bowl, goes back and is kept
+        Host.RunUntil(() => false, 30);
         BuyFood(eat);
         Assert.Equal("9", eat._candyTotal.text);
         Assert.Equal(9, PlayerPrefs.GetInt(Constance.CANDYCOUNT));

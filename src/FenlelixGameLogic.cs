@@ -14,7 +14,7 @@ public class FenlelixGameLogic : MonoBehaviour
     public List<ImageTargetBehaviour> _imageTargets = new List<ImageTargetBehaviour>();
     private GameObject _targetsParent;
     private UIManager _uiManager;
-    private ImageTargetBehaviour _lastTarget;
+    internal ImageTargetBehaviour _lastTarget;
     private AssetBundle _bundle;
     /// <summary>
     /// Keyed by asset name. Being static, the contents outlive this component, and loadingSounds
@@ -42,13 +42,13 @@ public class FenlelixGameLogic : MonoBehaviour
         _targetsParent.transform.localPosition = Vector3.zero;
         _uiManager = UIManager.getInstance();
         Debug.Log("targetscount " + targets.Count);
-        // The three coroutines run side by side and Awake returns before any of them finishes.
+        // The three coroutines run side by side and Awake returns before any of them finishes;
+        // loadingSounds marks the resources loaded when its sounds are in.
         StartCoroutine(CreatImageTarget(targets, tracker));
         StartCoroutine(loadingMainUI());
         Debug.Log("loadingSounds........ Begin");
         StartCoroutine(loadingSounds());
         Debug.Log("loadingSounds........ end");
-        FenlelixGameManager.loadResouresFinish = true;
         my_xml.BookName = "fenlelix";//指定当前书本，用于模型明细界面跳转
     }
 
@@ -220,6 +220,7 @@ public class FenlelixGameLogic : MonoBehaviour
             Debug.Log("+++end+++++++++++++");
         }
         ));
+        FenlelixGameManager.loadResouresFinish = true;
     }
 
     /// <summary>

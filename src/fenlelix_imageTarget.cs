@@ -208,6 +208,7 @@ public class fenlelix_imageTarget : ImageTargetBehaviour, IResLoadListener
         	Debug.Log("found..." + behaviour.Name);	
             _isFound = true;
             _target = behaviour;
+            _gameLogic._lastTarget = this;
             FenlelixGameManager.isLostTarget = false;
             FenlelixGameManager.imageTarget = behaviour;
         }

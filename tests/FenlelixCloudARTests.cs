@@ -111,6 +111,7 @@ public class FenlelixCloudARTests
         Assert.False(tips.activeSelf);
         Assert.Equal(new[] { "chuchang", "fenlelix_c_laohu", "fenlelix_e_laohu", "fenlelix_Cn_laohu" }, Played(audio[0]));
         Assert.Equal("BG_LuDi", audio[2].clip.name);
+        Assert.Equal("laohu", Object.FindObjectOfType<FenlelixGameLogic>().getLastTargetName());
         GameObject model = card._modelGo;
         Assert.Equal("fenlelix_animal_changjing(Clone)", model.transform.parent.name);
         Assert.Equal(card.transform, model.transform.parent.parent);

@@ -39,8 +39,8 @@ public class GuoBaoARGameLogic : MonoBehaviour
         // 解决IOS睡眠停止游戏逻辑building导致崩溃的问题
         if (UnityEngine.Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            // A sleepTimeout of 0 keeps the device awake, so iOS sleep cannot stop the game logic.
-            Screen.sleepTimeout = 0;
+            // NeverSleep keeps the device awake, so iOS sleep cannot stop the game logic.
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
         }
 
         _introduceSource = this.GetComponent<AudioSource>();
@@ -97,9 +97,11 @@ public class GuoBaoARGameLogic : MonoBehaviour
     {
         // Unused assets are released before the card models are destroyed.
         Resources.UnloadUnusedAssets();
-        _cardPlane.SetActive(false);
+        if (_cardPlane != null)
+            _cardPlane.SetActive(false);
         _fightController.destroyModel();
-        _mainUI.hideName();
+        if (_mainUI != null)
+            _mainUI.hideName();
         StopIntroduceSound();
     }
 
@@ -111,13 +113,14 @@ public class GuoBaoARGameLogic : MonoBehaviour
             Destroy(GameAnimationController._currentModelObj);
         if (GuoBaoGameManager._currentUIPrefab != null)
             Destroy(GuoBaoGameManager._currentUIPrefab);
-        // The mask is shown and then hidden again at once. The Show call is null-checked, but the
-        // Hide call below it is not.
+        // The mask is shown and then hidden again at once. The main UI, the card plane and the
+        // other UI parts are null until the main UI bundle has loaded, so each use is null-checked.
         if (_mainUI != null)
             _mainUI.ShowBGMask(true);
         GuoBaoMusicManager.Instance.Stop();
         SanGuoUI.Instance.resetPrefabName();
-        _mainUI.ShowBGMask(false);
+        if (_mainUI != null)
+            _mainUI.ShowBGMask(false);
 
         // The found name must contain an underscore: the text before the first one is the book
         // prefix, so "bookOne_Map" gives "bookOne". With no underscore, IndexOf returns -1 and
@@ -143,7 +146,8 @@ public class GuoBaoARGameLogic : MonoBehaviour
             Messenger.Broadcast<bool, string>("SHODGUIDE", false, "clik2");
 
             StopIntroduceSound();
-            _cardPlane.SetActive(true);
+            if (_cardPlane != null)
+                _cardPlane.SetActive(true);
 
             if (GuoBaoGameManager._currShowModel != null)
             {

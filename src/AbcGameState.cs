@@ -171,8 +171,8 @@ public class AbcGameState : MonoBehaviour {
                 table.Add("oncomplete","OnShowWordComplete");
                 table.Add("oncompletetarget",this.gameObject);
                 iTween.ScaleTo(_outModelWord.gameObject,table);
-                assetBundle.Unload(false);
             }
+            assetBundle.Unload(false);
         }));
     }
 

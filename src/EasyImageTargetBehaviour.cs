@@ -145,9 +145,9 @@ public class EasyImageTargetBehaviour : ImageTargetBaseBehaviour
         {
             staticObj = Instantiate(objectPrefab) as GameObject;//将读取到的对象进行实例化
             setModel(staticObj);
-            animation.Unload(false);
 
         }
+        animation.Unload(false);
     }
 
 

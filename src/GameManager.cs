@@ -540,10 +540,10 @@ public class GameManager : MonoBehaviour
 			if (obj != null)
 			{
 				gameObj = Instantiate(obj) as GameObject;
-				// Unload(false) frees the bundle itself but keeps the object that was just
-				// instantiated.
-				assetBundle.Unload(false);
 			}
+			// Unload(false) frees the bundle itself but keeps the object that was just
+			// instantiated.
+			assetBundle.Unload(false);
 		}));
 		return gameObj;
 	}

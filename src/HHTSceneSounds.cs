@@ -57,7 +57,6 @@ public class HHTSceneSounds : MonoBehaviour {
         StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicFruitsEnglish/" + "HHT_" + transform.parent.name + ".assetbundle",(serverVersion) => {
             AssetBundle assetBundle = serverVersion.assetBundle;
             UnityEngine.Object obj = assetBundle.Load("HHT_" + transform.parent.name,typeof(GameObject));
-            // The bundle is unloaded only when the prefab was found.
             if(obj != null) {
                 _words = Instantiate(obj) as GameObject;
                 _words.transform.parent = transform.GetChild (0).transform;
@@ -70,8 +69,8 @@ public class HHTSceneSounds : MonoBehaviour {
                 table.Add("time",0.2f);
                 table.Add("scale",Vector3.one * 0.3f);
                 iTween.ScaleTo(_words.gameObject,table);
-                assetBundle.Unload(false);
             }
+            assetBundle.Unload(false);
         }));
     }
 

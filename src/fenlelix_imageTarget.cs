@@ -482,11 +482,11 @@ public class fenlelix_imageTarget : ImageTargetBehaviour, IResLoadListener
                     {
                         loadGameObject = Instantiate(_object) as GameObject;
                         OnLoadGameObject(typeModel);
-                        // Unload(false) frees the bundle but keeps objects already loaded from it,
-                        // so the instance stays intact. A download error or missing asset leaves
-                        // _loadStatus at LOADING until the page is lost.
-                        _assetBundle.Unload(false);
                     }
+                    // Unload(false) frees the bundle but keeps objects already loaded from it,
+                    // so the instance stays intact. A download error or missing asset leaves
+                    // _loadStatus at LOADING until the page is lost.
+                    _assetBundle.Unload(false);
                 }
             }));
         }

@@ -388,6 +388,15 @@ public class ResUpdate_httpDownFile : MonoBehaviour
 			} else {
 				Application.LoadLevel (SceneName.BookShelft);	
 			}
+		} else if (GameManager.assetType == AssetType.TIYANGUAN) {
+			if (!isStopDownload) {
+				PlayerPrefs.SetInt (Constance.downBookFinish + 5, 1);
+			}
+			if (PlayerPrefs.GetInt (Constance.downBookFinish + 5) == 1) {
+				Application.LoadLevel (SceneName.Recognition);
+			} else {
+				Application.LoadLevel (SceneName.BookShelft);	
+			}
 		} else if (GameManager.assetType == AssetType.QITIANZHEN) {
 			if (!isStopDownload) {
 				PlayerPrefs.SetInt (Constance.QiTianZhen_FinishDownload, 1);	

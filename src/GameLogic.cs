@@ -405,11 +405,11 @@ public class GameLogic : metaioCallback
                     _currentIndex = i;
                     if (GameManager.assetType == AssetType.MAGICZOO)
                     {
-                        StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicZoo/" + trackName + ".assetbundle", www => { GameManager.s_AnimalName = trackName; HandleFinishDownload(www); }));
+                        StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicZoo/" + trackName + ".assetbundle", www => { GameManager.s_AnimalName = trackName; GameManager.s_AnimalCategroy = categrory; HandleFinishDownload(www); }));
                     }
                     else if (GameManager.assetType == AssetType.MAGICMAT)
                     {
-                        StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicMat/" + trackName + ".assetbundle", www => { GameManager.s_AnimalName = trackName; HandleFinishDownload(www); }));
+                        StartCoroutine(FenlelixGameManager.DownLoad(Util.DataPath + "MagicMat/" + trackName + ".assetbundle", www => { GameManager.s_AnimalName = trackName; GameManager.s_AnimalCategroy = categrory; HandleFinishDownload(www); }));
                     }
                     break;
                 }

@@ -113,8 +113,8 @@ public class GuoBaoARGameLogic : MonoBehaviour
             Destroy(GameAnimationController._currentModelObj);
         if (GuoBaoGameManager._currentUIPrefab != null)
             Destroy(GuoBaoGameManager._currentUIPrefab);
-        // The mask is shown and then hidden again at once. The main UI, the card plane and the
-        // other UI parts are null until the main UI bundle has loaded, so each use is null-checked.
+        // The mask is shown and then hidden again at once. The main UI and the card plane are null
+        // until the main UI bundle has loaded, so their uses here and in hideCardGame are null-checked.
         if (_mainUI != null)
             _mainUI.ShowBGMask(true);
         GuoBaoMusicManager.Instance.Stop();
